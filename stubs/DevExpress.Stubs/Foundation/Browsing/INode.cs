@@ -1,0 +1,18 @@
+// Stand-in for the vendor's DevExpress.Data.Browsing.Design.INode: a node of a data-source tree (field list, pick
+// manager), as the wizard's tree items and the field-list nodes implement it.
+using System;
+using System.Collections;
+
+namespace DevExpress.Data.Browsing.Design {
+    public interface INode {
+        object Parent { get; }
+        IList ChildNodes { get; }
+        bool IsEmpty { get; }
+        string DataMember { get; }
+        bool IsDataMemberNode { get; }
+        bool IsDataSourceNode { get; }
+        bool IsDummyNode { get; }
+        void Expand(EventHandler callback);
+        bool HasDataSource(object dataSource);
+    }
+}

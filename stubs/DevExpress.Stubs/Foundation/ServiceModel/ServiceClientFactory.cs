@@ -1,0 +1,24 @@
+// Stand-in for the vendor's DevExpress.Data.Utils.ServiceModel.ServiceClientFactory<TClient, TChannel>: creates a WCF
+// channel for an address (one overridable step, CreateChannel) and wraps it in a client (CreateClient).
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using DevExpress.Utils;
+
+namespace DevExpress.Data.Utils.ServiceModel {
+    public abstract class ServiceClientFactory<TClient, TChannel> {
+        public TClient Create(EndpointAddress remoteAddress) {
+            Guard.ArgumentNotNull(remoteAddress, "remoteAddress");
+            return CreateClient(CreateChannel(remoteAddress));
+        }
+        protected virtual TChannel CreateChannel(EndpointAddress remoteAddress) {
+            ChannelFactory<TChannel> factory = new ChannelFactory<TChannel>(CreateBinding(), remoteAddress);
+            TChannel channel = factory.CreateChannel();
+            ((ICommunicationObject)channel).Closed += (s, e) => factory.Close();
+            return channel;
+        }
+        protected virtual Binding CreateBinding() {
+            return new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue };
+        }
+        protected abstract TClient CreateClient(TChannel channel);
+    }
+}
