@@ -53,7 +53,12 @@ namespace DevExpress.Xpf.ReportDesigner.Native
 			FieldListNodeSpecifics.Label,
 			FieldListNodeSpecifics.RichText,
 			FieldListNodeSpecifics.TextBox,
-			FieldListNodeSpecifics.Image
+			FieldListNodeSpecifics.Image,
+			FieldListNodeSpecifics.XRLabel,
+			FieldListNodeSpecifics.XRCheckBox,
+			FieldListNodeSpecifics.XRPictureBox,
+			FieldListNodeSpecifics.XRLine,
+			FieldListNodeSpecifics.XRShape
 		};
 		public static FieldListNodeSpecifics ToFieldListNodeSpecifics(this TypeSpecifics specifics)
 		{

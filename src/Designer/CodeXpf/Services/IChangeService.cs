@@ -1,0 +1,63 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using DevExpress.Printing.Core;
+using DevExpress.XtraPrinting;
+using DevExpress.XtraPrinting.Drawing;
+using DevExpress.XtraReports.ServiceModel.DataContracts;
+using DevExpress.XtraReports.UI;
+
+namespace DevExpress.Xpf.ReportDesigner.Services {
+    public interface IChangeService {
+        void Delete(string controlName);
+        void Resize(string controlName, double offsetX, double offsetY, double widthChange, double heightChange);
+        void Move(string controlName, string parentName, double left, double top);
+        void Shift(string controlName, double offsetX, double offsetY);
+        void ChangeText(string controlName, string newText, bool isMultiline);
+        void ChangeTextAlignment(string controlName, TextAlignment textAlignment);
+        void ChangeFont(string controlName, string fontFamilyName, double fontSize, FontStyle fontStyle);
+        void ChangeFontStyle(string controlName, FontStyle fontStyle);
+        void ChangeFontSize(string controlName, double fontSize);
+        void ChangeFontFamily(string controlName, string fontFamilyName);
+        void ChangeMargins(int leftChange, int rightChange);
+        void ChangeForeColor(string controlName, System.Windows.Media.Color foreColor);
+        void ChangeBackColor(string controlName, System.Windows.Media.Color backColor);
+        void ChangeImage(string controlName, byte[] image);
+        void ChangePageSettings(XtraPageSettingsBase pageSettings);
+        void ChangeShape(string controlName, ShapeKind shapeKind, int color, int angle, bool isStretchShape, int lineWidth, int fillet, int starPointCount, int numberOfSides);
+        void ChangeLine(string controlName, LineDirection lineDirection, DashStyle lineStyle, int lineWidth, int color);
+        void ClearImage(string controlName);
+        void AssignWatermark(Watermark watermark);
+        void AlignLeft(string primaryControlName, string[] otherControlNames);
+        void AlignRight(string primaryControlName, string[] otherControlNames);
+        void AlignTop(string primaryControlName, string[] otherControlNames);
+        void AlignBottom(string primaryControlName, string[] otherControlNames);
+        void AlignHorizontalCenter(string primaryControlName, string[] otherControlNames);
+        void AlignVerticalCenter(string primaryControlName, string[] otherControlNames);
+        void LayoutSameWidth(string primaryControlName, string[] otherControlNames);
+        void LayoutSameHeight(string primaryControlName, string[] otherControlNames);
+        void LayoutSameSize(string primaryControlName, string[] otherControlNames);
+        void AlignEqualSpacingHorizontally(string primaryControlName, string[] otherControlNames);
+        void AlignEqualSpacingVertically(string primaryControlName, string[] otherControlNames);
+        void IncreaseHorizontalSpacing(string primaryControlName, string[] otherControlNames);
+        void DecreaseHorizontalSpacing(string primaryControlName, string[] otherControlNames);
+        void IncreaseVerticalSpacing(string primaryControlName, string[] otherControlNames);
+        void DecreaseVerticalSpacing(string primaryControlName, string[] otherControlNames);
+        void RemoveHorizontalSpacing(string primaryControlName, string[] otherControlNames);
+        void RemoveVerticalSpacing(string primaryControlName, string[] otherControlNames);
+        void LayoutCenterHorizontally(string primaryControlName, string[] otherControlNames);
+        void LayoutCenterVertically(string primaryControlName, string[] otherControlNames);
+        void BringToFront(string primaryControlName, string[] otherControlNames);
+        void SendToBack(string primaryControlName, string[] otherControlNames);
+        void AssignXRBinding(string primaryControlName, XRBindingProxy binding);
+        void DropField(string parentName, double left, double top, FieldInfo fieldInfo, FieldInfo[] cellFieldInfos);
+        void DropControl(string parentName, double left, double top, FieldListNodeSpecifics specifics);
+        void ChangeBorders(string controlName, BorderSide side);
+        void ChangeBorderColor(string controlName, System.Windows.Media.Color borderColor);
+        void ChangeBorderWidth(string controlName, int borderWidth);
+        void ChangeBorderDashStyle(string controlName, BorderDashStyle borderDashStyle);
+        void CommitChanges();
+        void TriggerCustomAction(EditActionBase editActionBase);
+        event EventHandler Changed;
+    }
+}

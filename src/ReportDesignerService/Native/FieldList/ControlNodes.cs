@@ -1,0 +1,47 @@
+using System;
+using System.Collections;
+using DevExpress.Printing.Core;
+
+namespace DevExpress.Xpf.ReportDesigner.Native {
+    // A control type of the field list: dropping it on a container adds a control of that type.
+    public abstract class ControlNode : IFieldListNode {
+        public string DisplayName { get; private set; }
+        public FieldListNodeSpecifics Specifics { get; private set; }
+        public IList ChildNodes { get { return Array.Empty<IFieldListNode>(); } }
+        protected ControlNode(FieldListNodeSpecifics specifics, ReportDesignerStringId displayNameId) {
+            Specifics = specifics;
+            DisplayName = ReportDesignerLocalizer.GetString(displayNameId);
+        }
+    }
+
+    public class ControlLabelNode : ControlNode {
+        public ControlLabelNode() : base(FieldListNodeSpecifics.XRLabel, ReportDesignerStringId.FieldList_Label) { }
+    }
+
+    public class ControlCheckboxNode : ControlNode {
+        public ControlCheckboxNode() : base(FieldListNodeSpecifics.XRCheckBox, ReportDesignerStringId.FieldList_CheckBox) { }
+    }
+
+    public class ControlPictureNode : ControlNode {
+        public ControlPictureNode() : base(FieldListNodeSpecifics.XRPictureBox, ReportDesignerStringId.FieldList_Picture) { }
+    }
+
+    public class ControlLineNode : ControlNode {
+        public ControlLineNode() : base(FieldListNodeSpecifics.XRLine, ReportDesignerStringId.FieldList_Line) { }
+    }
+
+    public class ControlShapeNode : ControlNode {
+        public ControlShapeNode() : base(FieldListNodeSpecifics.XRShape, ReportDesignerStringId.FieldList_Shape) { }
+    }
+
+    // The first root node of the field list, holding the control types.
+    public class ControlFieldsNode : IFieldListNode {
+        readonly ControlNode[] nodes;
+        public string DisplayName { get { return ReportDesignerLocalizer.GetString(ReportDesignerStringId.FieldList_Controls); } }
+        public FieldListNodeSpecifics Specifics { get { return FieldListNodeSpecifics.None; } }
+        public IList ChildNodes { get { return nodes; } }
+        public ControlFieldsNode(ControlNode[] nodes) {
+            this.nodes = nodes;
+        }
+    }
+}

@@ -1,0 +1,20 @@
+// Vendor namespaces the first commit's files import without using a type from them. A namespace exists in an
+// assembly only through a type, so each holds this internal marker.
+namespace DevExpress.Printing.ServiceModel.DataContracts {
+    internal static class NamespaceMarker { }
+}
+namespace DevExpress.XtraPrinting.ServiceModel {
+    internal static class NamespaceMarker { }
+}
+namespace DevExpress.XtraPrinting.ServiceModel.DataContracts {
+    internal static class NamespaceMarker { }
+}
+namespace DevExpress.XtraPrinting.Design {
+    internal static class NamespaceMarker { }
+}
+namespace DevExpress.XtraPrinting.Native {
+    internal static class NamespaceMarker { }
+}
+namespace DevExpress.XtraReports.Native {
+    internal static class NamespaceMarker { }
+}

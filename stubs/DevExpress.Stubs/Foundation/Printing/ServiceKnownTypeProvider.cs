@@ -1,0 +1,29 @@
+// Stand-in for the vendor's DevExpress.Xpf.Printing.ServiceKnownTypeProvider: the types a DataContractSerializer must
+// know to read the report services' messages (every concrete data contract and enum of the service data namespaces).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+
+namespace DevExpress.Xpf.Printing {
+    public static class ServiceKnownTypeProvider {
+        static readonly string[] dataNamespaces = new string[] {
+            "DevExpress.XtraReports.ServiceModel.DataContracts",
+            "DevExpress.Data.XtraReports.ServiceModel.DataContracts",
+            "DevExpress.Xpf.Printing.ServiceModel.DataContracts",
+            "DevExpress.XtraPrinting",
+            "DevExpress.Printing.Core",
+            "DevExpress.Data.Browsing.Design",
+            "DevExpress.XtraReports.UI"
+        };
+        static readonly Type[] knownTypes = typeof(ServiceKnownTypeProvider).Assembly.GetExportedTypes()
+            .Where(t => dataNamespaces.Contains(t.Namespace) && !t.IsAbstract && !t.IsGenericTypeDefinition
+                && (t.IsEnum || t.IsDefined(typeof(DataContractAttribute), false)))
+            .ToArray();
+
+        public static IEnumerable<Type> GetKnownTypes(ICustomAttributeProvider provider) {
+            return knownTypes;
+        }
+    }
+}
