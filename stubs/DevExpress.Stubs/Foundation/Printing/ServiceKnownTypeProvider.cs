@@ -17,10 +17,19 @@ namespace DevExpress.Xpf.Printing {
             "DevExpress.Data.Browsing.Design",
             "DevExpress.XtraReports.UI"
         };
-        static readonly Type[] knownTypes = typeof(ServiceKnownTypeProvider).Assembly.GetExportedTypes()
-            .Where(t => dataNamespaces.Contains(t.Namespace) && !t.IsAbstract && !t.IsGenericTypeDefinition
+        static readonly Type[] knownTypes = GetAssemblyTypes()
+            .Where(t => t != null && t.IsPublic && dataNamespaces.Contains(t.Namespace) && !t.IsAbstract && !t.IsGenericTypeDefinition
                 && (t.IsEnum || t.IsDefined(typeof(DataContractAttribute), false)))
             .ToArray();
+
+        // The data types need no WPF; types that do are skipped where WPF cannot be loaded.
+        static Type[] GetAssemblyTypes() {
+            try {
+                return typeof(ServiceKnownTypeProvider).Assembly.GetTypes();
+            } catch(ReflectionTypeLoadException e) {
+                return e.Types;
+            }
+        }
 
         public static IEnumerable<Type> GetKnownTypes(ICustomAttributeProvider provider) {
             return knownTypes;

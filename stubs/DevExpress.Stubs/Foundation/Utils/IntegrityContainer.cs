@@ -1,6 +1,6 @@
 // Stand-in for the vendor's DevExpress.Utils.IoC.IntegrityContainer: a small service container with constructor
 // injection. Each registration yields one instance (created on its first Resolve); registering a type again replaces
-// the earlier registration.
+// the earlier registration. An instance may be registered before it is known (as null) and replaced later.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,13 +11,13 @@ namespace DevExpress.Utils.IoC {
         class Registration {
             public Type ImplementationType;
             public object Instance;
+            public bool IsCreated;
         }
 
         readonly Dictionary<Type, Registration> registrations = new Dictionary<Type, Registration>();
 
         public void RegisterInstance<T>(T instance) {
-            Guard.ArgumentNotNull(instance, "instance");
-            registrations[typeof(T)] = new Registration { ImplementationType = instance.GetType(), Instance = instance };
+            registrations[typeof(T)] = new Registration { ImplementationType = typeof(T), Instance = instance, IsCreated = true };
         }
         public void RegisterType<TFrom, TTo>() where TTo : TFrom {
             registrations[typeof(TFrom)] = new Registration { ImplementationType = typeof(TTo) };
@@ -33,8 +33,10 @@ namespace DevExpress.Utils.IoC {
             Registration registration;
             if(!registrations.TryGetValue(type, out registration))
                 throw new InvalidOperationException(string.Format("The type {0} is not registered.", type.FullName));
-            if(registration.Instance == null)
+            if(!registration.IsCreated) {
                 registration.Instance = CreateInstance(registration.ImplementationType);
+                registration.IsCreated = true;
+            }
             return registration.Instance;
         }
         object CreateInstance(Type type) {
