@@ -1,0 +1,187 @@
+// Stand-in of the report service: a report the stand-in serves. It keeps the report's page settings and watermark in
+// the stream forms the service sends, takes the edits to them, and renders its page as the WPF XAML the designer loads:
+// a Canvas page whose bands and controls carry the designer's attached design properties. The layout itself (a
+// report header with a title, a picture box, a shape and a line, and a detail band of labels bound to the Products
+// data source) is fixed; edits to the controls are not re-rendered.
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Xml.Linq;
+using DevExpress.Xpf.Printing.Native;
+using DevExpress.Xpf.ReportDesigner.Native;
+using DevExpress.XtraPrinting;
+using DevExpress.XtraReports.ServiceModel.DataContracts;
+
+namespace DevExpress.ReportService {
+    class SampleReport {
+        const double PixelsPerReportUnit = 0.96;
+        static readonly XNamespace presentation = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
+        static readonly XNamespace design = ClrNamespace(typeof(DesignProperties));
+        static readonly XNamespace printing = ClrNamespace(typeof(MarginsF));
+        static readonly XNamespace contracts = ClrNamespace(typeof(ShapeSpecifics));
+
+        public string Name { get; private set; }
+        public byte[] PageData { get; private set; }
+        public byte[] Watermark { get; private set; }
+
+        SampleReport(string name, byte[] pageData, byte[] watermark) {
+            Name = name;
+            PageData = pageData;
+            Watermark = watermark;
+        }
+        public static SampleReport Create(string name) {
+            DevExpress.XtraPrinting.Drawing.Watermark watermark = new DevExpress.XtraPrinting.Drawing.Watermark { Text = "Draft", TextTransparency = 80 };
+            using(MemoryStream stream = new MemoryStream()) {
+                watermark.SaveToStream(stream);
+                return new SampleReport(name, Helper.SerializePageSettings(new XtraPageSettingsBase()), stream.ToArray());
+            }
+        }
+        public SampleReport Copy() {
+            return new SampleReport(Name, PageData, Watermark);
+        }
+        public void Apply(EditActionBase action) {
+            ChangePageSettingsAction pageSettingsAction = action as ChangePageSettingsAction;
+            if(pageSettingsAction != null)
+                PageData = pageSettingsAction.SerializedPageData;
+            AssignWatermarkAction watermarkAction = action as AssignWatermarkAction;
+            if(watermarkAction != null)
+                Watermark = watermarkAction.Watermark;
+        }
+        public ReportDesignerPage CreatePage(ReportSessionId sessionId) {
+            return new ReportDesignerPage { ReportSessionId = sessionId, Xaml = CreateXaml(), Watermark = Watermark, PageData = PageData };
+        }
+        public string CreateXaml() {
+            XtraPageSettingsBase pageSettings = new XtraPageSettingsBase();
+            Helper.DeserializePageSettings(pageSettings, PageData);
+            MarginsF margins = pageSettings.MarginsF;
+            Size paper = GetPaperSize(pageSettings.PaperKind);
+            double pageWidth = pageSettings.Landscape ? paper.Height : paper.Width;
+            double pageHeight = pageSettings.Landscape ? paper.Width : paper.Height;
+            double bandWidth = pageWidth - margins.Left - margins.Right;
+
+            XElement reportHeader = Band("ReportHeader", margins.Left, margins.Top, bandWidth, 130,
+                Label("lbTitle", 0, 10, bandWidth - 130, 40, Name, 20, System.Drawing.FontStyle.Bold, "Left", "#FF1F3864"),
+                PictureBox("pbLogo", bandWidth - 110, 0, 110, 90),
+                Shape("shMark", 0, 60, 40, 40),
+                Line("lnSeparator", 0, 115, bandWidth, 10));
+            XElement detail = Band("Detail", margins.Left, margins.Top + 130, bandWidth, 30,
+                Label("lbProductName", 0, 5, 300, 20, "[ProductName]", 10, System.Drawing.FontStyle.Regular, "Left", "#FF000000"),
+                Label("lbUnitPrice", 310, 5, 150, 20, "[UnitPrice]", 10, System.Drawing.FontStyle.Regular, "Right", "#FF000000"),
+                Label("lbCategory", 470, 5, bandWidth - 470, 20, "[Category.CategoryName]", 10, System.Drawing.FontStyle.Italic, "Left", "#FF404040"));
+
+            XElement page = new XElement(presentation + "Canvas",
+                new XAttribute("xmlns", presentation.NamespaceName),
+                new XAttribute(XNamespace.Xmlns + "dxd", design.NamespaceName),
+                new XAttribute(XNamespace.Xmlns + "dxp", printing.NamespaceName),
+                new XAttribute(XNamespace.Xmlns + "dxc", contracts.NamespaceName),
+                new XAttribute("Width", ToPixels(pageWidth)),
+                new XAttribute("Height", ToPixels(pageHeight)),
+                new XAttribute("Background", "#FFFFFFFF"),
+                new XAttribute(design + "DesignProperties.Landscape", pageSettings.Landscape),
+                new XElement(design + "DesignProperties.PageMargins",
+                    new XElement(printing + "MarginsF",
+                        new XAttribute("Left", margins.Left), new XAttribute("Right", margins.Right),
+                        new XAttribute("Top", margins.Top), new XAttribute("Bottom", margins.Bottom))),
+                reportHeader,
+                detail);
+            return page.ToString();
+        }
+        static XNamespace ClrNamespace(Type type) {
+            return string.Format("clr-namespace:{0};assembly={1}", type.Namespace, type.Assembly.GetName().Name);
+        }
+        static Size GetPaperSize(PaperKind paperKind) {
+            switch(paperKind) {
+                case PaperKind.A4:
+                    return new Size(827, 1169);
+                case PaperKind.A5:
+                    return new Size(583, 827);
+                case PaperKind.Legal:
+                    return new Size(850, 1400);
+                case PaperKind.Executive:
+                    return new Size(725, 1050);
+                default:
+                    return new Size(850, 1100);
+            }
+        }
+        static double ToPixels(double reportUnits) {
+            return Math.Round(reportUnits * PixelsPerReportUnit, 2);
+        }
+        static XElement Band(string name, double left, double top, double width, double height, params XElement[] controls) {
+            XElement band = DesignElement("Canvas", name, BrickOwnerType.ReportDesigner_Band, ControlLayoutRules.CanSizeHeightUp | ControlLayoutRules.CanSizeHeightDown, left, top, width, height);
+            band.Add(new XAttribute("Background", "#FFFFFFFF"), controls);
+            return band;
+        }
+        static XElement Label(string name, double left, double top, double width, double height, string text, double fontSize, System.Drawing.FontStyle fontStyle, string alignment, string foreColor) {
+            XElement label = DesignElement("Border", name, BrickOwnerType.Control, ControlLayoutRules.All, left, top, width, height);
+            SetDesign(label, "TextEditMode", TextEditMode.SingleLine);
+            SetDesign(label, "FontFamilyName", "Times New Roman");
+            SetDesign(label, "FontSize", fontSize);
+            SetDesign(label, "FontStyle", fontStyle);
+            SetDesign(label, "TextAlignment", alignment);
+            SetDesign(label, "ForeColor", foreColor);
+            SetDesign(label, "BackColor", "#00FFFFFF");
+            SetDesign(label, "BorderColor", "#FF000000");
+            SetDesign(label, "BorderSide", BorderSide.None);
+            SetDesign(label, "BorderWidth", 1);
+            SetDesign(label, "BorderDashStyle", BorderDashStyle.Solid);
+            SetDesign(label, "CanXRBindOnClient", true);
+            label.Add(new XElement(presentation + "TextBlock",
+                new XAttribute("Text", text),
+                new XAttribute("FontFamily", "Times New Roman"),
+                new XAttribute("FontSize", Math.Round(fontSize * 96 / 72, 2)),
+                new XAttribute("FontWeight", (fontStyle & System.Drawing.FontStyle.Bold) != 0 ? "Bold" : "Normal"),
+                new XAttribute("FontStyle", (fontStyle & System.Drawing.FontStyle.Italic) != 0 ? "Italic" : "Normal"),
+                new XAttribute("TextAlignment", alignment),
+                new XAttribute("Foreground", foreColor)));
+            return label;
+        }
+        static XElement PictureBox(string name, double left, double top, double width, double height) {
+            XElement pictureBox = DesignElement("Border", name, BrickOwnerType.Control, ControlLayoutRules.All, left, top, width, height);
+            SetDesign(pictureBox, "HasImage", false);
+            SetDesign(pictureBox, "IsImageEditable", true);
+            pictureBox.Add(new XElement(presentation + "Image", new XAttribute("Stretch", "Uniform")));
+            return pictureBox;
+        }
+        static XElement Shape(string name, double left, double top, double width, double height) {
+            XElement shape = DesignElement("Canvas", name, BrickOwnerType.Control, ControlLayoutRules.All, left, top, width, height);
+            shape.Add(
+                new XElement(design + "DesignProperties.ShapeCharacteristics",
+                    new XElement(contracts + "ShapeSpecifics",
+                        new XAttribute("ShapeKind", ShapeKind.Ellipse),
+                        new XAttribute("FillColorARGB", Color.SteelBlue.ToArgb()),
+                        new XAttribute("LineWidth", 1),
+                        new XAttribute("StretchShape", true),
+                        new XAttribute("StarPointCount", 5),
+                        new XAttribute("NumberOfSides", 3))),
+                new XElement(presentation + "Ellipse",
+                    new XAttribute("Width", ToPixels(width)), new XAttribute("Height", ToPixels(height)),
+                    new XAttribute("Fill", "#FF4682B4"), new XAttribute("Stroke", "#FF000000")));
+            return shape;
+        }
+        static XElement Line(string name, double left, double top, double width, double height) {
+            XElement line = DesignElement("Canvas", name, BrickOwnerType.Control, ControlLayoutRules.All, left, top, width, height);
+            line.Add(new XElement(presentation + "Line",
+                new XAttribute("X1", 0), new XAttribute("Y1", ToPixels(height) / 2),
+                new XAttribute("X2", ToPixels(width)), new XAttribute("Y2", ToPixels(height) / 2),
+                new XAttribute("Stroke", "#FF1F3864"), new XAttribute("StrokeThickness", 2)));
+            return line;
+        }
+        static XElement DesignElement(string elementName, string name, BrickOwnerType ownerType, ControlLayoutRules layoutRules, double left, double top, double width, double height) {
+            XElement element = new XElement(presentation + elementName,
+                new XAttribute("Canvas.Left", ToPixels(left)),
+                new XAttribute("Canvas.Top", ToPixels(top)),
+                new XAttribute("Width", ToPixels(width)),
+                new XAttribute("Height", ToPixels(height)));
+            SetDesign(element, "Name", name);
+            SetDesign(element, "DetailPath", string.Empty);
+            SetDesign(element, "AllowDesign", true);
+            SetDesign(element, "BrickOwnerType", ownerType);
+            SetDesign(element, "ControlLayoutRules", layoutRules);
+            return element;
+        }
+        static void SetDesign(XElement element, string property, object value) {
+            element.SetAttributeValue(design + ("DesignProperties." + property), value);
+        }
+    }
+}
