@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.ReportDesigner.Services.Native {
+	public interface IRulerService {
+	}
+}
