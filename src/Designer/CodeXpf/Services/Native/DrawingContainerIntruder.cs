@@ -1,0 +1,60 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Media;
+using DevExpress.Utils;
+namespace DevExpress.Xpf.ReportDesigner.Services.Native {
+	public class DrawingContainerIntruder : IPageContentDecorator {
+		readonly Canvas drawingContainer;
+		DrawingContainerAdorner adorner;
+		AdornerLayer adornerLayer;
+		public DrawingContainerIntruder(DrawingContainerProvider drawingContainerProvider) {
+			Guard.ArgumentNotNull(drawingContainerProvider, "drawingContainerProvider");
+			drawingContainer = drawingContainerProvider.DrawingContainer;
+		}
+		public void Decorate(FrameworkElement pageContent) {
+			Detach();
+			adornerLayer = AdornerLayer.GetAdornerLayer(pageContent);
+			if(adornerLayer != null) {
+				adorner = new DrawingContainerAdorner(pageContent, drawingContainer);
+				adornerLayer.Add(adorner);
+			} else {
+				DesignSurfaceHelper.TryInsert(pageContent, drawingContainer);
+				Panel.SetZIndex(drawingContainer, int.MaxValue);
+			}
+		}
+		void Detach() {
+			if(adorner != null) {
+				adornerLayer.Remove(adorner);
+				adorner.ReleaseChild();
+				adorner = null;
+			}
+			Panel parent = VisualTreeHelper.GetParent(drawingContainer) as Panel;
+			if(parent != null)
+				parent.Children.Remove(drawingContainer);
+		}
+		class DrawingContainerAdorner : Adorner {
+			readonly Canvas child;
+			public DrawingContainerAdorner(UIElement adornedElement, Canvas child)
+				: base(adornedElement) {
+				this.child = child;
+				AddVisualChild(child);
+			}
+			public void ReleaseChild() {
+				RemoveVisualChild(child);
+			}
+			protected override int VisualChildrenCount { get { return 1; } }
+			protected override Visual GetVisualChild(int index) {
+				return child;
+			}
+			protected override Size MeasureOverride(Size constraint) {
+				child.Measure(constraint);
+				return AdornedElement.RenderSize;
+			}
+			protected override Size ArrangeOverride(Size finalSize) {
+				child.Arrange(new Rect(finalSize));
+				return finalSize;
+			}
+		}
+	}
+}

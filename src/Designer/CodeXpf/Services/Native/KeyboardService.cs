@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Input;
+using DevExpress.Utils;
+namespace DevExpress.Xpf.ReportDesigner.Services.Native {
+	public class DesignerCommandProvider {
+		readonly Func<string, ICommand> getCommand;
+		public DesignerCommandProvider(Func<string, ICommand> getCommand) {
+			Guard.ArgumentNotNull(getCommand, "getCommand");
+			this.getCommand = getCommand;
+		}
+		public ICommand GetCommand(string id) {
+			return getCommand(id);
+		}
+	}
+	public class KeyboardService : IKeyboardService {
+		static readonly Dictionary<Key, string> moveCommands = new Dictionary<Key, string> {
+			{ Key.Left, "MoveLeft" }, { Key.Right, "MoveRight" }, { Key.Up, "MoveUp" }, { Key.Down, "MoveDown" }
+		};
+		static readonly Dictionary<Key, string> sizeCommands = new Dictionary<Key, string> {
+			{ Key.Left, "SizeLeft" }, { Key.Right, "SizeRight" }, { Key.Up, "SizeUp" }, { Key.Down, "SizeDown" }
+		};
+		readonly IPageContentProvider pageContentProvider;
+		readonly ITextEditService textEditService;
+		readonly DesignerCommandProvider commandProvider;
+		FrameworkElement pageContent;
+		public KeyboardService(IPageContentProvider pageContentProvider, ITextEditService textEditService, DesignerCommandProvider commandProvider) {
+			Guard.ArgumentNotNull(pageContentProvider, "pageContentProvider");
+			Guard.ArgumentNotNull(textEditService, "textEditService");
+			Guard.ArgumentNotNull(commandProvider, "commandProvider");
+			this.pageContentProvider = pageContentProvider;
+			this.textEditService = textEditService;
+			this.commandProvider = commandProvider;
+			pageContentProvider.PageContentChanged += (s, e) => Attach(pageContentProvider.PageContent);
+		}
+		#region IKeyboardService Members
+		public void Focus() {
+			Attach(pageContentProvider.PageContent);
+			if(pageContent != null)
+				pageContent.Focus();
+		}
+		#endregion
+		void Attach(FrameworkElement newPageContent) {
+			if(pageContent == newPageContent)
+				return;
+			bool hadFocus = false;
+			if(pageContent != null) {
+				hadFocus = pageContent.IsKeyboardFocusWithin;
+				pageContent.KeyDown -= OnKeyDown;
+			}
+			pageContent = newPageContent;
+			if(pageContent == null)
+				return;
+			pageContent.Focusable = true;
+			pageContent.FocusVisualStyle = null;
+			pageContent.KeyDown += OnKeyDown;
+			if(hadFocus)
+				pageContent.Focus();
+		}
+		void OnKeyDown(object sender, KeyEventArgs e) {
+			if(textEditService.IsEditing)
+				return;
+			string id;
+			if(e.Key == Key.Delete)
+				id = "Delete";
+			else if(!((Keyboard.Modifiers & ModifierKeys.Shift) != 0 ? sizeCommands : moveCommands).TryGetValue(e.Key, out id))
+				return;
+			ICommand command = commandProvider.GetCommand(id);
+			if(command.CanExecute(null))
+				command.Execute(null);
+			e.Handled = true;
+		}
+	}
+}
