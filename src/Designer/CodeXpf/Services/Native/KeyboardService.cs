@@ -25,6 +25,7 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		readonly ITextEditService textEditService;
 		readonly DesignerCommandProvider commandProvider;
 		FrameworkElement pageContent;
+		bool isActive;
 		public KeyboardService(IPageContentProvider pageContentProvider, ITextEditService textEditService, DesignerCommandProvider commandProvider) {
 			Guard.ArgumentNotNull(pageContentProvider, "pageContentProvider");
 			Guard.ArgumentNotNull(textEditService, "textEditService");
@@ -33,21 +34,21 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 			this.textEditService = textEditService;
 			this.commandProvider = commandProvider;
 			pageContentProvider.PageContentChanged += (s, e) => Attach(pageContentProvider.PageContent);
+			textEditService.TextEditCompleted += (s, e) => Focus();
 		}
 		#region IKeyboardService Members
 		public void Focus() {
 			Attach(pageContentProvider.PageContent);
 			if(pageContent != null)
-				pageContent.Focus();
+				isActive = pageContent.Focus();
 		}
 		#endregion
 		void Attach(FrameworkElement newPageContent) {
 			if(pageContent == newPageContent)
 				return;
-			bool hadFocus = false;
 			if(pageContent != null) {
-				hadFocus = pageContent.IsKeyboardFocusWithin;
 				pageContent.KeyDown -= OnKeyDown;
+				pageContent.LostKeyboardFocus -= OnLostKeyboardFocus;
 			}
 			pageContent = newPageContent;
 			if(pageContent == null)
@@ -55,8 +56,14 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 			pageContent.Focusable = true;
 			pageContent.FocusVisualStyle = null;
 			pageContent.KeyDown += OnKeyDown;
-			if(hadFocus)
+			pageContent.LostKeyboardFocus += OnLostKeyboardFocus;
+			if(isActive)
 				pageContent.Focus();
+		}
+		void OnLostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e) {
+			DependencyObject newFocus = e.NewFocus as DependencyObject;
+			if(newFocus != null && !(newFocus is Window) && PresentationSource.FromDependencyObject(newFocus) != null)
+				isActive = false;
 		}
 		void OnKeyDown(object sender, KeyEventArgs e) {
 			if(textEditService.IsEditing)

@@ -63,8 +63,11 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 			Canvas.SetLeft(editor, bounds.Left);
 			Canvas.SetTop(editor, bounds.Top);
 			drawingContainer.Children.Add(editor);
-			editor.Focus();
-			editor.SelectAll();
+			TextBox newEditor = editor;
+			new OnLoadedScheduler().Schedule(() => {
+				newEditor.Focus();
+				newEditor.SelectAll();
+			}, newEditor);
 			if(TextEditStarted != null)
 				TextEditStarted(this, EventArgs.Empty);
 		}
