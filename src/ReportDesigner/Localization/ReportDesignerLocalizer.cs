@@ -21,7 +21,30 @@ namespace DevExpress.Xpf.ReportDesigner {
             { ReportDesignerStringId.ReportWizard_Tables, "Tables" },
             { ReportDesignerStringId.ReportWizard_Views, "Views" },
             { ReportDesignerStringId.ReportWizard_ReportTypeStandard, "Standard Report" },
-            { ReportDesignerStringId.ReportWizard_ReportTypeLabel, "Label Report" }
+            { ReportDesignerStringId.ReportWizard_ReportTypeLabel, "Label Report" },
+            { ReportDesignerStringId.ReportWizard_Caption, "Report Wizard" },
+            { ReportDesignerStringId.ReportWizard_Back, "< Back" },
+            { ReportDesignerStringId.ReportWizard_Next, "Next >" },
+            { ReportDesignerStringId.ReportWizard_Finish, "Finish" },
+            { ReportDesignerStringId.ReportWizard_Cancel, "Cancel" },
+            { ReportDesignerStringId.ReportWizard_SummarySum, "Sum" },
+            { ReportDesignerStringId.ReportWizard_SummaryAvg, "Avg" },
+            { ReportDesignerStringId.ReportWizard_SummaryMin, "Min" },
+            { ReportDesignerStringId.ReportWizard_SummaryMax, "Max" },
+            { ReportDesignerStringId.ReportWizard_SummaryCount, "Count" },
+            { ReportDesignerStringId.ReportWizard_IgnoreNullValues, "Ignore null values" },
+            { ReportDesignerStringId.ReportWizard_LabelWidth, "Label width:" },
+            { ReportDesignerStringId.ReportWizard_LabelHeight, "Label height:" },
+            { ReportDesignerStringId.ReportWizard_VerticalPitch, "Vertical pitch:" },
+            { ReportDesignerStringId.ReportWizard_HorizontalPitch, "Horizontal pitch:" },
+            { ReportDesignerStringId.ReportWizard_TopMargin, "Top margin:" },
+            { ReportDesignerStringId.ReportWizard_SideMargin, "Side margin:" },
+            { ReportDesignerStringId.ReportWizard_PaperSize, "Paper size:" },
+            { ReportDesignerStringId.ReportWizard_Portrait, "Portrait" },
+            { ReportDesignerStringId.ReportWizard_Landscape, "Landscape" },
+            { ReportDesignerStringId.ReportWizard_StylePreviewTitle, "Title" },
+            { ReportDesignerStringId.ReportWizard_StylePreviewCaption, "Caption" },
+            { ReportDesignerStringId.ReportWizard_StylePreviewData, "Data" }
         };
 
         public static string GetString(ReportDesignerStringId id) {
