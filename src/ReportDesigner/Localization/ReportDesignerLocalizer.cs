@@ -23,6 +23,7 @@ namespace DevExpress.Xpf.ReportDesigner {
             { ReportDesignerStringId.ReportWizard_ReportTypeStandard, "Standard Report" },
             { ReportDesignerStringId.ReportWizard_ReportTypeLabel, "Label Report" },
             { ReportDesignerStringId.ReportWizard_Caption, "Report Wizard" },
+            { ReportDesignerStringId.ReportWizard_Welcome, "This wizard creates a report from your data: choose the report type, the data source and the columns, then how the report is grouped, summarized, laid out and styled (or, for labels, the label sheet). Click Next to begin." },
             { ReportDesignerStringId.ReportWizard_Back, "< Back" },
             { ReportDesignerStringId.ReportWizard_Next, "Next >" },
             { ReportDesignerStringId.ReportWizard_Finish, "Finish" },

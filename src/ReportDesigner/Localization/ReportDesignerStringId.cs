@@ -20,6 +20,7 @@ namespace DevExpress.Xpf.ReportDesigner {
         ReportWizard_ReportTypeStandard,
         ReportWizard_ReportTypeLabel,
         ReportWizard_Caption,
+        ReportWizard_Welcome,
         ReportWizard_Back,
         ReportWizard_Next,
         ReportWizard_Finish,

@@ -67,6 +67,7 @@ namespace DevExpress.Data.Browsing.Design {
         readonly ActionExecutor executor = new ActionExecutor();
         readonly HashSet<INode> listNodes = new HashSet<INode>();
         readonly HashSet<INode> loadingNodes = new HashSet<INode>();
+        readonly Queue<Action<Action>> requests = new Queue<Action<Action>>();
         IPropertiesProvider provider;
 
         public ActionExecutor Executor { get { return executor; } }
@@ -99,16 +100,17 @@ namespace DevExpress.Data.Browsing.Design {
             object[] sources = dataSources.Cast<object>().ToArray();
             string[] names = new string[sources.Length];
             int namesToCome = sources.Length;
+            executor.BeginOperation();
             for(int i = 0; i < sources.Length; i++) {
                 int index = i;
-                executor.BeginOperation();
-                Provider.GetDataSourceDisplayName(sources[index], null, (s, e) => {
+                Request(done => Provider.GetDataSourceDisplayName(sources[index], null, (s, e) => {
                     names[index] = e.DataSourceDisplayName;
                     if(--namesToCome == 0)
                         AddDataSourceNodes(nodes, sources, names);
-                    executor.EndOperation();
-                });
+                    done();
+                }));
             }
+            executor.EndOperation();
         }
         void AddDataSourceNodes(IList nodes, object[] sources, string[] names) {
             Collection<Pair<object, string>> dataSources = new Collection<Pair<object, string>>();
@@ -128,18 +130,34 @@ namespace DevExpress.Data.Browsing.Design {
             if(!HoldsDummyOnly(node) || !loadingNodes.Add(node))
                 return;
             string dataMember = node.IsDataMemberNode ? node.DataMember : null;
-            EventHandler<GetPropertiesEventArgs> callback = (s, e) => {
-                loadingNodes.Remove(node);
-                node.ChildNodes.Clear();
-                foreach(IPropertyDescriptor property in e.Properties ?? new IPropertyDescriptor[0])
-                    node.ChildNodes.Add(CreateMemberNode(dataSource, dataMember, node, property));
-                executor.EndOperation();
-            };
+            bool isList = node.IsDataSourceNode || listNodes.Contains(node);
+            Request(done => {
+                EventHandler<GetPropertiesEventArgs> callback = (s, e) => {
+                    loadingNodes.Remove(node);
+                    node.ChildNodes.Clear();
+                    foreach(IPropertyDescriptor property in e.Properties ?? new IPropertyDescriptor[0])
+                        node.ChildNodes.Add(CreateMemberNode(dataSource, dataMember, node, property));
+                    done();
+                };
+                if(isList)
+                    Provider.GetListItemProperties(dataSource, dataMember, callback);
+                else
+                    Provider.GetItemProperties(dataSource, dataMember, callback);
+            });
+        }
+        // Sends the provider one request at a time (the next when the last is answered), so that each answer meets
+        // the request it belongs to; the Executor's actions wait for every request.
+        void Request(Action<Action> send) {
             executor.BeginOperation();
-            if(node.IsDataSourceNode || listNodes.Contains(node))
-                Provider.GetListItemProperties(dataSource, dataMember, callback);
-            else
-                Provider.GetItemProperties(dataSource, dataMember, callback);
+            requests.Enqueue(send);
+            if(requests.Count == 1)
+                send(RequestDone);
+        }
+        void RequestDone() {
+            requests.Dequeue();
+            if(requests.Count > 0)
+                requests.Peek()(RequestDone);
+            executor.EndOperation();
         }
         INode CreateMemberNode(object dataSource, string parentDataMember, INode owner, IPropertyDescriptor property) {
             string dataMember = string.IsNullOrEmpty(parentDataMember) ? property.Name : parentDataMember + "." + property.Name;
