@@ -1,11 +1,13 @@
 // Stand-ins for the vendor's watermark (DevExpress.XtraPrinting.Drawing.Watermark, DevExpress.Xpf.Printing.XpfWatermark):
 // a page watermark's text and picture settings, saved to and restored from a stream as XML.
+// Its contract namespace is explicit and its members public, so serializing it reads no assembly attribute (the XAML
+// ones cannot load off Windows).
 using System.Drawing;
 using System.IO;
 using System.Runtime.Serialization;
 
 namespace DevExpress.XtraPrinting.Drawing {
-    [DataContract(Name = "Watermark")]
+    [DataContract(Name = "Watermark", Namespace = "http://schemas.devexpress.com/XtraPrinting")]
     public class Watermark {
         [DataMember]
         public string Text { get; set; }
@@ -14,7 +16,7 @@ namespace DevExpress.XtraPrinting.Drawing {
         [DataMember]
         public float FontSize { get; set; }
         [DataMember]
-        int ForeColorArgb { get; set; }
+        public int ForeColorArgb { get; set; }
         [DataMember]
         public int TextTransparency { get; set; }
         [DataMember]
