@@ -1,10 +1,4 @@
-// Stand-in of the report designer service: an in-process implementation of the designer's WCF channel
-// (IAsyncReportDesignerService). Every Begin/End pair runs through a real IAsyncResult completed on the thread pool,
-// as a WCF channel's would. StartDesign opens a session on a working copy of the named report (a new report is made
-// for a name the stand-in does not know yet) and answers with its page; InvokeReportEditing applies the edits the
-// stand-in models (page settings, watermark) to the working copy and answers with the page; SaveReport stores the
-// working copy as the report; ClearReport ends the session. The field-list operations answer from the in-memory
-// sample data sources. Errors reach the client as FaultExceptions, as a service's faults would.
+// Stand-in of the report designer service: an in-process IAsyncReportDesignerService.
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;

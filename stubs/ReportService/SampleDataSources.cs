@@ -1,7 +1,4 @@
-// Stand-in of the report service: the data sources the stand-in's reports can bind to, described in memory (no data
-// is read). Each data source is a list of items; a member is a field, a complex member (with members of its own) or a
-// list (whose items have members). Data members are paths of member names joined by dots, the empty path being the
-// data source itself.
+// Stand-in of the report service: the sample data sources, described in memory.
 using System.Linq;
 using System.ServiceModel;
 using DevExpress.Data.Browsing.Design;

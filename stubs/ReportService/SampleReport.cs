@@ -1,8 +1,4 @@
-// Stand-in of the report service: a report the stand-in serves. It keeps the report's page settings and watermark in
-// the stream forms the service sends, takes the edits to them, and renders its page as the WPF XAML the designer loads:
-// a Canvas page whose bands and controls carry the designer's attached design properties. The layout itself (a
-// report header with a title, a picture box, a shape and a line, and a detail band of labels bound to the Products
-// data source) is fixed; edits to the controls are not re-rendered.
+// Stand-in of the report service: a report it serves, rendered as the page XAML the designer loads.
 using System;
 using System.Drawing;
 using System.Drawing.Printing;

@@ -1,6 +1,4 @@
-// Stand-in of the report service: runs one operation of the in-process service the way a WCF channel's Begin/End pair
-// does. Begin starts the work on the thread pool and returns its IAsyncResult (a task carrying the caller's state);
-// the callback is called once the work is done; End waits for it and returns its result or throws its error.
+// Stand-in of the report service: one operation run as a WCF channel's Begin/End pair.
 using System;
 using System.Threading;
 using System.Threading.Tasks;

@@ -11,8 +11,6 @@ using Xunit;
 namespace DevExpress.Xpf.ReportDesigner.Tests {
     public class ReportWizardPropertiesProviderTests {
 #pragma warning disable CS0067 // the events the provider does not use are never raised
-        // Answers each property request at once with the properties named by "dataSource/dataMember", as a client
-        // whose service has answered.
         class TestWizardClient : IReportWizardServiceClient {
             public event EventHandler<ScalarOperationCompletedEventArgs<DataSourceInfo[]>> GetDataSourcesCompleted;
             public event EventHandler<ScalarOperationCompletedEventArgs<TableInfo[]>> GetTablesCompleted;

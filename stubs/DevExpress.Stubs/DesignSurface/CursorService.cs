@@ -1,6 +1,4 @@
-// Stand-in for the vendor's DevExpress.Xpf.Printing cursor service and its CursorContainer overlay: sets the cursor
-// over an element (an owner id lets that owner clear it again with Cursors.None), can be suppressed, and keeps the
-// cursor position on the container. Written from its callers here.
+// Stand-in for the vendor's DevExpress.Xpf.Printing cursor service and CursorContainer: written from its callers here.
 using System.Windows;
 using System.Windows.Input;
 using DevExpress.Xpf.Printing.Native;

@@ -1,5 +1,4 @@
-// Stand-in for the vendor's DevExpress.Xpf.Core.Native.LayoutHelper: walks the element tree (the visual tree, and the
-// logical tree where an element has no visual children or parent yet). Written from its callers here.
+// Stand-in for the vendor's DevExpress.Xpf.Core.Native.LayoutHelper (element tree walks): written from its callers here.
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -1,5 +1,4 @@
-// Stand-in for the vendor's DevExpress.Xpf.Core.Native.OnLoadedScheduler and its IsReallyLoaded() extension: runs an
-// action at once when the element is loaded and shown, else on its next Loaded event. Written from its callers here.
+// Stand-in for the vendor's DevExpress.Xpf.Core.Native.OnLoadedScheduler: written from its callers here.
 using System;
 using System.Windows;
 

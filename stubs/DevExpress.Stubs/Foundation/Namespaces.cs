@@ -1,5 +1,4 @@
-// Vendor namespaces the first commit's files import without using a type from them. A namespace exists in an
-// assembly only through a type, so each holds this internal marker.
+// Vendor namespaces the first commit's files import without using a type from them (one marker type each).
 namespace DevExpress.Printing.ServiceModel.DataContracts {
     internal static class NamespaceMarker { }
 }

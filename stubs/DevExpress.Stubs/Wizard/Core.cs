@@ -1,6 +1,4 @@
-// Stand-ins for the vendor's DevExpress.Xpf.Core helpers the wizard's views use: the wait indicator (shown after a
-// short delay, so quick loads don't flash it), resource URIs of the vendor-named assemblies, and TreeView searches
-// over nested items.
+// Stand-ins for the vendor's DevExpress.Xpf.Core helpers the wizard's views use: written from their callers here.
 using System;
 using System.Linq;
 using System.Windows;
@@ -36,7 +34,6 @@ namespace DevExpress.Xpf.Core {
     }
 
     public static class UriHelper {
-        // A pack URI of a resource in one of the vendor's assemblies, whose names carry the version suffix.
         public static Uri GetUri(string assemblyName, string path) {
             return new Uri(string.Format("pack://application:,,,/{0}.v12.1;component/{1}", assemblyName, path), UriKind.Absolute);
         }

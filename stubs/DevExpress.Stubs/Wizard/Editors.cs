@@ -1,6 +1,4 @@
-// Stand-ins for the vendor's DevExpress.Xpf.Editors editors the wizard's views use: plain WPF controls (list box, combo
-// box, text box, check box) with the members and events the views' XAML and code use. EditValue is the selected
-// item's ValueMember (or the item itself); a SpinEdit keeps its EditValue in the type EditValueType names.
+// Stand-ins for the vendor's DevExpress.Xpf.Editors editors the wizard's views use: plain WPF controls.
 using System;
 using System.Collections;
 using System.Collections.ObjectModel;
@@ -44,7 +42,6 @@ namespace DevExpress.Xpf.Editors {
                     SelectedValue = value;
             }
         }
-        // The selected items as an ObservableCollection<object>; changing it changes the selection.
         public new IList SelectedItems { get { return selectedItems; } }
 
         public ListBoxEdit() {
@@ -110,8 +107,6 @@ namespace DevExpress.Xpf.Editors {
     public class CheckEdit : CheckBox {
     }
 
-    // A number editor: EditValue is held in EditValueType (decimal unless the XAML names another type); text that is
-    // not a number leaves the last valid value.
     public class SpinEdit : TextBox {
         Type editValueType = typeof(decimal);
         object editValue;

@@ -1,6 +1,4 @@
-// Stand-ins for the vendor's label catalogue (DevExpress.Data.XtraReports.Labels): label products (sheet makers'
-// product lines), the label sheets of each with their sizes, and a repository holding a few of them. Sizes are in
-// hundredths of an inch.
+// Stand-ins for the vendor's label catalogue (DevExpress.Data.XtraReports.Labels); sizes in hundredths of an inch.
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;

@@ -1,8 +1,4 @@
-// Stand-in for the vendor's pick manager (DevExpress.Data.Browsing.Design.PickManagerBase and what it works with):
-// builds a lazily loaded tree of data sources and data members. Written from its callers here (the report wizard's
-// ReportWizardPickManager and tree items, the designer's field list): a node whose only child is a dummy node is not
-// loaded yet; expanding it asks the properties provider for its members; the Executor runs queued actions once every
-// pending load is done.
+// Stand-in for the vendor's pick manager (DevExpress.Data.Browsing.Design): a lazily loaded data-source tree.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -41,7 +37,6 @@ namespace DevExpress.Data.Browsing.Design {
         void GetListItemProperties(object dataSource, string dataMember, EventHandler<GetPropertiesEventArgs> callback);
     }
 
-    // Runs actions in order once no operation is pending; actions added while operations are pending wait for them.
     public class ActionExecutor {
         readonly Queue<Action> actions = new Queue<Action>();
         int pendingOperations;
@@ -89,8 +84,6 @@ namespace DevExpress.Data.Browsing.Design {
             return dataSources;
         }
 
-        // Fills nodes with a node per data source (after the "none" node when addNoneNode), named by the provider,
-        // and loads the data sources' first level of members.
         public void FillContent(IList nodes, IEnumerable dataSources, bool addNoneNode) {
             Guard.ArgumentNotNull(nodes, "nodes");
             Guard.ArgumentNotNull(dataSources, "dataSources");
@@ -124,7 +117,6 @@ namespace DevExpress.Data.Browsing.Design {
             }
         }
 
-        // Loads the members of a node that holds only its dummy child; the Executor's actions wait for it.
         public void OnNodeExpand(object dataSource, INode node) {
             Guard.ArgumentNotNull(node, "node");
             if(!HoldsDummyOnly(node) || !loadingNodes.Add(node))
@@ -145,8 +137,6 @@ namespace DevExpress.Data.Browsing.Design {
                     Provider.GetItemProperties(dataSource, dataMember, callback);
             });
         }
-        // Sends the provider one request at a time (the next when the last is answered), so that each answer meets
-        // the request it belongs to; the Executor's actions wait for every request.
         void Request(Action<Action> send) {
             executor.BeginOperation();
             requests.Enqueue(send);
@@ -173,8 +163,6 @@ namespace DevExpress.Data.Browsing.Design {
             return child != null && child.IsDummyNode;
         }
 
-        // Finds the node of a data member path among nodes and their descendants, expanding nodes on the way, and
-        // calls back with it (null when there is none).
         public void FindDataMemberNode(IList nodes, string dataMember, Action<INode> callback) {
             Guard.ArgumentNotNull(nodes, "nodes");
             Guard.ArgumentNotNull(callback, "callback");

@@ -1,7 +1,4 @@
-// Stand-in for the vendor's report wizard service client (DevExpress.Data.XtraReports.ServiceModel), built like the
-// designer's client: the WCF channel contract of the report wizard service (Begin/End pairs), the client that calls
-// it and raises a completion event per operation with the result, the error and the user state, and the factory that
-// creates the channel for an address (the overridable step of ServiceClientFactory) and wraps it in the client.
+// Stand-in for the vendor's report wizard service client, channel contract and client factory.
 using System;
 using System.ServiceModel;
 using DevExpress.Data.Utils.ServiceModel;
@@ -17,7 +14,6 @@ namespace DevExpress.Data.XtraReports.ServiceModel {
         IAsyncResult BeginGetDataSources(AsyncCallback callback, object asyncState);
         DataSourceInfo[] EndGetDataSources(IAsyncResult ar);
 
-        // The tables and views of a data source.
         [OperationContract(AsyncPattern = true)]
         IAsyncResult BeginGetTables(string dataSourceName, AsyncCallback callback, object asyncState);
         TableInfo[] EndGetTables(IAsyncResult ar);
@@ -30,17 +26,14 @@ namespace DevExpress.Data.XtraReports.ServiceModel {
         IAsyncResult BeginGetDataSourceDisplayName(string dataSourceName, string dataMember, AsyncCallback callback, object asyncState);
         string EndGetDataSourceDisplayName(IAsyncResult ar);
 
-        // The properties of the object a data member (null: the data source) leads to.
         [OperationContract(AsyncPattern = true)]
         IAsyncResult BeginGetItemProperties(string dataSourceName, string dataMember, AsyncCallback callback, object asyncState);
         PropertyDescriptorProxy[] EndGetItemProperties(IAsyncResult ar);
 
-        // The properties of the items of the list a data member (null: the data source) leads to.
         [OperationContract(AsyncPattern = true)]
         IAsyncResult BeginGetListItemProperties(string dataSourceName, string dataMember, AsyncCallback callback, object asyncState);
         PropertyDescriptorProxy[] EndGetListItemProperties(IAsyncResult ar);
 
-        // Creates a report from the wizard's model; answers the name the report designer service opens it by.
         [OperationContract(AsyncPattern = true)]
         IAsyncResult BeginCreateReport(ReportModel model, AsyncCallback callback, object asyncState);
         string EndCreateReport(IAsyncResult ar);

@@ -1,6 +1,4 @@
-// Stand-ins for the vendor's report wizard data (DevExpress.Data.XtraReports.Wizard and .DataProviders): the model the
-// wizard's pages fill and the report wizard service turns into a report, and the data-source descriptions the
-// service sends. Data contracts, so they travel over the wizard's WCF channel.
+// Stand-ins for the vendor's report wizard data (DevExpress.Data.XtraReports.Wizard, .DataProviders).
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using DevExpress.Data.Browsing.Design;
@@ -14,7 +12,6 @@ namespace DevExpress.Data.XtraReports.DataProviders {
         public string Name { get; set; }
         [DataMember]
         public string DisplayName { get; set; }
-        // True for a data source of nested objects: its columns are picked from a tree, not from a table or view.
         [DataMember]
         public bool IsHierarchical { get; set; }
     }
@@ -50,7 +47,6 @@ namespace DevExpress.Data.XtraReports.DataProviders {
 
     [DataContract]
     public class ColumnInfo {
-        // The column's data member: its name in a table, its path in a hierarchical data source.
         [DataMember]
         public string Name { get; set; }
         [DataMember]
@@ -103,7 +99,6 @@ namespace DevExpress.Data.XtraReports.Wizard {
         }
     }
 
-    // A paper kind a label sheet can have; sizes in hundredths of an inch.
     [DataContract]
     public class PaperKindViewInfo {
         [DataMember]
@@ -152,7 +147,6 @@ namespace DevExpress.Data.XtraReports.Wizard {
         void SetColumns(string dataSourceName, TableInfoName dataMemberName, ColumnInfo[] columns);
     }
 
-    // The columns the service has sent, per data source and data member, so going back and forth asks only once.
     public class ColumnInfoCache : IColumnInfoCache {
         readonly Dictionary<KeyValuePair<string, TableInfoName>, ColumnInfo[]> columns = new Dictionary<KeyValuePair<string, TableInfoName>, ColumnInfo[]>();
         public bool TryGetColumns(string dataSourceName, TableInfoName dataMemberName, out ColumnInfo[] columns) {

@@ -1,6 +1,4 @@
-// Stand-in for the vendor's wizard framework (DevExpress.Data.WizardFramework): a page shows its view from the model,
-// writes the view's choices into the model and names the page after it; the wizard runs pages from a first one,
-// forward to the page the current one names and back the way it came.
+// Stand-in for the vendor's wizard framework (DevExpress.Data.WizardFramework): written from its callers here.
 using System;
 using System.Collections.Generic;
 using DevExpress.Utils;
@@ -10,9 +8,7 @@ namespace DevExpress.Data.WizardFramework {
         object View { get; }
         bool MoveNextEnabled { get; }
         bool FinishEnabled { get; }
-        // The error of a service call the page made, if one failed.
         Exception Error { get; }
-        // Raised when what the page allows (or its error) changes.
         event EventHandler Changed;
         void Begin(TModel model);
         void Commit();
@@ -32,7 +28,6 @@ namespace DevExpress.Data.WizardFramework {
         public bool CanMoveBack { get { return previousPages.Count > 0; } }
         public bool CanMoveNext { get { return CurrentPage.MoveNextEnabled; } }
         public bool CanFinish { get { return CurrentPage.FinishEnabled; } }
-        // Raised when another page is shown or the current page's state changes.
         public event EventHandler CurrentPageChanged;
 
         public Wizard(IWizardPageFactory<TModel> factory, TModel model) {
@@ -56,7 +51,6 @@ namespace DevExpress.Data.WizardFramework {
             if(CanMoveBack)
                 ShowPage(previousPages.Pop());
         }
-        // Writes the last page's choices into the model; false when the current page can't finish.
         public bool Finish() {
             if(!CanFinish)
                 return false;

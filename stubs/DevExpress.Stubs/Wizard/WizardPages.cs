@@ -1,8 +1,4 @@
-// Stand-ins for the vendor's report wizard pages (DevExpress.Data.XtraReports.Wizard.Presenters): plain presenters
-// that fill their view when shown (asking the report wizard service client for the data that lives there), write the
-// view's choices into the ReportModel when left, and name the next page. Standard path: welcome, report type, data
-// source, data member and columns (or hierarchical columns), grouping, summary options (numeric columns only),
-// layout, style, title. A label report goes from the columns to the label type and the label customisation.
+// Stand-ins for the vendor's report wizard pages (DevExpress.Data.XtraReports.Wizard.Presenters): plain presenters.
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -45,7 +41,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
             if(Changed != null)
                 Changed(this, EventArgs.Empty);
         }
-        // Keeps a failed call's error (and tells the wizard); true when the call succeeded.
         protected bool Succeeded(AsyncCompletedEventArgs e) {
             if(e.Error == null)
                 return true;
@@ -56,7 +51,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         protected Type GetPageAfterColumns() {
             return Model.ReportType == ReportType.LabelsByRows ? typeof(SelectLabelTypePage<TModel>) : typeof(AddGroupingLevelPage<TModel>);
         }
-        // The columns of the model that are among the given ones, as those instances.
         protected static ColumnInfo[] Match(ColumnInfo[] modelColumns, ColumnInfo[] columns) {
             return (modelColumns ?? NoColumns).Select(x => columns.FirstOrDefault(c => c.Name == x.Name)).Where(x => x != null).Distinct().ToArray();
         }

@@ -1,5 +1,4 @@
-// Stand-ins for the vendor's report wizard view interfaces (DevExpress.Data.XtraReports.Wizard.Views): what a page
-// presenter asks of its view. Written from the views that implement them here.
+// Stand-ins for the vendor's report wizard view interfaces (DevExpress.Data.XtraReports.Wizard.Views).
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Collections;
 using DevExpress.Printing.Core;
 
 namespace DevExpress.Xpf.ReportDesigner.Native {
-    // A control type of the field list: dropping it on a container adds a control of that type.
     public abstract class ControlNode : IFieldListNode {
         public string DisplayName { get; private set; }
         public FieldListNodeSpecifics Specifics { get; private set; }
@@ -34,7 +33,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
         public ControlShapeNode() : base(FieldListNodeSpecifics.XRShape, ReportDesignerStringId.FieldList_Shape) { }
     }
 
-    // The first root node of the field list, holding the control types.
     public class ControlFieldsNode : IFieldListNode {
         readonly ControlNode[] nodes;
         public string DisplayName { get { return ReportDesignerLocalizer.GetString(ReportDesignerStringId.FieldList_Controls); } }

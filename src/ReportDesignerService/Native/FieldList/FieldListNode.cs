@@ -6,8 +6,6 @@ using DevExpress.Printing.Core;
 using DevExpress.XtraReports.ServiceModel.DataContracts;
 
 namespace DevExpress.Xpf.ReportDesigner.Native {
-    // A data source or data member of the field list. Its children are filled by whoever builds the tree; a node that
-    // loads them lazily overrides Expand.
     public class FieldListNode : IFieldListNode, INode {
         readonly ObservableCollection<FieldListNode> childNodes = new ObservableCollection<FieldListNode>();
 

@@ -2,7 +2,6 @@ using DevExpress.Data.Browsing.Design;
 using DevExpress.Printing.Core;
 
 namespace DevExpress.Xpf.ReportDesigner.Native {
-    // The "no field" item: binding a control to it clears the control's binding.
     public class FieldListNoneNode : FieldListNode {
         public FieldListNoneNode(object parent)
             : base(parent, null, null, ReportDesignerLocalizer.GetString(ReportDesignerStringId.FieldList_None), TypeSpecifics.None, false) {

@@ -1,5 +1,4 @@
-// Stand-in for the vendor's DevExpress.Data.Browsing.Design.INode: a node of a data-source tree (field list, pick
-// manager), as the wizard's tree items and the field-list nodes implement it.
+// Stand-in for the vendor's DevExpress.Data.Browsing.Design.INode: a node of a data-source tree.
 using System;
 using System.Collections;
 

@@ -1,5 +1,4 @@
-// Stand-in for the vendor's DevExpress.Data.XtraReports.ServiceModel.DataContracts.PropertyDescriptorProxy: the
-// service's description of one data member (a property of a data source's item), sent to the field list and wizard.
+// Stand-in for the vendor's PropertyDescriptorProxy: the service's description of one data member.
 using System.Runtime.Serialization;
 using DevExpress.Data.Browsing.Design;
 

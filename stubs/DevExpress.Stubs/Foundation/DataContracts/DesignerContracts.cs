@@ -1,5 +1,4 @@
-// Stand-ins for the vendor's report designer data contracts (DevExpress.XtraReports.ServiceModel.DataContracts): the
-// session, page, data-source, binding, field, shape and line descriptions exchanged with the report designer service.
+// Stand-ins for the vendor's report designer data contracts (DevExpress.XtraReports.ServiceModel.DataContracts).
 using System.Drawing.Drawing2D;
 using System.Runtime.Serialization;
 using DevExpress.Data.Browsing.Design;

@@ -1,5 +1,4 @@
-// Stand-ins for the vendor's report-editing data contracts (DevExpress.XtraReports.ServiceModel.DataContracts): the
-// edit actions the designer sends to the report designer service, one class per kind of edit.
+// Stand-ins for the vendor's edit-action data contracts the designer sends to the report designer service.
 using System.Runtime.Serialization;
 using DevExpress.Printing.Core;
 using DevExpress.XtraPrinting;
@@ -67,7 +66,6 @@ namespace DevExpress.XtraReports.ServiceModel.DataContracts {
         public TextAlignment TextAlignment { get; set; }
     }
 
-    // Each font action carries only what changed: the members left null keep their values.
     [DataContract]
     public class ChangeFontAction : EditActionBase {
         [DataMember]
@@ -166,7 +164,6 @@ namespace DevExpress.XtraReports.ServiceModel.DataContracts {
         public BorderDashStyle BorderDashStyle { get; set; }
     }
 
-    // A layout command over several controls: ControlName is the primary control, Parameters the others.
     [DataContract]
     public abstract class CommandActionBase : EditActionBase {
         [DataMember]

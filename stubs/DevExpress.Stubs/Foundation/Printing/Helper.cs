@@ -1,5 +1,4 @@
-// Stand-in for the vendor's DevExpress.Xpf.Printing.Native.Helper: page settings to bytes and back (the form the
-// report designer service sends and receives), and an emptiness test for a collection.
+// Stand-in for the vendor's DevExpress.Xpf.Printing.Native.Helper: page settings to bytes and back.
 using System.Collections;
 using System.Drawing.Printing;
 using System.IO;

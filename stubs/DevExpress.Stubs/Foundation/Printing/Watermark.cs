@@ -1,7 +1,4 @@
-// Stand-ins for the vendor's watermark (DevExpress.XtraPrinting.Drawing.Watermark, DevExpress.Xpf.Printing.XpfWatermark):
-// a page watermark's text and picture settings, saved to and restored from a stream as XML.
-// Its contract namespace is explicit and its members public, so serializing it reads no assembly attribute (the XAML
-// ones cannot load off Windows).
+// Stand-ins for the vendor's Watermark and XpfWatermark, saved to and restored from a stream as XML.
 using System.Drawing;
 using System.IO;
 using System.Runtime.Serialization;
@@ -64,7 +61,6 @@ namespace DevExpress.XtraPrinting.Drawing {
 }
 
 namespace DevExpress.Xpf.Printing {
-    // The WPF side's watermark: the same settings, handed between the designer and its watermark dialog.
     public class XpfWatermark : DevExpress.XtraPrinting.Drawing.Watermark {
     }
 }

@@ -1,5 +1,4 @@
-// Stand-ins for the vendor's page settings (DevExpress.XtraPrinting): the page margins, paper kind and orientation of
-// a report. Setting a margin edits the value in place; Assign replaces all settings at once and raises Changed.
+// Stand-ins for the vendor's page settings (DevExpress.XtraPrinting): margins, paper kind, orientation.
 using System;
 using System.Drawing.Printing;
 

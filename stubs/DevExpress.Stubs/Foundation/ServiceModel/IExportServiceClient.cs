@@ -1,5 +1,4 @@
-// Stand-in for the vendor's DevExpress.Xpf.Printing.ServiceModel.IExportServiceClient: a service client that can be
-// closed when its owner is done with it.
+// Stand-in for the vendor's DevExpress.Xpf.Printing.ServiceModel.IExportServiceClient.
 namespace DevExpress.Xpf.Printing.ServiceModel {
     public interface IExportServiceClient {
         void CloseAsync();

@@ -1,6 +1,4 @@
-// Stand-ins for the vendor's printing service contracts: the identity of the report a session opens
-// (DevExpress.Xpf.Printing.ServiceModel.DataContracts) and the XAML flavour a page is asked in
-// (DevExpress.Xpf.Printing.XamlExport).
+// Stand-ins for the vendor's printing service contracts (report identity, XAML flavour).
 using System.Runtime.Serialization;
 
 namespace DevExpress.Xpf.Printing.ServiceModel.DataContracts {

@@ -1,6 +1,4 @@
-// Stand-in for the vendor's DevExpress.Xpf.Printing.ServiceModel.ReportServiceClient: the base of the report service
-// clients. It holds the channel, ends asynchronous Begin/End calls and raises their completion events (with the
-// result, the error or the cancellation, and the user state) on the SynchronizationContext it was created on, if any.
+// Stand-in for the vendor's DevExpress.Xpf.Printing.ServiceModel.ReportServiceClient: written from its callers here.
 using System;
 using System.ComponentModel;
 using System.ServiceModel;

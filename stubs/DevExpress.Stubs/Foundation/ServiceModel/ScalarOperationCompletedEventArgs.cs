@@ -1,5 +1,4 @@
-// Stand-in for the vendor's DevExpress.Data.Utils.ServiceModel.ScalarOperationCompletedEventArgs<T>: the completion
-// of an asynchronous service operation that returns a value.
+// Stand-in for the vendor's DevExpress.Data.Utils.ServiceModel.ScalarOperationCompletedEventArgs<T>.
 using System;
 using System.ComponentModel;
 

@@ -1,5 +1,4 @@
-// Stand-in for the vendor's DevExpress.Data.Utils.ServiceModel.ServiceClientFactory<TClient, TChannel>: creates a WCF
-// channel for an address (one overridable step, CreateChannel) and wraps it in a client (CreateClient).
+// Stand-in for the vendor's DevExpress.Data.Utils.ServiceModel.ServiceClientFactory<TClient, TChannel>.
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using DevExpress.Utils;

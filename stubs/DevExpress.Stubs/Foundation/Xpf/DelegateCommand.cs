@@ -1,5 +1,4 @@
-// Stand-in for the vendor's DevExpress.Xpf.Core.Commands.DelegateCommand<T>: an ICommand running a delegate, enabled
-// by an optional predicate. A command without an execute delegate does nothing when executed.
+// Stand-in for the vendor's DevExpress.Xpf.Core.Commands.DelegateCommand<T>: written from its callers here.
 using System;
 using System.Windows.Input;
 

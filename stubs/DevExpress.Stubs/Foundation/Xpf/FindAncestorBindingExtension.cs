@@ -1,5 +1,4 @@
-// Stand-in for the vendor's DevExpress.Xpf.Printing.FindAncestorBindingExtension: a markup extension that binds to
-// BindingPath on the nearest visual ancestor of AncestorType.
+// Stand-in for the vendor's DevExpress.Xpf.Printing.FindAncestorBindingExtension: written from its callers here.
 using System;
 using System.Windows;
 using System.Windows.Data;

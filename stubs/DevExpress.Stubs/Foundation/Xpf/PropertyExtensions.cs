@@ -1,5 +1,4 @@
-// Stand-in for the vendor's DevExpress.Xpf.Core.PropertyExtensions: raises PropertyChanged for the property a lambda
-// names.
+// Stand-in for the vendor's DevExpress.Xpf.Core.PropertyExtensions: written from its callers here.
 using System;
 using System.ComponentModel;
 using System.Linq.Expressions;
