@@ -22,7 +22,6 @@ namespace DevExpress.Xpf.Printing.Native {
         readonly CursorContainer container;
         bool suppressCursorChanging;
         public CursorService(CursorContainer container) {
-            DevExpress.Utils.Guard.ArgumentNotNull(container, "container");
             this.container = container;
         }
         public void SetCursor(FrameworkElement element, Cursor cursor) {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using DevExpress.Data.Browsing.Design;
-using DevExpress.Utils;
 using DevExpress.XtraPrinting.Native;
 
 namespace DevExpress.Data.Browsing.Design {
@@ -41,7 +40,6 @@ namespace DevExpress.Data.Browsing.Design {
         readonly Queue<Action> actions = new Queue<Action>();
         int pendingOperations;
         public void AddAction(Action action) {
-            Guard.ArgumentNotNull(action, "action");
             actions.Enqueue(action);
             Run();
         }
@@ -85,8 +83,6 @@ namespace DevExpress.Data.Browsing.Design {
         }
 
         public void FillContent(IList nodes, IEnumerable dataSources, bool addNoneNode) {
-            Guard.ArgumentNotNull(nodes, "nodes");
-            Guard.ArgumentNotNull(dataSources, "dataSources");
             nodes.Clear();
             if(addNoneNode)
                 nodes.Add(CreateNoneNode(nodes));
@@ -118,7 +114,6 @@ namespace DevExpress.Data.Browsing.Design {
         }
 
         public void OnNodeExpand(object dataSource, INode node) {
-            Guard.ArgumentNotNull(node, "node");
             if(!HoldsDummyOnly(node) || !loadingNodes.Add(node))
                 return;
             string dataMember = node.IsDataMemberNode ? node.DataMember : null;
@@ -164,8 +159,6 @@ namespace DevExpress.Data.Browsing.Design {
         }
 
         public void FindDataMemberNode(IList nodes, string dataMember, Action<INode> callback) {
-            Guard.ArgumentNotNull(nodes, "nodes");
-            Guard.ArgumentNotNull(callback, "callback");
             foreach(INode node in nodes.OfType<INode>().Where(x => x.IsDataMemberNode)) {
                 if(node.DataMember == dataMember) {
                     callback(node);

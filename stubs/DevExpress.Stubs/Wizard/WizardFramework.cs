@@ -1,7 +1,6 @@
 // Stand-in for the vendor's wizard framework (DevExpress.Data.WizardFramework): written from its callers here.
 using System;
 using System.Collections.Generic;
-using DevExpress.Utils;
 
 namespace DevExpress.Data.WizardFramework {
     public interface IWizardPage<TModel> {
@@ -31,8 +30,6 @@ namespace DevExpress.Data.WizardFramework {
         public event EventHandler CurrentPageChanged;
 
         public Wizard(IWizardPageFactory<TModel> factory, TModel model) {
-            Guard.ArgumentNotNull(factory, "factory");
-            Guard.ArgumentNotNull(model, "model");
             this.factory = factory;
             Model = model;
         }

@@ -10,7 +10,6 @@ using DevExpress.Data.XtraReports.Labels;
 using DevExpress.Data.XtraReports.Native;
 using DevExpress.Data.XtraReports.ServiceModel;
 using DevExpress.Data.XtraReports.Wizard.Views;
-using DevExpress.Utils;
 
 namespace DevExpress.Data.XtraReports.Wizard.Presenters {
     public abstract class WizardPageBase<TModel, TView> : IWizardPage<TModel> where TModel : ReportModel {
@@ -24,7 +23,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         public event EventHandler Changed;
 
         protected WizardPageBase(TView view) {
-            Guard.ArgumentNotNull(view, "view");
             View = view;
         }
         public void Begin(TModel model) {
@@ -91,7 +89,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
 
         public SelectDataSourcePage(ISelectDataSourcePageView view, IReportWizardServiceClient client)
             : base(view) {
-            Guard.ArgumentNotNull(client, "client");
             this.client = client;
             view.SelectedDataSourceChanged += (s, e) => RaiseChanged();
             client.GetDataSourcesCompleted += client_GetDataSourcesCompleted;
@@ -137,7 +134,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
 
         public SelectDataMemberPage(ISelectDataMemberPageView view, IReportWizardServiceClient client)
             : base(view) {
-            Guard.ArgumentNotNull(client, "client");
             this.client = client;
             view.SelectedDataMemberChanged += (s, e) => RaiseChanged();
             client.GetTablesCompleted += client_GetTablesCompleted;
@@ -192,8 +188,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
 
         public SelectColumnsPage(ISelectColumnsPageView view, IReportWizardServiceClient client, IColumnInfoCache columnInfoCache)
             : base(view) {
-            Guard.ArgumentNotNull(client, "client");
-            Guard.ArgumentNotNull(columnInfoCache, "columnInfoCache");
             this.client = client;
             this.columnInfoCache = columnInfoCache;
             view.ActiveColumnsChanged += (s, e) => UpdateButtons();
@@ -255,7 +249,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
 
         public SelectHierarchicalDataSourceColumnsPage(ISelectHierarchicalDataSourceColumnsPageView view, PickManagerBase pickManager)
             : base(view) {
-            Guard.ArgumentNotNull(pickManager, "pickManager");
             this.pickManager = pickManager;
             view.ActiveAvailableColumnChanged += (s, e) => UpdateButtons();
             view.ActiveSelectedColumnsChanged += (s, e) => UpdateButtons();
@@ -418,7 +411,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
 
         public SelectLabelTypePage(ISelectLabelTypePageView view, ILabelProductRepository repository)
             : base(view) {
-            Guard.ArgumentNotNull(repository, "repository");
             this.repository = repository;
             view.SelectedLabelProductChanged += (s, e) => FillDetails(null);
             view.SelectedLabelProductDetailsChanged += (s, e) => {
@@ -457,7 +449,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
 
         public CustomizeLabelPage(ICustomizeLabelPageView view, ILabelProductRepository repository)
             : base(view) {
-            Guard.ArgumentNotNull(repository, "repository");
             this.repository = repository;
         }
         protected override void FillView() {

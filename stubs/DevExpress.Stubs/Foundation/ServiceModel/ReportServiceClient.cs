@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.ServiceModel;
 using System.Threading;
 using DevExpress.Data.Utils.ServiceModel;
-using DevExpress.Utils;
 
 namespace DevExpress.Xpf.Printing.ServiceModel {
     public class ReportServiceClient : IExportServiceClient {
@@ -14,7 +13,6 @@ namespace DevExpress.Xpf.Printing.ServiceModel {
         protected object Channel { get { return channel; } }
 
         public ReportServiceClient(object channel) {
-            Guard.ArgumentNotNull(channel, "channel");
             this.channel = channel;
             synchronizationContext = SynchronizationContext.Current;
         }

@@ -1,12 +1,10 @@
 // Stand-in for the vendor's DevExpress.Data.Utils.ServiceModel.ServiceClientFactory<TClient, TChannel>.
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using DevExpress.Utils;
 
 namespace DevExpress.Data.Utils.ServiceModel {
     public abstract class ServiceClientFactory<TClient, TChannel> {
         public TClient Create(EndpointAddress remoteAddress) {
-            Guard.ArgumentNotNull(remoteAddress, "remoteAddress");
             return CreateClient(CreateChannel(remoteAddress));
         }
         protected virtual TChannel CreateChannel(EndpointAddress remoteAddress) {

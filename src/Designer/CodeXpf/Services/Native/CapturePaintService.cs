@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using DevExpress.Utils;
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 	public class CapturePaintService : ICapturePaintService {
 		readonly IZoomFactorProvider zoomFactorProvider;
@@ -10,8 +9,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		readonly List<UIElement> elements = new List<UIElement>();
 		static readonly DoubleCollection dashes = new DoubleCollection(new double[] { 3, 2 });
 		public CapturePaintService(IZoomFactorProvider zoomFactorProvider, DrawingContainerProvider drawingContainerProvider) {
-			Guard.ArgumentNotNull(zoomFactorProvider, "zoomFactorProvider");
-			Guard.ArgumentNotNull(drawingContainerProvider, "drawingContainerProvider");
 			this.zoomFactorProvider = zoomFactorProvider;
 			drawingContainer = drawingContainerProvider.DrawingContainer;
 		}

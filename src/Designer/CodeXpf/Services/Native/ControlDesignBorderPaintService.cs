@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using DevExpress.Utils;
 using DevExpress.Xpf.Core.Native;
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 	public class ControlDesignBorderPainter : IControlDesignBorderPainter {
@@ -11,9 +10,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		readonly Canvas drawingContainer;
 		readonly List<UIElement> elements = new List<UIElement>();
 		public ControlDesignBorderPainter(IPageContentProvider pageContentProvider, IZoomFactorProvider zoomFactorProvider, DrawingContainerProvider drawingContainerProvider) {
-			Guard.ArgumentNotNull(pageContentProvider, "pageContentProvider");
-			Guard.ArgumentNotNull(zoomFactorProvider, "zoomFactorProvider");
-			Guard.ArgumentNotNull(drawingContainerProvider, "drawingContainerProvider");
 			this.pageContentProvider = pageContentProvider;
 			this.zoomFactorProvider = zoomFactorProvider;
 			drawingContainer = drawingContainerProvider.DrawingContainer;
@@ -32,8 +28,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		readonly IPageContentProvider pageContentProvider;
 		readonly IControlDesignBorderPainter painter;
 		public ControlDesignBorderPaintService(IPageContentProvider pageContentProvider, IControlDesignBorderPainter painter) {
-			Guard.ArgumentNotNull(pageContentProvider, "pageContentProvider");
-			Guard.ArgumentNotNull(painter, "painter");
 			this.pageContentProvider = pageContentProvider;
 			this.painter = painter;
 		}

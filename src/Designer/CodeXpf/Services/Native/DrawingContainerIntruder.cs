@@ -2,14 +2,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
-using DevExpress.Utils;
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 	public class DrawingContainerIntruder : IPageContentDecorator {
 		readonly Canvas drawingContainer;
 		DrawingContainerAdorner adorner;
 		AdornerLayer adornerLayer;
 		public DrawingContainerIntruder(DrawingContainerProvider drawingContainerProvider) {
-			Guard.ArgumentNotNull(drawingContainerProvider, "drawingContainerProvider");
 			drawingContainer = drawingContainerProvider.DrawingContainer;
 		}
 		public void Decorate(FrameworkElement pageContent) {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using DevExpress.Utils;
 using DevExpress.Xpf.Core.Native;
 using DevExpress.Xpf.ReportDesigner.Native;
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
@@ -10,7 +9,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		readonly IPageContentProvider pageContentProvider;
 		List<HotArea> hotAreas;
 		public FindControlService(IPageContentProvider pageContentProvider) {
-			Guard.ArgumentNotNull(pageContentProvider, "pageContentProvider");
 			this.pageContentProvider = pageContentProvider;
 		}
 		#region IFindControlService Members

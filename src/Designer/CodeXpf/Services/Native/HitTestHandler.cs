@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using DevExpress.Utils;
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 	public class HitTestHandler : IHitTestHandler {
 		readonly IPageContentProvider pageContentProvider;
@@ -16,15 +15,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		readonly Canvas drawingContainer;
 		public HitTestHandler(IPageContentProvider pageContentProvider, IFindControlService findControlService, ISelectionService selectionService, ISelectionPainter selectionPainter,
 			IMoveService moveService, IResizeService resizeService, ITextEditService textEditService, IKeyboardService keyboardService, DrawingContainerProvider drawingContainerProvider) {
-			Guard.ArgumentNotNull(pageContentProvider, "pageContentProvider");
-			Guard.ArgumentNotNull(findControlService, "findControlService");
-			Guard.ArgumentNotNull(selectionService, "selectionService");
-			Guard.ArgumentNotNull(selectionPainter, "selectionPainter");
-			Guard.ArgumentNotNull(moveService, "moveService");
-			Guard.ArgumentNotNull(resizeService, "resizeService");
-			Guard.ArgumentNotNull(textEditService, "textEditService");
-			Guard.ArgumentNotNull(keyboardService, "keyboardService");
-			Guard.ArgumentNotNull(drawingContainerProvider, "drawingContainerProvider");
 			this.pageContentProvider = pageContentProvider;
 			this.findControlService = findControlService;
 			this.selectionService = selectionService;

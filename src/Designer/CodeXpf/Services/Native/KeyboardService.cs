@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
-using DevExpress.Utils;
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 	public class DesignerCommandProvider {
 		readonly Func<string, ICommand> getCommand;
 		public DesignerCommandProvider(Func<string, ICommand> getCommand) {
-			Guard.ArgumentNotNull(getCommand, "getCommand");
 			this.getCommand = getCommand;
 		}
 		public ICommand GetCommand(string id) {
@@ -27,9 +25,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		FrameworkElement pageContent;
 		bool isActive;
 		public KeyboardService(IPageContentProvider pageContentProvider, ITextEditService textEditService, DesignerCommandProvider commandProvider) {
-			Guard.ArgumentNotNull(pageContentProvider, "pageContentProvider");
-			Guard.ArgumentNotNull(textEditService, "textEditService");
-			Guard.ArgumentNotNull(commandProvider, "commandProvider");
 			this.pageContentProvider = pageContentProvider;
 			this.textEditService = textEditService;
 			this.commandProvider = commandProvider;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using DevExpress.Utils;
 using DevExpress.Xpf.Core.Native;
 using DevExpress.Xpf.ReportDesigner.Native;
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
@@ -16,11 +15,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		protected Point startPoint;
 		protected SelectionDragServiceBase(ISelectionService selectionService, IFindControlService findControlService, IPageContentProvider pageContentProvider,
 			IChangeService changeService, ICapturePaintService capturePaintService) {
-			Guard.ArgumentNotNull(selectionService, "selectionService");
-			Guard.ArgumentNotNull(findControlService, "findControlService");
-			Guard.ArgumentNotNull(pageContentProvider, "pageContentProvider");
-			Guard.ArgumentNotNull(changeService, "changeService");
-			Guard.ArgumentNotNull(capturePaintService, "capturePaintService");
 			this.selectionService = selectionService;
 			this.findControlService = findControlService;
 			this.capturePaintService = capturePaintService;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using DevExpress.Utils;
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 	public class PageContentProvider : IPageContentProvider {
 		public static readonly DependencyProperty IsDecoratedProperty =
@@ -14,7 +13,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		}
 		readonly Func<FrameworkElement> getPageContent;
 		public PageContentProvider(Func<FrameworkElement> getPageContent) {
-			Guard.ArgumentNotNull(getPageContent, "getPageContent");
 			this.getPageContent = getPageContent;
 		}
 		#region IPageContentProvider Members
@@ -28,7 +26,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 	}
 	public class DrawingContainerProvider {
 		public DrawingContainerProvider(Canvas drawingContainer) {
-			Guard.ArgumentNotNull(drawingContainer, "drawingContainer");
 			DrawingContainer = drawingContainer;
 		}
 		public Canvas DrawingContainer { get; private set; }

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
-using DevExpress.Utils;
 using DevExpress.Xpf.ReportDesigner.Native;
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 	public abstract class ResizersPainterBase : IPageContentDecorator {
@@ -14,7 +13,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		readonly Canvas drawingContainer;
 		readonly List<UIElement> grips = new List<UIElement>();
 		protected ResizersPainterBase(DrawingContainerProvider drawingContainerProvider) {
-			Guard.ArgumentNotNull(drawingContainerProvider, "drawingContainerProvider");
 			drawingContainer = drawingContainerProvider.DrawingContainer;
 		}
 		public void Decorate(FrameworkElement pageContent) {
@@ -53,7 +51,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		readonly IBandResizeService bandResizeService;
 		public BandResizersPainter(DrawingContainerProvider drawingContainerProvider, IBandResizeService bandResizeService)
 			: base(drawingContainerProvider) {
-			Guard.ArgumentNotNull(bandResizeService, "bandResizeService");
 			this.bandResizeService = bandResizeService;
 		}
 		protected override void PaintGrips(FrameworkElement pageContent, List<FrameworkElement> bands) {
@@ -67,7 +64,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		readonly IMarginResizeService marginResizeService;
 		public MarginsResizersPainter(DrawingContainerProvider drawingContainerProvider, IMarginResizeService marginResizeService)
 			: base(drawingContainerProvider) {
-			Guard.ArgumentNotNull(marginResizeService, "marginResizeService");
 			this.marginResizeService = marginResizeService;
 		}
 		protected override void PaintGrips(FrameworkElement pageContent, List<FrameworkElement> bands) {
@@ -88,9 +84,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		Point startPoint;
 		double heightChange;
 		public BandResizeService(IPageContentProvider pageContentProvider, IChangeService changeService, ICapturePaintService capturePaintService) {
-			Guard.ArgumentNotNull(pageContentProvider, "pageContentProvider");
-			Guard.ArgumentNotNull(changeService, "changeService");
-			Guard.ArgumentNotNull(capturePaintService, "capturePaintService");
 			this.pageContentProvider = pageContentProvider;
 			this.changeService = changeService;
 			this.capturePaintService = capturePaintService;
@@ -127,9 +120,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		Point startPoint;
 		double change;
 		public MarginResizeService(IPageContentProvider pageContentProvider, IChangeService changeService, ICapturePaintService capturePaintService) {
-			Guard.ArgumentNotNull(pageContentProvider, "pageContentProvider");
-			Guard.ArgumentNotNull(changeService, "changeService");
-			Guard.ArgumentNotNull(capturePaintService, "capturePaintService");
 			this.pageContentProvider = pageContentProvider;
 			this.changeService = changeService;
 			this.capturePaintService = capturePaintService;

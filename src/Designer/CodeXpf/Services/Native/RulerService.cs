@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Shapes;
-using DevExpress.Utils;
 using DevExpress.Xpf.Core.Native;
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 	public class RulerService : IRulerService {
@@ -13,8 +12,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		readonly Canvas drawingContainer;
 		readonly List<UIElement> elements = new List<UIElement>();
 		public RulerService(IPageContentProvider pageContentProvider, DrawingContainerProvider drawingContainerProvider) {
-			Guard.ArgumentNotNull(pageContentProvider, "pageContentProvider");
-			Guard.ArgumentNotNull(drawingContainerProvider, "drawingContainerProvider");
 			this.pageContentProvider = pageContentProvider;
 			drawingContainer = drawingContainerProvider.DrawingContainer;
 			pageContentProvider.PageContentChanged += (s, e) => PaintRulers();

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using DevExpress.Utils;
 using DevExpress.Xpf.Core.Native;
 using DevExpress.Xpf.ReportDesigner.Native;
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
@@ -24,11 +23,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		readonly Dictionary<ResizeDirections, Rect> handles = new Dictionary<ResizeDirections, Rect>();
 		public SelectionPainter(ISelectionService selectionService, IFindControlService findControlService, IPageContentProvider pageContentProvider,
 			IZoomFactorProvider zoomFactorProvider, DrawingContainerProvider drawingContainerProvider) {
-			Guard.ArgumentNotNull(selectionService, "selectionService");
-			Guard.ArgumentNotNull(findControlService, "findControlService");
-			Guard.ArgumentNotNull(pageContentProvider, "pageContentProvider");
-			Guard.ArgumentNotNull(zoomFactorProvider, "zoomFactorProvider");
-			Guard.ArgumentNotNull(drawingContainerProvider, "drawingContainerProvider");
 			this.selectionService = selectionService;
 			this.findControlService = findControlService;
 			this.pageContentProvider = pageContentProvider;

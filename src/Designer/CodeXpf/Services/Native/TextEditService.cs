@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using DevExpress.Utils;
 using DevExpress.Xpf.Core.Native;
 using DevExpress.Xpf.ReportDesigner.Native;
 using DevExpress.XtraPrinting;
@@ -20,9 +19,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		string initialFontFamilyName;
 		double initialFontSize;
 		public TextEditService(IPageContentProvider pageContentProvider, IChangeService changeService, DrawingContainerProvider drawingContainerProvider) {
-			Guard.ArgumentNotNull(pageContentProvider, "pageContentProvider");
-			Guard.ArgumentNotNull(changeService, "changeService");
-			Guard.ArgumentNotNull(drawingContainerProvider, "drawingContainerProvider");
 			this.pageContentProvider = pageContentProvider;
 			this.changeService = changeService;
 			drawingContainer = drawingContainerProvider.DrawingContainer;

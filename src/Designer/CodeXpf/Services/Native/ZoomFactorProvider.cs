@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Media;
-using DevExpress.Utils;
 using DevExpress.Xpf.Core.Native;
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 	public class ZoomFactorProvider : IZoomFactorProvider {
@@ -9,7 +8,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		FrameworkElement pageContent;
 		double zoomFactor = 1;
 		public ZoomFactorProvider(IPageContentProvider pageContentProvider) {
-			Guard.ArgumentNotNull(pageContentProvider, "pageContentProvider");
 			this.pageContentProvider = pageContentProvider;
 			pageContentProvider.PageContentChanged += (s, e) => Attach(pageContentProvider.PageContent);
 		}
