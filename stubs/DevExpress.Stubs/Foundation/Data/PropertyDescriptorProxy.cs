@@ -1,4 +1,5 @@
-// Stand-in for the vendor's PropertyDescriptorProxy: the service's description of one data member.
+// Stand-in for the vendor's DevExpress.Data.XtraReports.ServiceModel.DataContracts.PropertyDescriptorProxy: the
+// service's description of one data member (a property of a data source's item), sent to the field list and wizard.
 using System.Runtime.Serialization;
 using DevExpress.Data.Browsing.Design;
 
