@@ -50,8 +50,14 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
             public PropertyDescriptorProxy[] EndGetListItemPropertiesForFieldList(IAsyncResult ar) { return End<PropertyDescriptorProxy[]>(); }
         }
 
+        // The client raises its events on the context it was made on; with none, they come before the call returns.
+        static void RaiseEventsOnTheCallingThread() {
+            SynchronizationContext.SetSynchronizationContext(null);
+        }
+
         [Fact]
         public void ResultReachesItsCompletedEventWithTheUserState() {
+            RaiseEventsOnTheCallingThread();
             ReportDesignerPage page = new ReportDesignerPage { Xaml = "<Canvas/>" };
             ReportDesignerServiceClient client = new ReportDesignerServiceClient(new TestChannel { Result = page });
             ScalarOperationCompletedEventArgs<ReportDesignerPage> args = null;
@@ -66,6 +72,7 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
 
         [Fact]
         public void ErrorReachesItsCompletedEventWithTheUserState() {
+            RaiseEventsOnTheCallingThread();
             InvalidOperationException error = new InvalidOperationException("no session");
             ReportDesignerServiceClient client = new ReportDesignerServiceClient(new TestChannel { Error = error });
             AsyncCompletedEventArgs saveArgs = null;
