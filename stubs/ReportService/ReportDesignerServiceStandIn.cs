@@ -57,6 +57,11 @@ namespace DevExpress.ReportService {
             }
             return SampleDataSources.GetDataSources();
         }
+        internal void AddReport(WizardReport report) {
+            lock(syncRoot) {
+                reports[report.Name] = SampleReport.Create(report);
+            }
+        }
         SampleReport GetSession(ReportSessionId reportId) {
             SampleReport workingCopy;
             if(reportId == null || reportId.Value == null || !sessions.TryGetValue(reportId.Value, out workingCopy))

@@ -3,6 +3,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using DevExpress.Xpf.Printing.Native;
 using DevExpress.Xpf.ReportDesigner.Native;
@@ -20,21 +21,29 @@ namespace DevExpress.ReportService {
         public string Name { get; private set; }
         public byte[] PageData { get; private set; }
         public byte[] Watermark { get; private set; }
+        public WizardReport Layout { get; private set; }
 
-        SampleReport(string name, byte[] pageData, byte[] watermark) {
+        SampleReport(string name, WizardReport layout, byte[] pageData, byte[] watermark) {
             Name = name;
+            Layout = layout;
             PageData = pageData;
             Watermark = watermark;
         }
         public static SampleReport Create(string name) {
+            return Create(name, null, new XtraPageSettingsBase());
+        }
+        public static SampleReport Create(WizardReport layout) {
+            return Create(layout.Name, layout, layout.CreatePageSettings());
+        }
+        static SampleReport Create(string name, WizardReport layout, XtraPageSettingsBase pageSettings) {
             DevExpress.XtraPrinting.Drawing.Watermark watermark = new DevExpress.XtraPrinting.Drawing.Watermark { Text = "Draft", TextTransparency = 80 };
             using(MemoryStream stream = new MemoryStream()) {
                 watermark.SaveToStream(stream);
-                return new SampleReport(name, Helper.SerializePageSettings(new XtraPageSettingsBase()), stream.ToArray());
+                return new SampleReport(name, layout, Helper.SerializePageSettings(pageSettings), stream.ToArray());
             }
         }
         public SampleReport Copy() {
-            return new SampleReport(Name, PageData, Watermark);
+            return new SampleReport(Name, Layout, PageData, Watermark);
         }
         public void Apply(EditActionBase action) {
             ChangePageSettingsAction pageSettingsAction = action as ChangePageSettingsAction;
@@ -56,12 +65,13 @@ namespace DevExpress.ReportService {
             double pageHeight = pageSettings.Landscape ? paper.Width : paper.Height;
             double bandWidth = pageWidth - margins.Left - margins.Right;
 
-            XElement reportHeader = Band("ReportHeader", margins.Left, margins.Top, bandWidth, 130,
-                Label("lbTitle", 0, 10, bandWidth - 130, 40, Name, 20, System.Drawing.FontStyle.Bold, "Left", "#FF1F3864"),
+            bool labels = Layout != null && Layout.Labels != null;
+            XElement reportHeader = labels ? null : Band("ReportHeader", margins.Left, margins.Top, bandWidth, 130,
+                Label("lbTitle", 0, 10, bandWidth - 130, 40, Layout == null ? Name : Layout.Title, 20, System.Drawing.FontStyle.Bold, "Left", "#FF1F3864"),
                 PictureBox("pbLogo", bandWidth - 110, 0, 110, 90),
                 Shape("shMark", 0, 60, 40, 40),
                 Line("lnSeparator", 0, 115, bandWidth, 10));
-            XElement detail = Band("Detail", margins.Left, margins.Top + 130, bandWidth, 30,
+            XElement detail = Layout != null ? Detail(margins.Left, margins.Top + (labels ? 0 : 130), bandWidth) : Band("Detail", margins.Left, margins.Top + 130, bandWidth, 30,
                 Label("lbProductName", 0, 5, 300, 20, "[ProductName]", 10, System.Drawing.FontStyle.Regular, "Left", "#FF000000"),
                 Label("lbUnitPrice", 310, 5, 150, 20, "[UnitPrice]", 10, System.Drawing.FontStyle.Regular, "Right", "#FF000000"),
                 Label("lbCategory", 470, 5, bandWidth - 470, 20, "[Category.CategoryName]", 10, System.Drawing.FontStyle.Italic, "Left", "#FF404040"));
@@ -82,6 +92,15 @@ namespace DevExpress.ReportService {
                 reportHeader,
                 detail);
             return page.ToString();
+        }
+        XElement Detail(double left, double top, double bandWidth) {
+            string[] fields = Layout.Fields;
+            if(Layout.Labels != null)
+                return Band("Detail", left, top, Layout.Labels.Width, Layout.Labels.Height, fields.Select((f, i) =>
+                    Label("lbField" + i, 5, 5 + i * 20, Layout.Labels.Width - 10, 20, "[" + f + "]", 10, System.Drawing.FontStyle.Regular, "Left", "#FF000000")).ToArray());
+            double width = bandWidth / fields.Length;
+            return Band("Detail", left, top, bandWidth, 30, fields.Select((f, i) =>
+                Label("lbField" + i, i * width, 5, width - 10, 20, "[" + f + "]", 10, System.Drawing.FontStyle.Regular, "Left", "#FF000000")).ToArray());
         }
         static XNamespace ClrNamespace(Type type) {
             return string.Format("clr-namespace:{0};assembly={1}", type.Namespace, type.Assembly.GetName().Name);

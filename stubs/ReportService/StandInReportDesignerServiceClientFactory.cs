@@ -4,7 +4,14 @@ using DevExpress.Xpf.ReportDesigner.ServiceModel;
 
 namespace DevExpress.ReportService {
     public class StandInReportDesignerServiceClientFactory : ReportDesignerServiceClientFactory {
-        readonly ReportDesignerServiceStandIn service = new ReportDesignerServiceStandIn();
+        readonly ReportDesignerServiceStandIn service;
+
+        public StandInReportDesignerServiceClientFactory()
+            : this(new ReportDesignerServiceStandIn()) {
+        }
+        public StandInReportDesignerServiceClientFactory(ReportDesignerServiceStandIn service) {
+            this.service = service;
+        }
 
         protected override IAsyncReportDesignerService CreateChannel(EndpointAddress remoteAddress) {
             return service;
