@@ -1,0 +1,45 @@
+// Stand-in for the vendor's DevExpress.Xpf.Printing.IDialogService and DevExpress.Xpf.Printing.Native.DialogService:
+// written from their callers here. Message boxes and the open-file dialog, owned by the window of the given element.
+using System.Windows;
+using Microsoft.Win32;
+
+namespace DevExpress.Xpf.Printing {
+    public interface IDialogService {
+        Window GetParentWindow();
+        void ShowInformation(string text, string caption);
+        void ShowError(string text, string caption);
+        // The path of the file the user picked, or null when the dialog was cancelled.
+        string ShowOpenFileDialog(string filter);
+    }
+}
+
+namespace DevExpress.Xpf.Printing.Native {
+    public class DialogService : IDialogService {
+        readonly FrameworkElement owner;
+
+        public DialogService(FrameworkElement owner) {
+            DevExpress.Utils.Guard.ArgumentNotNull(owner, "owner");
+            this.owner = owner;
+        }
+        public Window GetParentWindow() {
+            return Window.GetWindow(owner);
+        }
+        public void ShowInformation(string text, string caption) {
+            Show(text, caption, MessageBoxImage.Information);
+        }
+        public void ShowError(string text, string caption) {
+            Show(text, caption, MessageBoxImage.Error);
+        }
+        public string ShowOpenFileDialog(string filter) {
+            OpenFileDialog dialog = new OpenFileDialog { Filter = filter, CheckFileExists = true };
+            return dialog.ShowDialog(GetParentWindow()) == true ? dialog.FileName : null;
+        }
+        void Show(string text, string caption, MessageBoxImage image) {
+            Window window = GetParentWindow();
+            if(window != null)
+                MessageBox.Show(window, text, caption, MessageBoxButton.OK, image);
+            else
+                MessageBox.Show(text, caption, MessageBoxButton.OK, image);
+        }
+    }
+}
