@@ -40,6 +40,8 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
             DependencyProperty.RegisterAttached("BorderDashStyle", typeof(BorderDashStyle), typeof(DesignProperties), new PropertyMetadata(BorderDashStyle.Solid));
         public static readonly DependencyProperty ShapeCharacteristicsProperty =
             DependencyProperty.RegisterAttached("ShapeCharacteristics", typeof(ShapeSpecifics), typeof(DesignProperties), new PropertyMetadata((object)null));
+        public static readonly DependencyProperty LineCharacteristicsProperty =
+            DependencyProperty.RegisterAttached("LineCharacteristics", typeof(LineSpecifics), typeof(DesignProperties), new PropertyMetadata((object)null));
         public static readonly DependencyProperty PageMarginsProperty =
             DependencyProperty.RegisterAttached("PageMargins", typeof(MarginsF), typeof(DesignProperties), new PropertyMetadata((object)null));
         public static readonly DependencyProperty LandscapeProperty =
@@ -153,6 +155,12 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
         }
         public static void SetShapeCharacteristics(DependencyObject d, ShapeSpecifics value) {
             d.SetValue(ShapeCharacteristicsProperty, value);
+        }
+        public static LineSpecifics GetLineCharacteristics(DependencyObject d) {
+            return (LineSpecifics)d.GetValue(LineCharacteristicsProperty);
+        }
+        public static void SetLineCharacteristics(DependencyObject d, LineSpecifics value) {
+            d.SetValue(LineCharacteristicsProperty, value);
         }
         public static MarginsF GetPageMargins(DependencyObject d) {
             return (MarginsF)d.GetValue(PageMarginsProperty);

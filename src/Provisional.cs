@@ -1,0 +1,28 @@
+// Provisional copies of types others own, shaped as their callers use them; the lead deletes this file when merging.
+// ReportDesignerViewModel (the lead's join): only the members this branch's files call.
+// DrawingContainerProvider (issue 4).
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using DevExpress.Utils.IoC;
+using DevExpress.Xpf.Printing;
+using DevExpress.Xpf.ReportDesigner.ServiceModel;
+using DevExpress.XtraReports.ServiceModel.DataContracts;
+
+namespace DevExpress.Xpf.ReportDesigner {
+	public abstract class ReportDesignerViewModel : PreviewModelBase {
+		public IntegrityContainer DesignServices { get; internal set; }
+		internal abstract IReportDesignerServiceClient Client { get; }
+		internal abstract ReportSessionId ReportSessionId { get; }
+		internal abstract void RaiseCustomizeReportControlEditor(FrameworkElement target, IList<IReportControlEditorCreator> editorCreators);
+	}
+}
+
+namespace DevExpress.Xpf.ReportDesigner.Services.Native {
+	public class DrawingContainerProvider {
+		public DrawingContainerProvider(Canvas drawingContainer) {
+			DrawingContainer = drawingContainer;
+		}
+		public Canvas DrawingContainer { get; private set; }
+	}
+}

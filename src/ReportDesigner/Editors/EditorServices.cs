@@ -1,0 +1,27 @@
+namespace DevExpress.Xpf.ReportDesigner {
+	using System;
+	using DevExpress.Utils;
+	using DevExpress.Xpf.Printing;
+	using DevExpress.Xpf.ReportDesigner.Native;
+	using DevExpress.Xpf.ReportDesigner.Services;
+
+	// The services handed to the editors a smart tag opens.
+	public class EditorServices {
+		public IChangeService ChangeService { get; private set; }
+		public IDialogService DialogService { get; private set; }
+		public EditorsPopupService EditorsPopupService { get; private set; }
+		public event EventHandler EditorBeforeClose;
+
+		public EditorServices(IChangeService changeService, IDialogService dialogService, EditorsPopupService editorsPopupService) {
+			Guard.ArgumentNotNull(changeService, "changeService");
+			Guard.ArgumentNotNull(editorsPopupService, "editorsPopupService");
+			ChangeService = changeService;
+			DialogService = dialogService;
+			EditorsPopupService = editorsPopupService;
+		}
+		internal void RaiseEditorBeforeClose() {
+			if(EditorBeforeClose != null)
+				EditorBeforeClose(this, EventArgs.Empty);
+		}
+	}
+}

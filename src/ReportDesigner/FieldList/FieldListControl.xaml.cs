@@ -1,0 +1,90 @@
+namespace DevExpress.Xpf.ReportDesigner {
+	using System;
+	using System.Windows;
+	using System.Windows.Controls;
+	using System.Windows.Input;
+	using DevExpress.Data.Browsing.Design;
+	using DevExpress.Xpf.ReportDesigner.Native;
+
+	// The field list: the data sources' fields as a tree whose nodes load their children when expanded, and a first
+	// node of control types. A node dragged out of it is reported with DragFieldListNode while it moves and
+	// DropFieldListNode where it is released; in the binding editor a picked field is bound to the control.
+	public partial class FieldListControl : UserControl {
+		public static readonly DependencyProperty ViewModelProperty = DependencyProperty.Register("ViewModel", typeof(FieldListControlViewModel), typeof(FieldListControl),
+			new PropertyMetadata(null, (d, e) => ((FieldListControl)d).treeView.DataContext = e.NewValue));
+		IFieldListNode pressedNode;
+		Point pressedPoint;
+		bool isDragging;
+
+		public event EventHandler<DragFieldListNodeEventArgs> DragFieldListNode;
+		public event EventHandler<DragFieldListNodeEventArgs> DropFieldListNode;
+
+		public FieldListControlViewModel ViewModel {
+			get { return (FieldListControlViewModel)GetValue(ViewModelProperty); }
+			set { SetValue(ViewModelProperty, value); }
+		}
+		public FieldListControl() {
+			InitializeComponent();
+			treeView.AddHandler(TreeViewItem.ExpandedEvent, new RoutedEventHandler(OnItemExpanded));
+			treeView.SelectedItemChanged += (s, e) => {
+				if(ViewModel != null)
+					ViewModel.ApplyBinding(e.NewValue as FieldListNode);
+			};
+			treeView.PreviewMouseLeftButtonDown += OnTreeMouseDown;
+			treeView.PreviewMouseMove += OnTreeMouseMove;
+			treeView.PreviewMouseLeftButtonUp += OnTreeMouseUp;
+			treeView.LostMouseCapture += (s, e) => EndDrag();
+		}
+		// Ends a drag and lets go of the view model before the hosting editor closes.
+		public void PrepareForClosing() {
+			EndDrag();
+			ViewModel = null;
+		}
+		void OnItemExpanded(object sender, RoutedEventArgs e) {
+			INode node = ((FrameworkElement)e.OriginalSource).DataContext as INode;
+			if(node != null && !node.IsDummyNode)
+				node.Expand(null);
+		}
+		void OnTreeMouseDown(object sender, MouseButtonEventArgs e) {
+			pressedNode = GetDraggableNode(((FrameworkElement)e.OriginalSource).DataContext as IFieldListNode);
+			pressedPoint = e.GetPosition(treeView);
+		}
+		void OnTreeMouseMove(object sender, MouseEventArgs e) {
+			if(pressedNode == null || e.LeftButton != MouseButtonState.Pressed)
+				return;
+			if(!isDragging) {
+				Vector shift = e.GetPosition(treeView) - pressedPoint;
+				if(Math.Abs(shift.X) < SystemParameters.MinimumHorizontalDragDistance && Math.Abs(shift.Y) < SystemParameters.MinimumVerticalDragDistance)
+					return;
+				isDragging = true;
+				treeView.CaptureMouse();
+			}
+			if(DragFieldListNode != null)
+				DragFieldListNode(this, new DragFieldListNodeEventArgs(pressedNode, e, this));
+			e.Handled = true;
+		}
+		void OnTreeMouseUp(object sender, MouseButtonEventArgs e) {
+			IFieldListNode node = pressedNode;
+			bool dropped = isDragging;
+			EndDrag();
+			if(dropped && DropFieldListNode != null) {
+				DropFieldListNode(this, new DragFieldListNodeEventArgs(node, e, this));
+				e.Handled = true;
+			}
+		}
+		void EndDrag() {
+			bool wasDragging = isDragging;
+			isDragging = false;
+			pressedNode = null;
+			if(wasDragging && treeView.IsMouseCaptured)
+				treeView.ReleaseMouseCapture();
+		}
+		// Control types and fields can be dragged; data sources, the "none" item and placeholders cannot.
+		static IFieldListNode GetDraggableNode(IFieldListNode node) {
+			FieldListNode fieldNode = node as FieldListNode;
+			if(fieldNode != null && (fieldNode.IsDummyNode || fieldNode.IsDataSourceNode || fieldNode is FieldListNoneNode))
+				return null;
+			return node is ControlNode || fieldNode != null ? node : null;
+		}
+	}
+}

@@ -1,0 +1,23 @@
+namespace DevExpress.Xpf.ReportDesigner.Native {
+	using System.Windows;
+	using System.Windows.Input;
+	using DevExpress.Xpf.Printing;
+	using DevExpress.Xpf.ReportDesigner.Services;
+
+	// Hands the keyboard input of the design surface to the keyboard service: the service takes the focus and the key
+	// that reached the surface is raised again on the element the service focused.
+	public class DesignerPreviewInputController : InputController {
+		public ReportDesignerViewModel Model { get; set; }
+
+		public override void HandleKeyDown(KeyEventArgs e) {
+			if(e.Handled || Model == null)
+				return;
+			Model.DesignServices.Resolve<IKeyboardService>().Focus();
+			IInputElement target = Keyboard.FocusedElement;
+			if(target == null || target == e.OriginalSource)
+				return;
+			target.RaiseEvent(new KeyEventArgs(e.KeyboardDevice, e.InputSource, e.Timestamp, e.Key) { RoutedEvent = Keyboard.KeyDownEvent });
+			e.Handled = true;
+		}
+	}
+}

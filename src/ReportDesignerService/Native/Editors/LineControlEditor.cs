@@ -1,0 +1,71 @@
+namespace DevExpress.Xpf.ReportDesigner.Native {
+	using System;
+	using DashStyle = System.Drawing.Drawing2D.DashStyle;
+	using System.Linq;
+	using System.Windows;
+	using System.Windows.Controls;
+	using System.Windows.Media;
+	using DevExpress.Utils;
+	using DevExpress.XtraReports.ServiceModel.DataContracts;
+	using DevExpress.XtraReports.UI;
+
+	// The editor of a line control: direction, style, width and colour, applied with ChangeLine.
+	public class LineControlEditor : ContentControl {
+		readonly FrameworkElement target;
+		readonly EditorServices services;
+		readonly ComboBox direction;
+		readonly ComboBox style;
+		readonly ComboBox width;
+		readonly ComboBox color;
+
+		public LineControlEditor(FrameworkElement target, EditorServices services) {
+			Guard.ArgumentNotNull(target, "target");
+			Guard.ArgumentNotNull(services, "services");
+			this.target = target;
+			this.services = services;
+			LineSpecifics line = DesignProperties.GetLineCharacteristics(target) ?? new LineSpecifics { LineWidth = 1, ColorARGB = BrushHelper.ColorToValue(Colors.Black) };
+			Grid grid = new Grid();
+			direction = EditorLayout.AddRow(grid, ReportDesignerStringId.LineEditor_Direction,
+				new ComboBox { ItemsSource = Enum.GetValues(typeof(LineDirection)), SelectedItem = line.LineDirection });
+			style = EditorLayout.AddRow(grid, ReportDesignerStringId.LineEditor_Style,
+				new ComboBox { ItemsSource = Enum.GetValues(typeof(DashStyle)).Cast<DashStyle>().Where(x => x != DashStyle.Custom).ToArray(), SelectedItem = line.LineStyle });
+			width = EditorLayout.AddRow(grid, ReportDesignerStringId.LineEditor_Width,
+				new ComboBox { ItemsSource = Enumerable.Range(1, 10).ToArray(), SelectedItem = line.LineWidth });
+			Color currentColor = BrushHelper.ValueToColor(line.ColorARGB);
+			color = EditorLayout.AddRow(grid, ReportDesignerStringId.LineEditor_Color,
+				new ComboBox { ItemsSource = NamedColors.All.Contains(currentColor) ? NamedColors.All : NamedColors.All.Concat(new[] { currentColor }).ToArray(), SelectedItem = currentColor, ItemTemplate = CreateColorTemplate() });
+			EditorLayout.AddButton(grid, ReportDesignerStringId.EditorApply, (s, e) => Apply());
+			Content = grid;
+		}
+		void Apply() {
+			services.ChangeService.ChangeLine(target.GetDesignName(), (LineDirection)direction.SelectedItem, (DashStyle)style.SelectedItem,
+				(int)width.SelectedItem, BrushHelper.ColorToValue((Color)color.SelectedItem));
+			services.ChangeService.CommitChanges();
+			services.EditorsPopupService.Close();
+		}
+		static DataTemplate CreateColorTemplate() {
+			FrameworkElementFactory swatch = new FrameworkElementFactory(typeof(Border));
+			swatch.SetValue(WidthProperty, 40d);
+			swatch.SetValue(HeightProperty, 14d);
+			swatch.SetBinding(Border.BackgroundProperty, new System.Windows.Data.Binding { Converter = new ColorToBrushConverter() });
+			return new DataTemplate { VisualTree = swatch };
+		}
+	}
+}
+
+namespace DevExpress.Xpf.ReportDesigner {
+	using System.Collections.Generic;
+	using System.Windows;
+	using System.Windows.Controls;
+	using DevExpress.Xpf.ReportDesigner.Native;
+
+	public class LineControlEditorCreator : IReportControlEditorCreator {
+		public static bool CheckIsLine(DependencyObject obj) {
+			return DesignProperties.GetLineCharacteristics(obj) != null;
+		}
+		public string Caption { get { return ReportDesignerLocalizer.GetString(ReportDesignerStringId.LineEditorCaption); } }
+		public Control CreateEditor(ReportControlInfo controlInfo, EditorServices services, IDictionary<string, object> customProperties) {
+			return new LineControlEditor(controlInfo.Element, services);
+		}
+	}
+}

@@ -1,0 +1,17 @@
+namespace DevExpress.Xpf.ReportDesigner.Native {
+	using System;
+	using System.Windows;
+	using System.Windows.Input;
+
+	// A field-list node dragged (or dropped) with the mouse from the source element.
+	public class DragFieldListNodeEventArgs : EventArgs {
+		public IFieldListNode FieldListNode { get; private set; }
+		public MouseEventArgs MouseEventArgs { get; private set; }
+		public FrameworkElement Source { get; private set; }
+		public DragFieldListNodeEventArgs(IFieldListNode fieldListNode, MouseEventArgs mouseEventArgs, FrameworkElement source) {
+			FieldListNode = fieldListNode;
+			MouseEventArgs = mouseEventArgs;
+			Source = source;
+		}
+	}
+}

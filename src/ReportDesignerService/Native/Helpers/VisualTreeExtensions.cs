@@ -1,0 +1,21 @@
+namespace DevExpress.Xpf.ReportDesigner.Native {
+	using System;
+	using System.Windows;
+	using System.Windows.Media;
+
+	public static class VisualTreeExtensions {
+		// Whether the element lies in the visual or logical tree under the root.
+		public static bool IsChildElementEx(this FrameworkElement root, DependencyObject element) {
+			for(DependencyObject current = element; current != null; current = VisualTreeHelper.GetParent(current) ?? LogicalTreeHelper.GetParent(current)) {
+				if(current == root)
+					return true;
+			}
+			return false;
+		}
+		// How far the element's offset in the top-level visual is from whole pixels (what snapping it to pixels moves it by).
+		public static Point GetCorrectedRenderOffset(this UIElement element, Visual topLevelVisual) {
+			Point offset = element.TransformToAncestor(topLevelVisual).Transform(new Point());
+			return new Point(Math.Round(offset.X) - offset.X, Math.Round(offset.Y) - offset.Y);
+		}
+	}
+}

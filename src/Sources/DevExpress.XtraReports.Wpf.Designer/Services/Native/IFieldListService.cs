@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Windows;
+using DevExpress.Xpf.ReportDesigner.Native;
+
+namespace DevExpress.Xpf.ReportDesigner.Services.Native {
+	// The report's data sources as field-list nodes, and binding a control to one of them.
+	public interface IFieldListService {
+		ObservableCollection<IFieldListNode> RootNodes { get; }
+		void FindDataMemberNode(string dataMember, Action<FieldListNode> callback);
+		void ApplyBinding(FrameworkElement element, FieldListNode node);
+		void LoadDataSources();
+	}
+	public interface IDragDropService {
+		void HandleDragFieldListNode(DragFieldListNodeEventArgs e);
+		void HandleDropFieldListNode(DragFieldListNodeEventArgs e);
+	}
+	public interface IControlEditorCreatorFactory {
+		IList<IReportControlEditorCreator> Create(FrameworkElement control);
+	}
+}

@@ -1,0 +1,29 @@
+using System.Windows;
+using System.Windows.Media;
+using DevExpress.Utils;
+using DevExpress.Xpf.ReportDesigner.Services.Native;
+
+namespace DevExpress.Xpf.ReportDesigner.Services {
+	// Gives the top-level element that hosts the designer's drawing container.
+	public interface ITopLevelVisualProvider {
+		FrameworkElement GetTopLevelVisual();
+	}
+}
+
+namespace DevExpress.Xpf.ReportDesigner.Services.Native {
+	public class TopLevelVisualProvider : ITopLevelVisualProvider {
+		readonly DrawingContainerProvider drawingContainerProvider;
+		public TopLevelVisualProvider(DrawingContainerProvider drawingContainerProvider) {
+			Guard.ArgumentNotNull(drawingContainerProvider, "drawingContainerProvider");
+			this.drawingContainerProvider = drawingContainerProvider;
+		}
+		public FrameworkElement GetTopLevelVisual() {
+			FrameworkElement topLevel = drawingContainerProvider.DrawingContainer;
+			for(DependencyObject parent = VisualTreeHelper.GetParent(topLevel); parent != null; parent = VisualTreeHelper.GetParent(parent)) {
+				if(parent is FrameworkElement)
+					topLevel = (FrameworkElement)parent;
+			}
+			return topLevel;
+		}
+	}
+}

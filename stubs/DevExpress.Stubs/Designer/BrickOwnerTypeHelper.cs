@@ -1,0 +1,12 @@
+// Stand-in for the vendor's DevExpress.XtraPrinting.BrickOwnerTypeHelper: written from its callers here. Containers
+// (bands, panels) hold controls; controls (and table cells) show a value and can be bound.
+namespace DevExpress.XtraPrinting {
+    public static class BrickOwnerTypeHelper {
+        public static bool IsContainer(BrickOwnerType? type) {
+            return type == BrickOwnerType.ReportDesigner_Band || type == BrickOwnerType.ReportDesigner_Panel;
+        }
+        public static bool IsControl(BrickOwnerType? type) {
+            return type == BrickOwnerType.Control || type == BrickOwnerType.ReportDesigner_TableCell;
+        }
+    }
+}
