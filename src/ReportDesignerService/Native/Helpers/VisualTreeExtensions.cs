@@ -6,11 +6,14 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 	public static class VisualTreeExtensions {
 		// Whether the element lies in the visual or logical tree under the root.
 		public static bool IsChildElementEx(this FrameworkElement root, DependencyObject element) {
-			for(DependencyObject current = element; current != null; current = VisualTreeHelper.GetParent(current) ?? LogicalTreeHelper.GetParent(current)) {
+			for(DependencyObject current = GetParent(element); current != null; current = GetParent(current)) {
 				if(current == root)
 					return true;
 			}
 			return false;
+		}
+		static DependencyObject GetParent(DependencyObject element) {
+			return (element is Visual ? VisualTreeHelper.GetParent(element) : null) ?? LogicalTreeHelper.GetParent(element);
 		}
 		// How far the element's offset in the top-level visual is from whole pixels (what snapping it to pixels moves it by).
 		public static Point GetCorrectedRenderOffset(this UIElement element, Visual topLevelVisual) {

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using DevExpress.Utils;
+using DevExpress.Xpf.Core.Native;
 using DevExpress.Xpf.Printing;
 using DevExpress.Xpf.ReportDesigner.Native;
 
@@ -57,7 +58,7 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 			smartTag.Hide();
 			target = FindTarget();
 			FrameworkElement pageContent = pageContentProvider.PageContent;
-			if(target == null || pageContent == null)
+			if(target == null || !OnLoadedScheduler.IsReallyLoaded(pageContent))
 				return;
 			double zoom = zoomFactorProvider.ZoomFactor * 100;
 			Rect availableRect = new Rect(0, 0, pageContent.ActualWidth * zoomFactorProvider.ZoomFactor, pageContent.ActualHeight * zoomFactorProvider.ZoomFactor);
