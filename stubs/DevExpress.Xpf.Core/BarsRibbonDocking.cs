@@ -64,7 +64,8 @@ namespace DevExpress.Xpf.Bars {
 }
 
 namespace DevExpress.Xpf.Editors.Settings {
-    public abstract class BaseEditSettings : FrameworkContentElement {
+    // A freezable, so that as the value of BarEditItem.EditSettings it sees the item's data context in its bindings.
+    public abstract class BaseEditSettings : Freezable {
         // Creates the editor whose value follows the given binding.
         public abstract FrameworkElement CreateEditor(BindingBase valueBinding);
     }
@@ -77,6 +78,9 @@ namespace DevExpress.Xpf.Editors.Settings {
             set { SetValue(ItemsSourceProperty, value); }
         }
         public bool IsTextEditable { get; set; }
+        protected override Freezable CreateInstanceCore() {
+            return new ComboBoxEditSettings();
+        }
         public override FrameworkElement CreateEditor(BindingBase valueBinding) {
             ComboBox comboBox = new ComboBox { IsEditable = IsTextEditable };
             comboBox.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("ItemsSource") { Source = this });
@@ -85,10 +89,50 @@ namespace DevExpress.Xpf.Editors.Settings {
         }
     }
 
+    // A slider between Minimum and Maximum moving by SmallStep (arrow keys) and LargeStep (page keys).
+    public class TrackBarEditSettings : BaseEditSettings {
+        public static readonly DependencyProperty MinimumProperty = DependencyProperty.Register("Minimum", typeof(double), typeof(TrackBarEditSettings), new PropertyMetadata(0d));
+        public static readonly DependencyProperty MaximumProperty = DependencyProperty.Register("Maximum", typeof(double), typeof(TrackBarEditSettings), new PropertyMetadata(100d));
+        public static readonly DependencyProperty SmallStepProperty = DependencyProperty.Register("SmallStep", typeof(double), typeof(TrackBarEditSettings), new PropertyMetadata(1d));
+        public static readonly DependencyProperty LargeStepProperty = DependencyProperty.Register("LargeStep", typeof(double), typeof(TrackBarEditSettings), new PropertyMetadata(10d));
+
+        public double Minimum {
+            get { return (double)GetValue(MinimumProperty); }
+            set { SetValue(MinimumProperty, value); }
+        }
+        public double Maximum {
+            get { return (double)GetValue(MaximumProperty); }
+            set { SetValue(MaximumProperty, value); }
+        }
+        public double SmallStep {
+            get { return (double)GetValue(SmallStepProperty); }
+            set { SetValue(SmallStepProperty, value); }
+        }
+        public double LargeStep {
+            get { return (double)GetValue(LargeStepProperty); }
+            set { SetValue(LargeStepProperty, value); }
+        }
+        protected override Freezable CreateInstanceCore() {
+            return new TrackBarEditSettings();
+        }
+        public override FrameworkElement CreateEditor(BindingBase valueBinding) {
+            Slider slider = new Slider();
+            slider.SetBinding(RangeBase.MinimumProperty, new Binding("Minimum") { Source = this });
+            slider.SetBinding(RangeBase.MaximumProperty, new Binding("Maximum") { Source = this });
+            slider.SetBinding(RangeBase.SmallChangeProperty, new Binding("SmallStep") { Source = this });
+            slider.SetBinding(RangeBase.LargeChangeProperty, new Binding("LargeStep") { Source = this });
+            slider.SetBinding(RangeBase.ValueProperty, valueBinding);
+            return slider;
+        }
+    }
+
     // A drop-down of the named colours, each shown with a swatch.
     public class PopupColorEditSettings : BaseEditSettings {
         static readonly Color[] colors = typeof(Colors).GetProperties().Select(p => (Color)p.GetValue(null)).Distinct().ToArray();
 
+        protected override Freezable CreateInstanceCore() {
+            return new PopupColorEditSettings();
+        }
         public override FrameworkElement CreateEditor(BindingBase valueBinding) {
             FrameworkElementFactory swatch = new FrameworkElementFactory(typeof(Border));
             swatch.SetValue(FrameworkElement.WidthProperty, 40d);
