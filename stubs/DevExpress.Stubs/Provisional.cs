@@ -1,7 +1,16 @@
-// Provisional copies of types another developer owns (issue 4: the cursor service), shaped as the inventory gives
-// them; the lead deletes this file when merging.
-using System.Windows;
+// Provisional copies of types other developers own, shaped as they have them: the cursor service, OnLoadedScheduler and
+// LayoutHelper (issue 4), the pick manager base and what it works with (issue 3). The lead deletes this file when merging.
+
+using DevExpress.Data.Browsing.Design;
+using DevExpress.Utils;
+using DevExpress.XtraPrinting.Native;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections;
+using System.Linq;
 using System.Windows.Input;
+using System.Windows;
+using System;
 
 namespace DevExpress.Xpf.Printing {
     public interface ICursorService {
@@ -49,52 +58,28 @@ namespace DevExpress.Xpf.Core.Native {
     }
 }
 
-// Issue 3: the pick manager base and what it works with.
-namespace DevExpress.XtraPrinting.Native {
-    public class Pair<T1, T2> {
-        public T1 First { get; private set; }
-        public T2 Second { get; private set; }
-        public Pair(T1 first, T2 second) {
-            First = first;
-            Second = second;
-        }
-    }
-}
-
+// Issue 3: the pick manager base and what it works with, as issue 3 has it (stubs/DevExpress.Stubs/Wizard/PickManager.cs).
 namespace DevExpress.Data.Browsing.Design {
-    using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.Collections.ObjectModel;
-    using System.Linq;
-    using DevExpress.Data.XtraReports.ServiceModel.DataContracts;
-    using DevExpress.XtraPrinting.Native;
-
     public interface IPropertyDescriptor {
         string Name { get; }
         string DisplayName { get; }
-        bool IsListType { get; }
+        bool IsList { get; }
         bool IsComplex { get; }
+        TypeSpecifics TypeSpecifics { get; }
     }
 
     public class GetPropertiesEventArgs : EventArgs {
-        class ProxyDescriptor : IPropertyDescriptor {
-            readonly PropertyDescriptorProxy proxy;
-            public ProxyDescriptor(PropertyDescriptorProxy proxy) { this.proxy = proxy; }
-            public string Name { get { return proxy.Name; } }
-            public string DisplayName { get { return proxy.DisplayName; } }
-            public bool IsListType { get { return proxy.IsList; } }
-            public bool IsComplex { get { return proxy.IsComplex; } }
-        }
         public IPropertyDescriptor[] Properties { get; private set; }
-        public GetPropertiesEventArgs(PropertyDescriptorProxy[] properties) {
-            Properties = (properties ?? new PropertyDescriptorProxy[0]).Select(p => (IPropertyDescriptor)new ProxyDescriptor(p)).ToArray();
+        public GetPropertiesEventArgs(IPropertyDescriptor[] properties) {
+            Properties = properties;
         }
     }
 
     public class GetDataSourceDisplayNameEventArgs : EventArgs {
-        public string DisplayName { get; private set; }
-        public GetDataSourceDisplayNameEventArgs(string displayName) { DisplayName = displayName; }
+        public string DataSourceDisplayName { get; private set; }
+        public GetDataSourceDisplayNameEventArgs(string dataSourceDisplayName) {
+            DataSourceDisplayName = dataSourceDisplayName;
+        }
     }
 
     public interface IPropertiesProvider {
@@ -103,20 +88,23 @@ namespace DevExpress.Data.Browsing.Design {
         void GetListItemProperties(object dataSource, string dataMember, EventHandler<GetPropertiesEventArgs> callback);
     }
 
-    // Runs actions once the operations started before them have finished.
+    // Runs actions in order once no operation is pending; actions added while operations are pending wait for them.
     public class ActionExecutor {
         readonly Queue<Action> actions = new Queue<Action>();
         int pendingOperations;
         public void AddAction(Action action) {
+            Guard.ArgumentNotNull(action, "action");
             actions.Enqueue(action);
-            RunActions();
+            Run();
         }
-        internal void BeginOperation() { pendingOperations++; }
+        internal void BeginOperation() {
+            pendingOperations++;
+        }
         internal void EndOperation() {
             pendingOperations--;
-            RunActions();
+            Run();
         }
-        void RunActions() {
+        void Run() {
             while(pendingOperations == 0 && actions.Count > 0)
                 actions.Dequeue()();
         }
@@ -124,10 +112,19 @@ namespace DevExpress.Data.Browsing.Design {
 
     public abstract class PickManagerBase {
         readonly ActionExecutor executor = new ActionExecutor();
+        readonly HashSet<INode> listNodes = new HashSet<INode>();
+        readonly HashSet<INode> loadingNodes = new HashSet<INode>();
+        readonly Queue<Action<Action>> requests = new Queue<Action<Action>>();
         IPropertiesProvider provider;
 
         public ActionExecutor Executor { get { return executor; } }
-        IPropertiesProvider Provider { get { return provider ?? (provider = CreateProvider()); } }
+        IPropertiesProvider Provider {
+            get {
+                if(provider == null)
+                    provider = CreateProvider();
+                return provider;
+            }
+        }
 
         protected abstract INode CreateDataMemberNode(object dataSource, string dataMember, string displayName, bool isList, object owner, IPropertyDescriptor property);
         protected abstract INode CreateDataSourceNode(object dataSource, string dataMember, string name, object owner);
@@ -135,75 +132,129 @@ namespace DevExpress.Data.Browsing.Design {
         protected abstract object CreateNoneNode(object owner);
         protected abstract IPropertiesProvider CreateProvider();
         protected abstract bool NodeIsEmpty(INode node);
-        protected abstract Collection<Pair<object, string>> FilterDataSources(Collection<Pair<object, string>> dataSources);
+        protected virtual Collection<Pair<object, string>> FilterDataSources(Collection<Pair<object, string>> dataSources) {
+            return dataSources;
+        }
 
+        // Fills nodes with a node per data source (after the "none" node when addNoneNode), named by the provider,
+        // and loads the data sources' first level of members.
         public void FillContent(IList nodes, IEnumerable dataSources, bool addNoneNode) {
+            Guard.ArgumentNotNull(nodes, "nodes");
+            Guard.ArgumentNotNull(dataSources, "dataSources");
             nodes.Clear();
             if(addNoneNode)
-                nodes.Add(CreateNoneNode(null));
-            object[] sources = dataSources == null ? new object[0] : dataSources.Cast<object>().ToArray();
+                nodes.Add(CreateNoneNode(nodes));
+            object[] sources = dataSources.Cast<object>().ToArray();
             string[] names = new string[sources.Length];
+            int namesToCome = sources.Length;
+            executor.BeginOperation();
             for(int i = 0; i < sources.Length; i++) {
                 int index = i;
-                executor.BeginOperation();
-                Provider.GetDataSourceDisplayName(sources[i], string.Empty, (s, e) => {
-                    names[index] = e.DisplayName;
-                    executor.EndOperation();
-                });
+                Request(done => Provider.GetDataSourceDisplayName(sources[index], null, (s, e) => {
+                    names[index] = e.DataSourceDisplayName;
+                    if(--namesToCome == 0)
+                        AddDataSourceNodes(nodes, sources, names);
+                    done();
+                }));
             }
-            executor.AddAction(() => {
-                Collection<Pair<object, string>> pairs = new Collection<Pair<object, string>>();
-                for(int i = 0; i < sources.Length; i++)
-                    pairs.Add(new Pair<object, string>(sources[i], names[i]));
-                foreach(Pair<object, string> pair in FilterDataSources(pairs)) {
-                    INode node = CreateDataSourceNode(pair.First, string.Empty, pair.Second, null);
-                    node.ChildNodes.Add(CreateDummyNode(node));
-                    nodes.Add(node);
-                }
+            executor.EndOperation();
+        }
+        void AddDataSourceNodes(IList nodes, object[] sources, string[] names) {
+            Collection<Pair<object, string>> dataSources = new Collection<Pair<object, string>>();
+            for(int i = 0; i < sources.Length; i++)
+                dataSources.Add(new Pair<object, string>(sources[i], names[i] ?? sources[i].ToString()));
+            foreach(Pair<object, string> pair in FilterDataSources(dataSources)) {
+                INode node = CreateDataSourceNode(pair.First, null, pair.Second, nodes);
+                node.ChildNodes.Add(CreateDummyNode(node));
+                nodes.Add(node);
+                OnNodeExpand(pair.First, node);
+            }
+        }
+
+        // Loads the members of a node that holds only its dummy child; the Executor's actions wait for it.
+        public void OnNodeExpand(object dataSource, INode node) {
+            Guard.ArgumentNotNull(node, "node");
+            if(!HoldsDummyOnly(node) || !loadingNodes.Add(node))
+                return;
+            string dataMember = node.IsDataMemberNode ? node.DataMember : null;
+            bool isList = node.IsDataSourceNode || listNodes.Contains(node);
+            Request(done => {
+                EventHandler<GetPropertiesEventArgs> callback = (s, e) => {
+                    loadingNodes.Remove(node);
+                    node.ChildNodes.Clear();
+                    foreach(IPropertyDescriptor property in e.Properties ?? new IPropertyDescriptor[0])
+                        node.ChildNodes.Add(CreateMemberNode(dataSource, dataMember, node, property));
+                    done();
+                };
+                if(isList)
+                    Provider.GetListItemProperties(dataSource, dataMember, callback);
+                else
+                    Provider.GetItemProperties(dataSource, dataMember, callback);
             });
         }
-        public void OnNodeExpand(object dataSource, INode node) {
-            if(!(node.ChildNodes.Count == 1 && ((INode)node.ChildNodes[0]).IsDummyNode))
-                return;
-            string dataMember = node.IsDataMemberNode ? node.DataMember : string.Empty;
-            EventHandler<GetPropertiesEventArgs> callback = (s, e) => {
-                node.ChildNodes.Clear();
-                foreach(IPropertyDescriptor property in e.Properties) {
-                    string childMember = string.IsNullOrEmpty(dataMember) ? property.Name : dataMember + "." + property.Name;
-                    INode child = CreateDataMemberNode(dataSource, childMember, property.DisplayName, property.IsListType, node, property);
-                    if(property.IsListType || property.IsComplex)
-                        child.ChildNodes.Add(CreateDummyNode(child));
-                    node.ChildNodes.Add(child);
-                }
-                executor.EndOperation();
-            };
+        // Sends the provider one request at a time (the next when the last is answered), so that each answer meets
+        // the request it belongs to; the Executor's actions wait for every request.
+        void Request(Action<Action> send) {
             executor.BeginOperation();
-            if(node.IsDataSourceNode)
-                Provider.GetItemProperties(dataSource, dataMember, callback);
-            else
-                Provider.GetListItemProperties(dataSource, dataMember, callback);
+            requests.Enqueue(send);
+            if(requests.Count == 1)
+                send(RequestDone);
         }
-        // Looks for the node of the data member, expanding the nodes on its path; the callback gets null if there is none.
+        void RequestDone() {
+            requests.Dequeue();
+            if(requests.Count > 0)
+                requests.Peek()(RequestDone);
+            executor.EndOperation();
+        }
+        INode CreateMemberNode(object dataSource, string parentDataMember, INode owner, IPropertyDescriptor property) {
+            string dataMember = string.IsNullOrEmpty(parentDataMember) ? property.Name : parentDataMember + "." + property.Name;
+            INode node = CreateDataMemberNode(dataSource, dataMember, property.DisplayName, property.IsList, owner, property);
+            if(property.IsList)
+                listNodes.Add(node);
+            if(property.IsList || property.IsComplex)
+                node.ChildNodes.Add(CreateDummyNode(node));
+            return node;
+        }
+        static bool HoldsDummyOnly(INode node) {
+            INode child = node.ChildNodes.Count == 1 ? node.ChildNodes[0] as INode : null;
+            return child != null && child.IsDummyNode;
+        }
+
+        // Finds the node of a data member path among nodes and their descendants, expanding nodes on the way, and
+        // calls back with it (null when there is none).
         public void FindDataMemberNode(IList nodes, string dataMember, Action<INode> callback) {
-            INode[] list = nodes.OfType<INode>().ToArray();
-            if(list.Length == 1 && list[0].IsDummyNode && list[0].Parent is INode) {
-                INode parent = (INode)list[0].Parent;
-                parent.Expand((s, e) => FindDataMemberNode(parent.ChildNodes, dataMember, callback));
-                return;
-            }
-            foreach(INode node in list) {
-                if(!node.IsDataMemberNode)
-                    continue;
+            Guard.ArgumentNotNull(nodes, "nodes");
+            Guard.ArgumentNotNull(callback, "callback");
+            foreach(INode node in nodes.OfType<INode>().Where(x => x.IsDataMemberNode)) {
                 if(node.DataMember == dataMember) {
                     callback(node);
                     return;
                 }
-                if(dataMember.StartsWith(node.DataMember + ".", StringComparison.Ordinal)) {
+                if(dataMember != null && dataMember.StartsWith(node.DataMember + ".", StringComparison.Ordinal)) {
+                    if(NodeIsEmpty(node))
+                        break;
                     node.Expand((s, e) => FindDataMemberNode(node.ChildNodes, dataMember, callback));
                     return;
                 }
             }
             callback(null);
+        }
+    }
+}
+
+namespace DevExpress.Data.XtraReports.Native {
+    public interface IPickManagerDataMemberNode : INode {
+        IPropertyDescriptor PropertyDescriptor { get; }
+    }
+}
+
+namespace DevExpress.XtraPrinting.Native {
+    public class Pair<TFirst, TSecond> {
+        public TFirst First { get; set; }
+        public TSecond Second { get; set; }
+        public Pair(TFirst first, TSecond second) {
+            First = first;
+            Second = second;
         }
     }
 }

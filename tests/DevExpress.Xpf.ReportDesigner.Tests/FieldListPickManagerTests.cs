@@ -36,10 +36,10 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
                     DisplayNameError == null ? dataSourceId.Value + " data" : null, DisplayNameError, false, asyncState));
             }
             public void GetItemPropertiesForFieldListAsync(DataSourceId dataSourceId, string dataMember, object asyncState) {
-                GetItemPropertiesForFieldListCompleted(this, new ScalarOperationCompletedEventArgs<PropertyDescriptorProxy[]>(Fields[dataMember], null, false, asyncState));
+                GetItemPropertiesForFieldListCompleted(this, new ScalarOperationCompletedEventArgs<PropertyDescriptorProxy[]>(Fields[dataMember ?? string.Empty], null, false, asyncState));
             }
             public void GetListItemPropertiesForFieldListAsync(DataSourceId dataSourceId, string dataMember, object asyncState) {
-                GetListItemPropertiesForFieldListCompleted(this, new ScalarOperationCompletedEventArgs<PropertyDescriptorProxy[]>(Fields[dataMember], null, false, asyncState));
+                GetListItemPropertiesForFieldListCompleted(this, new ScalarOperationCompletedEventArgs<PropertyDescriptorProxy[]>(Fields[dataMember ?? string.Empty], null, false, asyncState));
             }
         }
 

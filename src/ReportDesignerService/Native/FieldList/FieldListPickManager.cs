@@ -1,20 +1,17 @@
 namespace DevExpress.Xpf.ReportDesigner.Native {
 	using System;
 	using System.Collections.Generic;
-	using System.Collections.ObjectModel;
 	using DevExpress.Data.Browsing.Design;
 	using DevExpress.Data.Utils.ServiceModel;
 	using DevExpress.Data.XtraReports.ServiceModel.DataContracts;
 	using DevExpress.Utils;
 	using DevExpress.Xpf.ReportDesigner.ServiceModel;
-	using DevExpress.XtraPrinting.Native;
 	using DevExpress.XtraReports.ServiceModel.DataContracts;
 
 	// Builds the field list's nodes from the report's data sources; a node loads its fields from the report designer
 	// service when it is first expanded.
 	public class FieldListPickManager : PickManagerBase {
 		readonly IReportDesignerServiceClient client;
-		readonly Dictionary<string, TypeSpecifics> memberSpecifics = new Dictionary<string, TypeSpecifics>();
 
 		public FieldListPickManager(IReportDesignerServiceClient client) {
 			Guard.ArgumentNotNull(client, "client");
@@ -24,10 +21,7 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 			return new LazyFieldListNode(this, owner, (DataSourceInformation)dataSource, null, name, TypeSpecifics.Generic, true);
 		}
 		protected override INode CreateDataMemberNode(object dataSource, string dataMember, string displayName, bool isList, object owner, IPropertyDescriptor property) {
-			TypeSpecifics specifics;
-			if(!memberSpecifics.TryGetValue(GetMemberKey(dataSource, dataMember), out specifics))
-				specifics = TypeSpecifics.Generic;
-			return new LazyFieldListNode(this, owner, (DataSourceInformation)dataSource, dataMember, displayName, specifics, isList);
+			return new LazyFieldListNode(this, owner, (DataSourceInformation)dataSource, dataMember, displayName, property.TypeSpecifics, isList);
 		}
 		protected override INode CreateDummyNode(object owner) {
 			return new DummyFieldListNode(owner);
@@ -36,24 +30,11 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 			return new FieldListNoneNode(owner);
 		}
 		protected override IPropertiesProvider CreateProvider() {
-			return new FieldListPropertiesProvider(client, this);
+			return new FieldListPropertiesProvider(client);
 		}
 		protected override bool NodeIsEmpty(INode node) {
 			return node.ChildNodes.Count == 0;
 		}
-		protected override Collection<Pair<object, string>> FilterDataSources(Collection<Pair<object, string>> dataSources) {
-			return dataSources;
-		}
-		void RememberSpecifics(object dataSource, string dataMember, PropertyDescriptorProxy[] properties) {
-			foreach(PropertyDescriptorProxy property in properties) {
-				string member = string.IsNullOrEmpty(dataMember) ? property.Name : dataMember + "." + property.Name;
-				memberSpecifics[GetMemberKey(dataSource, member)] = property.TypeSpecifics;
-			}
-		}
-		static string GetMemberKey(object dataSource, string dataMember) {
-			return ((DataSourceInformation)dataSource).Id.Value + "|" + dataMember;
-		}
-
 		class LazyFieldListNode : FieldListNode {
 			readonly FieldListPickManager pickManager;
 			public LazyFieldListNode(FieldListPickManager pickManager, object parent, DataSourceInformation dataSource, string dataMember, string displayName, TypeSpecifics typeSpecifics, bool isList)
@@ -78,31 +59,28 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 		class FieldListPropertiesProvider : IPropertiesProvider {
 			class Request {
 				public object DataSource;
-				public string DataMember;
 				public Delegate Callback;
 			}
 			readonly IReportDesignerServiceClient client;
-			readonly FieldListPickManager pickManager;
 			readonly HashSet<Request> requests = new HashSet<Request>();
 
-			public FieldListPropertiesProvider(IReportDesignerServiceClient client, FieldListPickManager pickManager) {
+			public FieldListPropertiesProvider(IReportDesignerServiceClient client) {
 				this.client = client;
-				this.pickManager = pickManager;
 				client.GetDataSourceDisplayNameForFieldListCompleted += OnDisplayNameCompleted;
 				client.GetItemPropertiesForFieldListCompleted += OnPropertiesCompleted;
 				client.GetListItemPropertiesForFieldListCompleted += OnPropertiesCompleted;
 			}
 			public void GetDataSourceDisplayName(object dataSource, string dataMember, EventHandler<GetDataSourceDisplayNameEventArgs> callback) {
-				client.GetDataSourceDisplayNameForFieldListAsync(((DataSourceInformation)dataSource).Id, dataMember, CreateRequest(dataSource, dataMember, callback));
+				client.GetDataSourceDisplayNameForFieldListAsync(((DataSourceInformation)dataSource).Id, dataMember, CreateRequest(dataSource, callback));
 			}
 			public void GetItemProperties(object dataSource, string dataMember, EventHandler<GetPropertiesEventArgs> callback) {
-				client.GetItemPropertiesForFieldListAsync(((DataSourceInformation)dataSource).Id, dataMember, CreateRequest(dataSource, dataMember, callback));
+				client.GetItemPropertiesForFieldListAsync(((DataSourceInformation)dataSource).Id, dataMember, CreateRequest(dataSource, callback));
 			}
 			public void GetListItemProperties(object dataSource, string dataMember, EventHandler<GetPropertiesEventArgs> callback) {
-				client.GetListItemPropertiesForFieldListAsync(((DataSourceInformation)dataSource).Id, dataMember, CreateRequest(dataSource, dataMember, callback));
+				client.GetListItemPropertiesForFieldListAsync(((DataSourceInformation)dataSource).Id, dataMember, CreateRequest(dataSource, callback));
 			}
-			Request CreateRequest(object dataSource, string dataMember, Delegate callback) {
-				Request request = new Request { DataSource = dataSource, DataMember = dataMember, Callback = callback };
+			Request CreateRequest(object dataSource, Delegate callback) {
+				Request request = new Request { DataSource = dataSource, Callback = callback };
 				requests.Add(request);
 				return request;
 			}
@@ -122,7 +100,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 				if(request == null)
 					return;
 				PropertyDescriptorProxy[] properties = e.Error == null && e.Result != null ? e.Result : new PropertyDescriptorProxy[0];
-				pickManager.RememberSpecifics(request.DataSource, request.DataMember, properties);
 				((EventHandler<GetPropertiesEventArgs>)request.Callback)(this, new GetPropertiesEventArgs(properties));
 			}
 		}

@@ -5,7 +5,7 @@ using DevExpress.Data.Browsing.Design;
 
 namespace DevExpress.Data.XtraReports.ServiceModel.DataContracts {
     [DataContract]
-    public class PropertyDescriptorProxy {
+    public class PropertyDescriptorProxy : IPropertyDescriptor {
         [DataMember]
         public string Name { get; set; }
         [DataMember]
