@@ -1,9 +1,10 @@
 // Provisional copies of types others own, shaped as their callers use them; the lead deletes this file when merging.
 // ReportDesignerViewModel (the lead's join): only the members this branch's files call.
-// DrawingContainerProvider (issue 4).
+// DrawingContainerProvider and DesignerCustomCursors (issue 4).
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using DevExpress.Utils.IoC;
 using DevExpress.Xpf.Printing;
 using DevExpress.Xpf.ReportDesigner.ServiceModel;
@@ -24,5 +25,13 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 			DrawingContainer = drawingContainer;
 		}
 		public Canvas DrawingContainer { get; private set; }
+	}
+}
+
+namespace DevExpress.Xpf.ReportDesigner.Native {
+	public static class DesignerCustomCursors {
+		public static Cursor UnavailableCursor { get { return Cursors.No; } }
+		public static Cursor DragAddCursor { get { return Cursors.Cross; } }
+		public static Cursor DragBindCursor { get { return Cursors.Hand; } }
 	}
 }
