@@ -82,11 +82,9 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 		void OnPageMouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
 			if(Model == null || PageContent == null)
 				return;
-			Focus();
+			Model.HandlePreviewMouseLeftButtonDown(e, PageContent);
 			if(e.ClickCount == 2)
 				Model.HandlePreviewDoubleClick(e, PageContent);
-			else
-				Model.HandlePreviewMouseLeftButtonDown(e, PageContent);
 		}
 		void OnPageMouseLeftButtonUp(object sender, MouseButtonEventArgs e) {
 			if(Model != null && PageContent != null)

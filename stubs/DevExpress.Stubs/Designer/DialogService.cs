@@ -32,7 +32,9 @@ namespace DevExpress.Xpf.Printing.Native {
         }
         public string ShowOpenFileDialog(string filter) {
             OpenFileDialog dialog = new OpenFileDialog { Filter = filter, CheckFileExists = true };
-            return dialog.ShowDialog(GetParentWindow()) == true ? dialog.FileName : null;
+            Window window = GetParentWindow();
+            bool? result = window != null ? dialog.ShowDialog(window) : dialog.ShowDialog();
+            return result == true ? dialog.FileName : null;
         }
         void Show(string text, string caption, MessageBoxImage image) {
             Window window = GetParentWindow();
