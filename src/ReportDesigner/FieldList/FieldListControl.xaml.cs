@@ -79,10 +79,10 @@ namespace DevExpress.Xpf.ReportDesigner {
 			if(wasDragging && treeView.IsMouseCaptured)
 				treeView.ReleaseMouseCapture();
 		}
-		// Control types and fields can be dragged; data sources, the "none" item and placeholders cannot.
+		// Control types and fields can be dragged; data sources, the "none" item, fields of no type and placeholders cannot.
 		static IFieldListNode GetDraggableNode(IFieldListNode node) {
 			FieldListNode fieldNode = node as FieldListNode;
-			if(fieldNode != null && (fieldNode.IsDummyNode || fieldNode.IsDataSourceNode || fieldNode is FieldListNoneNode))
+			if(fieldNode != null && (fieldNode.IsDummyNode || fieldNode.IsDataSourceNode || fieldNode is FieldListNoneNode || fieldNode.TypeSpecifics == TypeSpecifics.None))
 				return null;
 			return node is ControlNode || fieldNode != null ? node : null;
 		}
