@@ -212,7 +212,22 @@ namespace DevExpress.Xpf.Docking {
     public class LayoutGroup : DockPanel {
     }
 
+    // Its caption above its content, which fills the rest.
     public class LayoutPanel : HeaderedContentControl {
+        static readonly ControlTemplate template = CreateTemplate();
+
+        public LayoutPanel() {
+            Template = template;
+        }
+        static ControlTemplate CreateTemplate() {
+            FrameworkElementFactory panel = new FrameworkElementFactory(typeof(DockPanel));
+            FrameworkElementFactory header = new FrameworkElementFactory(typeof(ContentPresenter));
+            header.SetValue(ContentPresenter.ContentSourceProperty, "Header");
+            header.SetValue(DockPanel.DockProperty, Dock.Top);
+            panel.AppendChild(header);
+            panel.AppendChild(new FrameworkElementFactory(typeof(ContentPresenter)));
+            return new ControlTemplate(typeof(LayoutPanel)) { VisualTree = panel };
+        }
         public string Caption {
             get { return Header as string; }
             set { Header = value; }
