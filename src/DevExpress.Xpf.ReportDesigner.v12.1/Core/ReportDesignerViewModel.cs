@@ -112,6 +112,9 @@ namespace DevExpress.Xpf.ReportDesigner {
 			DesignServices.RegisterType<ReportWizardServiceClientFactory, ReportWizardServiceClientFactory>();
 			DesignServices.RegisterType<IControlDesignBorderPainter, ControlDesignBorderPainter>();
 			DesignServices.RegisterType<IControlDesignBorderPaintService, ControlDesignBorderPaintService>();
+			DesignServices.RegisterType<IRulerService, RulerService>();
+			DesignServices.RegisterType<ITopLevelVisualProvider, TopLevelVisualProvider>();
+			DesignServices.RegisterInstance(new DesignerCommandProvider(id => CommandContainer[id]));
 		}
 		void SubscribeEvents() {
 			IPageContentProvider provider = DesignServices.Resolve<IPageContentProvider>();
