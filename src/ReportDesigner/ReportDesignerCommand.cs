@@ -1,5 +1,4 @@
 namespace DevExpress.Xpf.ReportDesigner {
-	// The commands of ReportDesignerCommandContainer; their names are the ids of its string indexer.
 	public enum ReportDesignerCommand {
 		Delete,
 		MoveLeft,

@@ -14,7 +14,6 @@ using Xunit;
 
 namespace DevExpress.Xpf.ReportDesigner.Tests {
     public class FieldListPickManagerTests {
-        // Answers the field-list operations at once: display names and the fields of each data member.
         class FieldListClient : IReportDesignerServiceClient {
             public Exception DisplayNameError;
             public readonly Dictionary<string, PropertyDescriptorProxy[]> Fields = new Dictionary<string, PropertyDescriptorProxy[]>();

@@ -4,7 +4,6 @@ namespace DevExpress.Xpf.ReportDesigner {
 	using System.Windows;
 	using DevExpress.Xpf.ReportDesigner.Native;
 
-	// Lets the host change the editors a control's smart tag opens; CustomProperties are the control's custom properties.
 	public class CustomizeReportControlEditorEventArgs : EventArgs {
 		IDictionary<string, object> customProperties;
 		public FrameworkElement Target { get; private set; }

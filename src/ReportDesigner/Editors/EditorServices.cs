@@ -1,11 +1,9 @@
 namespace DevExpress.Xpf.ReportDesigner {
 	using System;
-	using DevExpress.Utils;
 	using DevExpress.Xpf.Printing;
 	using DevExpress.Xpf.ReportDesigner.Native;
 	using DevExpress.Xpf.ReportDesigner.Services;
 
-	// The services handed to the editors a smart tag opens.
 	public class EditorServices {
 		public IChangeService ChangeService { get; private set; }
 		public IDialogService DialogService { get; private set; }
@@ -13,8 +11,6 @@ namespace DevExpress.Xpf.ReportDesigner {
 		public event EventHandler EditorBeforeClose;
 
 		public EditorServices(IChangeService changeService, IDialogService dialogService, EditorsPopupService editorsPopupService) {
-			Guard.ArgumentNotNull(changeService, "changeService");
-			Guard.ArgumentNotNull(editorsPopupService, "editorsPopupService");
 			ChangeService = changeService;
 			DialogService = dialogService;
 			EditorsPopupService = editorsPopupService;

@@ -6,9 +6,6 @@ namespace DevExpress.Xpf.ReportDesigner {
 	using DevExpress.Data.Browsing.Design;
 	using DevExpress.Xpf.ReportDesigner.Native;
 
-	// The field list: the data sources' fields as a tree whose nodes load their children when expanded, and a first
-	// node of control types. A node dragged out of it is reported with DragFieldListNode while it moves and
-	// DropFieldListNode where it is released; in the binding editor a picked field is bound to the control.
 	public partial class FieldListControl : UserControl {
 		public static readonly DependencyProperty ViewModelProperty = DependencyProperty.Register("ViewModel", typeof(FieldListControlViewModel), typeof(FieldListControl),
 			new PropertyMetadata(null, (d, e) => ((FieldListControl)d).treeView.DataContext = e.NewValue));
@@ -35,7 +32,6 @@ namespace DevExpress.Xpf.ReportDesigner {
 			treeView.PreviewMouseLeftButtonUp += OnTreeMouseUp;
 			treeView.LostMouseCapture += (s, e) => EndDrag();
 		}
-		// Ends a drag and lets go of the view model before the hosting editor closes.
 		public void PrepareForClosing() {
 			EndDrag();
 			ViewModel = null;
@@ -79,7 +75,6 @@ namespace DevExpress.Xpf.ReportDesigner {
 			if(wasDragging && treeView.IsMouseCaptured)
 				treeView.ReleaseMouseCapture();
 		}
-		// Control types and fields can be dragged; data sources, the "none" item, fields of no type and placeholders cannot.
 		static IFieldListNode GetDraggableNode(IFieldListNode node) {
 			FieldListNode fieldNode = node as FieldListNode;
 			if(fieldNode != null && (fieldNode.IsDummyNode || fieldNode.IsDataSourceNode || fieldNode is FieldListNoneNode || fieldNode.TypeSpecifics == TypeSpecifics.None))

@@ -2,12 +2,9 @@ namespace DevExpress.Xpf.ReportDesigner {
 	using System.ComponentModel;
 	using System.Windows;
 	using System.Windows.Data;
-	using DevExpress.Utils;
 	using DevExpress.Xpf.ReportDesigner.Native;
 	using DevExpress.Xpf.ReportDesigner.Services.Native;
 
-	// The field list's root nodes (as its owner filters them) and, in the binding editor, binding the element to a
-	// picked field.
 	public class FieldListControlViewModel {
 		readonly IFieldListService fieldListService;
 		readonly EditorsPopupService editorsPopupService;
@@ -29,8 +26,6 @@ namespace DevExpress.Xpf.ReportDesigner {
 		public ICollectionView RootNodes { get { return rootNodesSource.View; } }
 
 		public FieldListControlViewModel(IFieldListService fieldListService, EditorsPopupService editorsPopupService) {
-			Guard.ArgumentNotNull(fieldListService, "fieldListService");
-			Guard.ArgumentNotNull(editorsPopupService, "editorsPopupService");
 			this.fieldListService = fieldListService;
 			this.editorsPopupService = editorsPopupService;
 			rootNodesSource.Filter += (s, e) => {
@@ -42,7 +37,6 @@ namespace DevExpress.Xpf.ReportDesigner {
 		public void LoadDataSources() {
 			fieldListService.LoadDataSources();
 		}
-		// Binds Element to the node's field and closes the binding editor.
 		public void ApplyBinding(FieldListNode node) {
 			if(!CanApplyBinding || Element == null || node == null || node.IsDummyNode || node.IsDataSourceNode)
 				return;

@@ -6,8 +6,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 	using System.Windows.Input;
 	using System.Windows.Media;
 
-	// The design surface: shows the model's page content at its zoom factor in a scrolling view, with an adorner layer
-	// over it for the drawing container, and hands the mouse and keyboard input on the page to the model.
 	public class DesignerPreviewControl : Control {
 		public static readonly DependencyProperty ModelProperty = DependencyProperty.Register("Model", typeof(ReportDesignerViewModel), typeof(DesignerPreviewControl),
 			new PropertyMetadata(null, (d, e) => ((DesignerPreviewControl)d).OnModelChanged((ReportDesignerViewModel)e.OldValue, (ReportDesignerViewModel)e.NewValue)));

@@ -4,8 +4,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 	using DevExpress.Xpf.Printing;
 	using DevExpress.Xpf.ReportDesigner.Services;
 
-	// Hands the keyboard input of the design surface to the keyboard service: the service takes the focus and the key
-	// that reached the surface is raised again on the element the service focused.
 	public class DesignerPreviewInputController : InputController {
 		public ReportDesignerViewModel Model { get; set; }
 

@@ -1,5 +1,4 @@
-// Stand-in for the vendor's DevExpress.XtraPrinting.BrickOwnerTypeHelper: written from its callers here. Containers
-// (bands, panels) hold controls; controls (and table cells) show a value and can be bound.
+// Stand-in for the vendor's DevExpress.XtraPrinting.BrickOwnerTypeHelper: written from its callers here.
 namespace DevExpress.XtraPrinting {
     public static class BrickOwnerTypeHelper {
         public static bool IsContainer(BrickOwnerType? type) {

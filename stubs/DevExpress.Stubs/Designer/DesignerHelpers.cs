@@ -1,7 +1,4 @@
-// Stand-ins for small vendor helpers the report designer calls, written from their callers here:
-// DevExpress.Xpf.Printing.Native.XamlReaderHelper (page XAML to an element), DevExpress.Xpf.Core.Native.FontManager
-// (installed font names, usual font sizes), DevExpress.Xpf.Utils.DependencyPropertyManager (registers a dependency
-// property), DevExpress.Data.Utils.EnumExtensions (values of an enum) and DevExpress.Utils.EmptyReadonlyDictionary.
+// Stand-ins for small vendor helpers (XamlReaderHelper, FontManager, DependencyPropertyManager, EnumExtensions, EmptyReadonlyDictionary): written from their callers here.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -13,7 +10,6 @@ using System.Windows.Media;
 namespace DevExpress.Xpf.Printing.Native {
     public static class XamlReaderHelper {
         public static FrameworkElement Load(string xaml) {
-            DevExpress.Utils.Guard.ArgumentIsNotNullOrEmpty(xaml, "xaml");
             return (FrameworkElement)XamlReader.Parse(xaml);
         }
     }
@@ -55,7 +51,6 @@ namespace DevExpress.Utils {
     }
 }
 
-// Vendor namespaces the designer's files import without using a type from them.
 namespace DevExpress.Printing.Native.EditorFilters {
     internal static class DesignerNamespaceMarker { }
 }

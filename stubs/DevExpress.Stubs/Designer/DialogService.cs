@@ -1,5 +1,4 @@
-// Stand-in for the vendor's DevExpress.Xpf.Printing.IDialogService and DevExpress.Xpf.Printing.Native.DialogService:
-// written from their callers here. Message boxes and the open-file dialog, owned by the window of the given element.
+// Stand-in for the vendor's IDialogService and DialogService: written from their callers here.
 using System.Windows;
 using Microsoft.Win32;
 
@@ -8,7 +7,6 @@ namespace DevExpress.Xpf.Printing {
         Window GetParentWindow();
         void ShowInformation(string text, string caption);
         void ShowError(string text, string caption);
-        // The path of the file the user picked, or null when the dialog was cancelled.
         string ShowOpenFileDialog(string filter);
     }
 }
@@ -18,7 +16,6 @@ namespace DevExpress.Xpf.Printing.Native {
         readonly FrameworkElement owner;
 
         public DialogService(FrameworkElement owner) {
-            DevExpress.Utils.Guard.ArgumentNotNull(owner, "owner");
             this.owner = owner;
         }
         public Window GetParentWindow() {

@@ -1,5 +1,4 @@
-// Part of the stand-ins for the vendor's watermark and page setup dialogs: a small modal window of labelled rows with
-// OK and Cancel.
+// Part of the stand-ins for the vendor's watermark and page setup dialogs: a modal window of labelled rows.
 using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
@@ -30,7 +29,6 @@ namespace DevExpress.Xpf.Printing.Native {
             rows.Children.Add(editor);
             return editor;
         }
-        // Shows the dialog; true when the user pressed OK.
         public bool Run() {
             StackPanel buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
             Button ok = new Button { Content = PrintingLocalizer.GetString(PrintingStringId.OK), IsDefault = true, MinWidth = 70, Margin = new Thickness(0, 8, 4, 0) };

@@ -1,6 +1,4 @@
-// Stand-in for the vendor's DevExpress.Xpf.Printing.IPageSettingsConfiguratorService and PageSettingsConfiguratorService:
-// written from their callers here. A small dialog edits the page settings it is handed (paper, orientation, margins);
-// on OK they are assigned, which raises their Changed event.
+// Stand-in for the vendor's page settings configurator service (a small page setup dialog): written from its callers here.
 using System;
 using System.Drawing.Printing;
 using System.Windows;
@@ -15,7 +13,6 @@ namespace DevExpress.Xpf.Printing {
 
     public class PageSettingsConfiguratorService : IPageSettingsConfiguratorService {
         public void Configure(XtraPageSettingsBase pageSettings, Window ownerWindow) {
-            DevExpress.Utils.Guard.ArgumentNotNull(pageSettings, "pageSettings");
             MarginsF margins = pageSettings.MarginsF;
             EditDialog dialog = new EditDialog(PrintingLocalizer.GetString(PrintingStringId.PageSetupDialogTitle), ownerWindow);
             ComboBox paperKind = dialog.AddRow(PrintingLocalizer.GetString(PrintingStringId.PageSetupPaperKind), new ComboBox {

@@ -1,6 +1,4 @@
-// Stand-in for the vendor's DevExpress.Xpf.Printing.PreviewModelBase, InputController and FaultEventArgs: written from
-// their callers here. A document preview's view model: the page content (taken from GetPageContent and handed once to
-// ProcessPageContent), its size at the zoom, the loading state, the dialog and cursor services and the mouse input.
+// Stand-in for the vendor's PreviewModelBase, InputController and FaultEventArgs: written from their callers here.
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -18,7 +16,6 @@ namespace DevExpress.Xpf.Printing {
         }
     }
 
-    // Receives the keyboard input of the preview.
     public abstract class InputController {
         public abstract void HandleKeyDown(KeyEventArgs e);
     }
@@ -57,7 +54,6 @@ namespace DevExpress.Xpf.Printing {
                 return content;
             }
         }
-        // The zoom in percent, kept within the zoom values.
         public double Zoom {
             get { return zoom; }
             set {
@@ -86,7 +82,6 @@ namespace DevExpress.Xpf.Printing {
         public abstract void HandlePreviewMouseMove(MouseEventArgs e, FrameworkElement source);
         public abstract void HandlePreviewDoubleClick(MouseEventArgs e, FrameworkElement source);
 
-        // Hands the error to the handler; with no handler the dialog service shows it.
         protected void RaiseOperationError(Exception error, EventHandler<FaultEventArgs> handler) {
             if(handler != null)
                 handler(this, new FaultEventArgs(error));

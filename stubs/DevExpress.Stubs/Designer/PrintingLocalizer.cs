@@ -1,5 +1,4 @@
-// Stand-in for the vendor's DevExpress.Xpf.Printing.PrintingLocalizer and PrintingStringId: English texts of the
-// preview's messages and dialogs.
+// Stand-in for the vendor's PrintingLocalizer and PrintingStringId: English texts of the preview's messages and dialogs.
 using System.Collections.Generic;
 
 namespace DevExpress.Xpf.Printing {

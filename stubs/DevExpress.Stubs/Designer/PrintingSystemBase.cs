@@ -1,6 +1,4 @@
-// Stand-in for the vendor's DevExpress.XtraPrinting.PrintingSystemBase, PSPage and DevExpress.XtraPrinting.Native.PageData:
-// written from their callers here. The printing system only holds the page settings and reports their changes; a page
-// carries its paper, orientation and margins.
+// Stand-in for the vendor's PrintingSystemBase, PSPage and PageData: written from their callers here.
 using System;
 using System.Drawing.Printing;
 using DevExpress.XtraPrinting.Native;
@@ -23,7 +21,6 @@ namespace DevExpress.XtraPrinting {
     public class PSPage {
         public PageData PageData { get; private set; }
         public PSPage(PageData pageData) {
-            DevExpress.Utils.Guard.ArgumentNotNull(pageData, "pageData");
             PageData = pageData;
         }
     }

@@ -1,6 +1,4 @@
-// Stand-in for the vendor's DevExpress.Xpf.Printing.IWatermarkService, WatermarkService and WatermarkServiceEventArgs:
-// written from their callers here. A small dialog edits the watermark it is handed (text and its look) and reports
-// the result with EditCompleted.
+// Stand-in for the vendor's watermark service (a small dialog editing the watermark): written from its callers here.
 using System;
 using System.Linq;
 using System.Windows;
@@ -28,7 +26,6 @@ namespace DevExpress.Xpf.Printing {
         public event EventHandler<WatermarkServiceEventArgs> EditCompleted;
 
         public void Edit(Window ownerWindow, PSPage page, int pageCount, XpfWatermark currentWatermark) {
-            DevExpress.Utils.Guard.ArgumentNotNull(currentWatermark, "currentWatermark");
             EditDialog dialog = new EditDialog(PrintingLocalizer.GetString(PrintingStringId.WatermarkDialogTitle), ownerWindow);
             TextBox text = dialog.AddRow(PrintingLocalizer.GetString(PrintingStringId.WatermarkText), new TextBox { Text = currentWatermark.Text });
             ComboBox fontName = dialog.AddRow(PrintingLocalizer.GetString(PrintingStringId.WatermarkFontName), new ComboBox {

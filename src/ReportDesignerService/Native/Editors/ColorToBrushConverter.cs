@@ -4,7 +4,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 	using System.Windows.Data;
 	using System.Windows.Media;
 
-	// Shows a colour as a brush (colour swatches of the control editors).
 	public class ColorToBrushConverter : IValueConverter {
 		public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
 			return value is Color ? new SolidColorBrush((Color)value) : null;
@@ -19,7 +18,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 	using System.Linq;
 	using System.Windows.Media;
 
-	// The named colours the control editors offer.
 	public static class NamedColors {
 		static readonly Color[] all = typeof(Colors).GetProperties().Select(p => (Color)p.GetValue(null)).Distinct().ToArray();
 		public static Color[] All { get { return all; } }

@@ -2,7 +2,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 	using System.Windows;
 	using System.Windows.Controls;
 
-	// Lays out the rows of a control editor: a caption beside each editor.
 	static class EditorLayout {
 		public static T AddRow<T>(Grid grid, ReportDesignerStringId caption, T editor) where T : FrameworkElement {
 			if(grid.ColumnDefinitions.Count == 0) {

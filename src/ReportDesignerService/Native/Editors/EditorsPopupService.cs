@@ -4,9 +4,7 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 	using System.Windows.Controls;
 	using System.Windows.Controls.Primitives;
 	using System.Windows.Media;
-	using DevExpress.Utils;
 
-	// Opens the editors of a smart tag in a popup beside it; the editors' services hear EditorBeforeClose before it closes.
 	public class EditorsPopupService {
 		Popup popup;
 		EditorServices services;
@@ -14,8 +12,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 		public bool IsOpen { get { return popup != null && popup.IsOpen; } }
 
 		public void Show(UIElement content, UIElement placementTarget, EditorServices services) {
-			Guard.ArgumentNotNull(content, "content");
-			Guard.ArgumentNotNull(services, "services");
 			Close();
 			this.services = services;
 			popup = new Popup {

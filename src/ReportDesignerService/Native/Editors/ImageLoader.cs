@@ -4,11 +4,9 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 	using System.Windows.Controls;
 	using System.Windows.Media;
 	using System.Windows.Media.Imaging;
-	using DevExpress.Utils;
 	using DevExpress.Xpf.Printing;
 	using DevExpress.Xpf.ReportDesigner.Services;
 
-	// The image editor of a picture control: Load puts a picture file the user picks into the control, Clear removes it.
 	public class ImageLoader : ContentControl {
 		public static readonly DependencyProperty SourceProperty = DependencyProperty.Register("Source", typeof(ImageSource), typeof(ImageLoader));
 		readonly FrameworkElement element;
@@ -21,10 +19,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 			set { SetValue(SourceProperty, value); }
 		}
 		public ImageLoader(FrameworkElement element, IDialogService dialogService, IChangeService changeService, EditorsPopupService editorsPopupService) {
-			Guard.ArgumentNotNull(element, "element");
-			Guard.ArgumentNotNull(dialogService, "dialogService");
-			Guard.ArgumentNotNull(changeService, "changeService");
-			Guard.ArgumentNotNull(editorsPopupService, "editorsPopupService");
 			this.element = element;
 			this.dialogService = dialogService;
 			this.changeService = changeService;

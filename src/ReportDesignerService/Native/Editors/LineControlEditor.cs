@@ -5,11 +5,9 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 	using System.Windows;
 	using System.Windows.Controls;
 	using System.Windows.Media;
-	using DevExpress.Utils;
 	using DevExpress.XtraReports.ServiceModel.DataContracts;
 	using DevExpress.XtraReports.UI;
 
-	// The editor of a line control: direction, style, width and colour, applied with ChangeLine.
 	public class LineControlEditor : ContentControl {
 		readonly FrameworkElement target;
 		readonly EditorServices services;
@@ -19,8 +17,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 		readonly ComboBox color;
 
 		public LineControlEditor(FrameworkElement target, EditorServices services) {
-			Guard.ArgumentNotNull(target, "target");
-			Guard.ArgumentNotNull(services, "services");
 			this.target = target;
 			this.services = services;
 			LineSpecifics line = DesignProperties.GetLineCharacteristics(target) ?? new LineSpecifics { LineWidth = 1, ColorARGB = BrushHelper.ColorToValue(Colors.Black) };

@@ -1,7 +1,6 @@
 namespace DevExpress.Xpf.ReportDesigner.Native {
 	using System.Windows.Controls;
 
-	// The view of ShapeControlEditorViewModel: shape kind, fill colour, angle, line width, fillet, star points, sides, stretch.
 	public partial class ShapeControlEditor : UserControl {
 		public static string KindCaption { get { return ReportDesignerLocalizer.GetString(ReportDesignerStringId.ShapeEditor_Kind); } }
 		public static string FillColorCaption { get { return ReportDesignerLocalizer.GetString(ReportDesignerStringId.ShapeEditor_FillColor); } }

@@ -3,7 +3,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 	using System.Windows;
 	using System.Windows.Input;
 
-	// A field-list node dragged (or dropped) with the mouse from the source element.
 	public class DragFieldListNodeEventArgs : EventArgs {
 		public IFieldListNode FieldListNode { get; private set; }
 		public MouseEventArgs MouseEventArgs { get; private set; }

@@ -4,17 +4,13 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 	using DevExpress.Data.Browsing.Design;
 	using DevExpress.Data.Utils.ServiceModel;
 	using DevExpress.Data.XtraReports.ServiceModel.DataContracts;
-	using DevExpress.Utils;
 	using DevExpress.Xpf.ReportDesigner.ServiceModel;
 	using DevExpress.XtraReports.ServiceModel.DataContracts;
 
-	// Builds the field list's nodes from the report's data sources; a node loads its fields from the report designer
-	// service when it is first expanded.
 	public class FieldListPickManager : PickManagerBase {
 		readonly IReportDesignerServiceClient client;
 
 		public FieldListPickManager(IReportDesignerServiceClient client) {
-			Guard.ArgumentNotNull(client, "client");
 			this.client = client;
 		}
 		protected override INode CreateDataSourceNode(object dataSource, string dataMember, string name, object owner) {
@@ -55,7 +51,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 			public override bool IsDummyNode { get { return true; } }
 		}
 
-		// Asks the report designer service for display names and fields; each answer goes to the callback of its request.
 		class FieldListPropertiesProvider : IPropertiesProvider {
 			class Request {
 				public object DataSource;

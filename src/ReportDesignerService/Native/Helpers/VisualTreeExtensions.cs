@@ -4,7 +4,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 	using System.Windows.Media;
 
 	public static class VisualTreeExtensions {
-		// Whether the element lies in the visual or logical tree under the root.
 		public static bool IsChildElementEx(this FrameworkElement root, DependencyObject element) {
 			for(DependencyObject current = GetParent(element); current != null; current = GetParent(current)) {
 				if(current == root)
@@ -15,7 +14,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 		static DependencyObject GetParent(DependencyObject element) {
 			return (element is Visual ? VisualTreeHelper.GetParent(element) : null) ?? LogicalTreeHelper.GetParent(element);
 		}
-		// How far the element's offset in the top-level visual is from whole pixels (what snapping it to pixels moves it by).
 		public static Point GetCorrectedRenderOffset(this UIElement element, Visual topLevelVisual) {
 			Point offset = element.TransformToAncestor(topLevelVisual).Transform(new Point());
 			return new Point(Math.Round(offset.X) - offset.X, Math.Round(offset.Y) - offset.Y);

@@ -5,7 +5,6 @@ using System.Windows;
 using DevExpress.Xpf.ReportDesigner.Native;
 
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
-	// The report's data sources as field-list nodes, and binding a control to one of them.
 	public interface IFieldListService {
 		ObservableCollection<IFieldListNode> RootNodes { get; }
 		void FindDataMemberNode(string dataMember, Action<FieldListNode> callback);

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using DevExpress.Utils;
 using DevExpress.Xpf.Core.Native;
 using DevExpress.Xpf.Printing;
 using DevExpress.Xpf.ReportDesigner.Native;
 
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
-	// Shows the smart tag by a single selected control that has editors; pressing it opens the control's editors (as
-	// the host customizes them) in the editors popup.
 	public class SmartTagService {
 		readonly ReportDesignerViewModel reportDesignerViewModel;
 		readonly ISelectionService selectionService;
@@ -28,15 +25,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 			IPageContentProvider pageContentProvider, IZoomFactorProvider zoomFactorProvider, IControlEditorCreatorFactory controlEditorCreatorFactory,
 			IChangeService changeService, EditorsPopupService editorsPopupService, DrawingContainerProvider drawingContainerProvider,
 			ICursorService cursorService, ITopLevelVisualProvider topLevelVisualProvider) {
-			Guard.ArgumentNotNull(reportDesignerViewModel, "reportDesignerViewModel");
-			Guard.ArgumentNotNull(selectionService, "selectionService");
-			Guard.ArgumentNotNull(findControlService, "findControlService");
-			Guard.ArgumentNotNull(pageContentProvider, "pageContentProvider");
-			Guard.ArgumentNotNull(zoomFactorProvider, "zoomFactorProvider");
-			Guard.ArgumentNotNull(controlEditorCreatorFactory, "controlEditorCreatorFactory");
-			Guard.ArgumentNotNull(changeService, "changeService");
-			Guard.ArgumentNotNull(editorsPopupService, "editorsPopupService");
-			Guard.ArgumentNotNull(drawingContainerProvider, "drawingContainerProvider");
 			this.reportDesignerViewModel = reportDesignerViewModel;
 			this.selectionService = selectionService;
 			this.findControlService = findControlService;

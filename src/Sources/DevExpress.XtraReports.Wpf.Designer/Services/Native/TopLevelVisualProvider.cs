@@ -1,10 +1,8 @@
 using System.Windows;
 using System.Windows.Media;
-using DevExpress.Utils;
 using DevExpress.Xpf.ReportDesigner.Services.Native;
 
 namespace DevExpress.Xpf.ReportDesigner.Services {
-	// Gives the top-level element that hosts the designer's drawing container.
 	public interface ITopLevelVisualProvider {
 		FrameworkElement GetTopLevelVisual();
 	}
@@ -14,7 +12,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 	public class TopLevelVisualProvider : ITopLevelVisualProvider {
 		readonly DrawingContainerProvider drawingContainerProvider;
 		public TopLevelVisualProvider(DrawingContainerProvider drawingContainerProvider) {
-			Guard.ArgumentNotNull(drawingContainerProvider, "drawingContainerProvider");
 			this.drawingContainerProvider = drawingContainerProvider;
 		}
 		public FrameworkElement GetTopLevelVisual() {
