@@ -36,9 +36,8 @@ namespace DevExpress.ReportService {
             return Create(layout.Name, layout, layout.CreatePageSettings());
         }
         static SampleReport Create(string name, WizardReport layout, XtraPageSettingsBase pageSettings) {
-            DevExpress.XtraPrinting.Drawing.Watermark watermark = new DevExpress.XtraPrinting.Drawing.Watermark { Text = "Draft", TextTransparency = 80 };
             using(MemoryStream stream = new MemoryStream()) {
-                watermark.SaveToStream(stream);
+                new DevExpress.XtraPrinting.Drawing.Watermark { Text = "Draft", TextTransparency = 80 }.SaveToStream(stream);
                 return new SampleReport(name, layout, Helper.SerializePageSettings(pageSettings), stream.ToArray());
             }
         }
@@ -67,57 +66,41 @@ namespace DevExpress.ReportService {
 
             bool labels = Layout != null && Layout.Labels != null;
             XElement reportHeader = labels ? null : Band("ReportHeader", margins.Left, margins.Top, bandWidth, 130,
-                Label("lbTitle", 0, 10, bandWidth - 130, 40, Layout == null ? Name : Layout.Title, 20, System.Drawing.FontStyle.Bold, "Left", "#FF1F3864"),
+                Label("lbTitle", 0, 10, bandWidth - 130, 40, Layout == null ? Name : Layout.Title, System.Drawing.FontStyle.Bold, 20, "#FF1F3864"),
                 PictureBox("pbLogo", bandWidth - 110, 0, 110, 90),
                 Shape("shMark", 0, 60, 40, 40),
                 Line("lnSeparator", 0, 115, bandWidth, 10));
             XElement detail = Layout != null ? Detail(margins.Left, margins.Top + (labels ? 0 : 130), bandWidth) : Band("Detail", margins.Left, margins.Top + 130, bandWidth, 30,
-                Label("lbProductName", 0, 5, 300, 20, "[ProductName]", 10, System.Drawing.FontStyle.Regular, "Left", "#FF000000"),
-                Label("lbUnitPrice", 310, 5, 150, 20, "[UnitPrice]", 10, System.Drawing.FontStyle.Regular, "Right", "#FF000000"),
-                Label("lbCategory", 470, 5, bandWidth - 470, 20, "[Category.CategoryName]", 10, System.Drawing.FontStyle.Italic, "Left", "#FF404040"));
+                Label("lbProductName", 0, 5, 300, 20, "[ProductName]"), Label("lbCategory", 310, 5, bandWidth - 310, 20, "[Category.CategoryName]", System.Drawing.FontStyle.Italic));
 
             XElement page = new XElement(presentation + "Canvas",
                 new XAttribute("xmlns", presentation.NamespaceName),
                 new XAttribute(XNamespace.Xmlns + "dxd", design.NamespaceName),
                 new XAttribute(XNamespace.Xmlns + "dxp", printing.NamespaceName),
                 new XAttribute(XNamespace.Xmlns + "dxc", contracts.NamespaceName),
-                new XAttribute("Width", ToPixels(pageWidth)),
-                new XAttribute("Height", ToPixels(pageHeight)),
-                new XAttribute("Background", "#FFFFFFFF"),
+                new XAttribute("Width", ToPixels(pageWidth)), new XAttribute("Height", ToPixels(pageHeight)), new XAttribute("Background", "#FFFFFFFF"),
                 new XAttribute(design + "DesignProperties.Landscape", pageSettings.Landscape),
                 new XElement(design + "DesignProperties.PageMargins",
                     new XElement(printing + "MarginsF",
                         new XAttribute("Left", margins.Left), new XAttribute("Right", margins.Right),
                         new XAttribute("Top", margins.Top), new XAttribute("Bottom", margins.Bottom))),
-                reportHeader,
-                detail);
+                reportHeader, detail);
             return page.ToString();
         }
         XElement Detail(double left, double top, double bandWidth) {
             string[] fields = Layout.Fields;
             if(Layout.Labels != null)
                 return Band("Detail", left, top, Layout.Labels.Width, Layout.Labels.Height, fields.Select((f, i) =>
-                    Label("lbField" + i, 5, 5 + i * 20, Layout.Labels.Width - 10, 20, "[" + f + "]", 10, System.Drawing.FontStyle.Regular, "Left", "#FF000000")).ToArray());
+                    Label("lbField" + i, 5, 5 + i * 20, Layout.Labels.Width - 10, 20, "[" + f + "]")).ToArray());
             double width = bandWidth / fields.Length;
             return Band("Detail", left, top, bandWidth, 30, fields.Select((f, i) =>
-                Label("lbField" + i, i * width, 5, width - 10, 20, "[" + f + "]", 10, System.Drawing.FontStyle.Regular, "Left", "#FF000000")).ToArray());
+                Label("lbField" + i, i * width, 5, width - 10, 20, "[" + f + "]")).ToArray());
         }
         static XNamespace ClrNamespace(Type type) {
             return string.Format("clr-namespace:{0};assembly={1}", type.Namespace, type.Assembly.GetName().Name);
         }
         static Size GetPaperSize(PaperKind paperKind) {
-            switch(paperKind) {
-                case PaperKind.A4:
-                    return new Size(827, 1169);
-                case PaperKind.A5:
-                    return new Size(583, 827);
-                case PaperKind.Legal:
-                    return new Size(850, 1400);
-                case PaperKind.Executive:
-                    return new Size(725, 1050);
-                default:
-                    return new Size(850, 1100);
-            }
+            return paperKind == PaperKind.A4 ? new Size(827, 1169) : paperKind == PaperKind.Legal ? new Size(850, 1400) : new Size(850, 1100);
         }
         static double ToPixels(double reportUnits) {
             return Math.Round(reportUnits * PixelsPerReportUnit, 2);
@@ -127,34 +110,18 @@ namespace DevExpress.ReportService {
             band.Add(new XAttribute("Background", "#FFFFFFFF"), controls);
             return band;
         }
-        static XElement Label(string name, double left, double top, double width, double height, string text, double fontSize, System.Drawing.FontStyle fontStyle, string alignment, string foreColor) {
+        static XElement Label(string name, double left, double top, double width, double height, string text, System.Drawing.FontStyle fontStyle = System.Drawing.FontStyle.Regular, double fontSize = 10, string foreColor = "#FF000000") {
             XElement label = DesignElement("Border", name, BrickOwnerType.Control, ControlLayoutRules.All, left, top, width, height);
-            SetDesign(label, "TextEditMode", TextEditMode.SingleLine);
-            SetDesign(label, "FontFamilyName", "Times New Roman");
-            SetDesign(label, "FontSize", fontSize);
-            SetDesign(label, "FontStyle", fontStyle);
-            SetDesign(label, "TextAlignment", alignment);
-            SetDesign(label, "ForeColor", foreColor);
-            SetDesign(label, "BackColor", "#00FFFFFF");
-            SetDesign(label, "BorderColor", "#FF000000");
-            SetDesign(label, "BorderSide", BorderSide.None);
-            SetDesign(label, "BorderWidth", 1);
-            SetDesign(label, "BorderDashStyle", BorderDashStyle.Solid);
-            SetDesign(label, "CanXRBindOnClient", true);
-            label.Add(new XElement(presentation + "TextBlock",
-                new XAttribute("Text", text),
-                new XAttribute("FontFamily", "Times New Roman"),
-                new XAttribute("FontSize", Math.Round(fontSize * 96 / 72, 2)),
+            SetDesign(label, "TextEditMode", TextEditMode.SingleLine, "FontFamilyName", "Times New Roman", "FontSize", fontSize, "FontStyle", fontStyle, "TextAlignment", "Left",
+                "ForeColor", foreColor, "BackColor", "#00FFFFFF", "BorderColor", "#FF000000", "BorderSide", BorderSide.None, "BorderWidth", 1, "BorderDashStyle", BorderDashStyle.Solid, "CanXRBindOnClient", true);
+            label.Add(new XElement(presentation + "TextBlock", new XAttribute("Text", text), new XAttribute("FontFamily", "Times New Roman"), new XAttribute("FontSize", Math.Round(fontSize * 96 / 72, 2)),
                 new XAttribute("FontWeight", (fontStyle & System.Drawing.FontStyle.Bold) != 0 ? "Bold" : "Normal"),
-                new XAttribute("FontStyle", (fontStyle & System.Drawing.FontStyle.Italic) != 0 ? "Italic" : "Normal"),
-                new XAttribute("TextAlignment", alignment),
-                new XAttribute("Foreground", foreColor)));
+                new XAttribute("FontStyle", (fontStyle & System.Drawing.FontStyle.Italic) != 0 ? "Italic" : "Normal"), new XAttribute("Foreground", foreColor)));
             return label;
         }
         static XElement PictureBox(string name, double left, double top, double width, double height) {
             XElement pictureBox = DesignElement("Border", name, BrickOwnerType.Control, ControlLayoutRules.All, left, top, width, height);
-            SetDesign(pictureBox, "HasImage", false);
-            SetDesign(pictureBox, "IsImageEditable", true);
+            SetDesign(pictureBox, "HasImage", false, "IsImageEditable", true);
             pictureBox.Add(new XElement(presentation + "Image", new XAttribute("Stretch", "Uniform")));
             return pictureBox;
         }
@@ -184,19 +151,13 @@ namespace DevExpress.ReportService {
         }
         static XElement DesignElement(string elementName, string name, BrickOwnerType ownerType, ControlLayoutRules layoutRules, double left, double top, double width, double height) {
             XElement element = new XElement(presentation + elementName,
-                new XAttribute("Canvas.Left", ToPixels(left)),
-                new XAttribute("Canvas.Top", ToPixels(top)),
-                new XAttribute("Width", ToPixels(width)),
-                new XAttribute("Height", ToPixels(height)));
-            SetDesign(element, "Name", name);
-            SetDesign(element, "DetailPath", string.Empty);
-            SetDesign(element, "AllowDesign", true);
-            SetDesign(element, "BrickOwnerType", ownerType);
-            SetDesign(element, "ControlLayoutRules", layoutRules);
+                new XAttribute("Canvas.Left", ToPixels(left)), new XAttribute("Canvas.Top", ToPixels(top)), new XAttribute("Width", ToPixels(width)), new XAttribute("Height", ToPixels(height)));
+            SetDesign(element, "Name", name, "DetailPath", string.Empty, "AllowDesign", true, "BrickOwnerType", ownerType, "ControlLayoutRules", layoutRules);
             return element;
         }
-        static void SetDesign(XElement element, string property, object value) {
-            element.SetAttributeValue(design + ("DesignProperties." + property), value);
+        static void SetDesign(XElement element, params object[] propertiesAndValues) {
+            for(int i = 0; i < propertiesAndValues.Length; i += 2)
+                element.SetAttributeValue(design + ("DesignProperties." + propertiesAndValues[i]), propertiesAndValues[i + 1]);
         }
     }
 }

@@ -1,8 +1,8 @@
 using System;
 using System.ComponentModel;
+using System.Reflection;
 using System.Threading;
 using DevExpress.Data.Utils.ServiceModel;
-using DevExpress.Data.XtraReports.ServiceModel.DataContracts;
 using DevExpress.Xpf.Printing.ServiceModel.DataContracts;
 using DevExpress.Xpf.Printing.XamlExport;
 using DevExpress.Xpf.ReportDesigner.ServiceModel;
@@ -11,43 +11,30 @@ using Xunit;
 
 namespace DevExpress.Xpf.ReportDesigner.Tests {
     public class ReportDesignerServiceClientTests {
-        // Completes each call at once: an End method returns what it was given or throws the given error.
-        class TestChannel : IAsyncReportDesignerService {
+        // Completes each call at once: a Begin method calls back, an End method returns what it was given or throws the given error.
+        public class TestChannel : DispatchProxy, IAsyncResult {
             public object Result;
+            public object AsyncState { get; set; }
             public Exception Error;
-
-            class CompletedResult : IAsyncResult {
-                public object AsyncState { get; set; }
-                public WaitHandle AsyncWaitHandle { get { return null; } }
-                public bool CompletedSynchronously { get { return true; } }
-                public bool IsCompleted { get { return true; } }
+            public WaitHandle AsyncWaitHandle { get { return null; } }
+            public bool CompletedSynchronously { get { return true; } }
+            public bool IsCompleted { get { return true; } }
+            public static IAsyncReportDesignerService Create(object result, Exception error) {
+                IAsyncReportDesignerService channel = Create<IAsyncReportDesignerService, TestChannel>();
+                ((TestChannel)(object)channel).Result = result;
+                ((TestChannel)(object)channel).Error = error;
+                return channel;
             }
-            IAsyncResult Begin(AsyncCallback callback, object asyncState) {
-                CompletedResult result = new CompletedResult { AsyncState = asyncState };
-                callback(result);
-                return result;
-            }
-            T End<T>() {
+            protected override object Invoke(MethodInfo method, object[] args) {
+                if(method.Name.StartsWith("Begin")) {
+                    AsyncState = args[args.Length - 1];
+                    ((AsyncCallback)args[args.Length - 2])(this);
+                    return this;
+                }
                 if(Error != null)
                     throw Error;
-                return (T)Result;
+                return Result;
             }
-            public IAsyncResult BeginStartDesign(InstanceIdentity identity, XamlCompatibility compatibility, AsyncCallback callback, object asyncState) { return Begin(callback, asyncState); }
-            public ReportDesignerPage EndStartDesign(IAsyncResult ar) { return End<ReportDesignerPage>(); }
-            public IAsyncResult BeginSaveReport(ReportSessionId reportId, AsyncCallback callback, object asyncState) { return Begin(callback, asyncState); }
-            public void EndSaveReport(IAsyncResult ar) { End<object>(); }
-            public IAsyncResult BeginInvokeReportEditing(ReportSessionId reportId, EditActionBase[] editActions, AsyncCallback callback, object asyncState) { return Begin(callback, asyncState); }
-            public string EndInvokeReportEditing(IAsyncResult ar) { return End<string>(); }
-            public IAsyncResult BeginClearReport(ReportSessionId reportId, AsyncCallback callback, object asyncState) { return Begin(callback, asyncState); }
-            public void EndClearReport(IAsyncResult ar) { End<object>(); }
-            public IAsyncResult BeginGetDataSourcesForFieldList(ReportSessionId reportId, AsyncCallback callback, object asyncState) { return Begin(callback, asyncState); }
-            public DataSourceInformation[] EndGetDataSourcesForFieldList(IAsyncResult ar) { return End<DataSourceInformation[]>(); }
-            public IAsyncResult BeginGetDataSourceDisplayNameForFieldList(DataSourceId dataSourceId, string dataMember, AsyncCallback callback, object asyncState) { return Begin(callback, asyncState); }
-            public string EndGetDataSourceDisplayNameForFieldList(IAsyncResult ar) { return End<string>(); }
-            public IAsyncResult BeginGetItemPropertiesForFieldList(DataSourceId dataSourceId, string dataMember, AsyncCallback callback, object asyncState) { return Begin(callback, asyncState); }
-            public PropertyDescriptorProxy[] EndGetItemPropertiesForFieldList(IAsyncResult ar) { return End<PropertyDescriptorProxy[]>(); }
-            public IAsyncResult BeginGetListItemPropertiesForFieldList(DataSourceId dataSourceId, string dataMember, AsyncCallback callback, object asyncState) { return Begin(callback, asyncState); }
-            public PropertyDescriptorProxy[] EndGetListItemPropertiesForFieldList(IAsyncResult ar) { return End<PropertyDescriptorProxy[]>(); }
         }
 
         // The client raises its events on the context it was made on; with none, they come before the call returns.
@@ -59,7 +46,7 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
         public void ResultReachesItsCompletedEventWithTheUserState() {
             RaiseEventsOnTheCallingThread();
             ReportDesignerPage page = new ReportDesignerPage { Xaml = "<Canvas/>" };
-            ReportDesignerServiceClient client = new ReportDesignerServiceClient(new TestChannel { Result = page });
+            ReportDesignerServiceClient client = new ReportDesignerServiceClient(TestChannel.Create(page, null));
             ScalarOperationCompletedEventArgs<ReportDesignerPage> args = null;
             client.StartDesignCompleted += (s, e) => args = e;
 
@@ -74,7 +61,7 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
         public void ErrorReachesItsCompletedEventWithTheUserState() {
             RaiseEventsOnTheCallingThread();
             InvalidOperationException error = new InvalidOperationException("no session");
-            ReportDesignerServiceClient client = new ReportDesignerServiceClient(new TestChannel { Error = error });
+            ReportDesignerServiceClient client = new ReportDesignerServiceClient(TestChannel.Create(null, error));
             AsyncCompletedEventArgs saveArgs = null;
             ScalarOperationCompletedEventArgs<string> editArgs = null;
             client.SaveReportCompleted += (s, e) => saveArgs = e;
