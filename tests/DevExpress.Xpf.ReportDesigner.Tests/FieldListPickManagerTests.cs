@@ -42,6 +42,7 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
             }
         }
 
+        readonly ObservableCollection<IFieldListNode> nodes = new ObservableCollection<IFieldListNode>();
         static readonly DataSourceInformation northwind = new DataSourceInformation { Id = new DataSourceId("nwind"), DisplayName = "Northwind" };
 
         static FieldListClient CreateClient() {
@@ -56,7 +57,6 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
 
         [Fact]
         public void FillsRootNodesWithTheNoneNodeAndNamedDataSources() {
-            ObservableCollection<IFieldListNode> nodes = new ObservableCollection<IFieldListNode>();
             FieldListPickManager pickManager = new FieldListPickManager(CreateClient());
             bool filled = false;
 
@@ -74,7 +74,6 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
 
         [Fact]
         public void DataSourceKeepsItsOwnNameWhenTheServiceFails() {
-            ObservableCollection<IFieldListNode> nodes = new ObservableCollection<IFieldListNode>();
             FieldListClient client = CreateClient();
             client.DisplayNameError = new InvalidOperationException("no name");
 
@@ -85,7 +84,6 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
 
         [Fact]
         public void FindsANestedDataMemberLoadingTheFieldsOnItsPath() {
-            ObservableCollection<IFieldListNode> nodes = new ObservableCollection<IFieldListNode>();
             FieldListPickManager pickManager = new FieldListPickManager(CreateClient());
             pickManager.FillContent(nodes, new[] { northwind }, false);
             INode found = null;

@@ -46,8 +46,7 @@ namespace DevExpress.Data.Utils {
 
 namespace DevExpress.Utils {
     public static class EmptyReadonlyDictionary<TKey, TValue> {
-        static readonly IDictionary<TKey, TValue> instance = new ReadOnlyDictionary<TKey, TValue>(new Dictionary<TKey, TValue>());
-        public static IDictionary<TKey, TValue> Instance { get { return instance; } }
+        public static readonly IDictionary<TKey, TValue> Instance = new ReadOnlyDictionary<TKey, TValue>(new Dictionary<TKey, TValue>());
     }
 }
 

@@ -31,15 +31,11 @@ namespace DevExpress.Xpf.Printing.Native {
         }
         public bool Run() {
             StackPanel buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
-            Button ok = new Button { Content = PrintingLocalizer.GetString(PrintingStringId.OK), IsDefault = true, MinWidth = 70, Margin = new Thickness(0, 8, 4, 0) };
+            Button ok = new Button { Content = PrintingLocalizer.GetString(PrintingStringId.OK), IsDefault = true, MinWidth = 70, Margin = new Thickness(0, 4, 4, 0) };
             ok.Click += (s, e) => DialogResult = true;
             buttons.Children.Add(ok);
-            buttons.Children.Add(new Button { Content = PrintingLocalizer.GetString(PrintingStringId.Cancel), IsCancel = true, MinWidth = 70, Margin = new Thickness(4, 8, 0, 0) });
-            int row = rows.RowDefinitions.Count;
-            rows.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-            Grid.SetRow(buttons, row);
-            Grid.SetColumnSpan(buttons, 2);
-            rows.Children.Add(buttons);
+            buttons.Children.Add(new Button { Content = PrintingLocalizer.GetString(PrintingStringId.Cancel), IsCancel = true, MinWidth = 70, Margin = new Thickness(4, 4, 0, 0) });
+            AddRow(string.Empty, buttons);
             return ShowDialog() == true;
         }
         public static float ParseFloat(string text, float oldValue) {

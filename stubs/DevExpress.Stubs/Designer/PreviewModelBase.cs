@@ -24,7 +24,6 @@ namespace DevExpress.Xpf.Printing {
         const double defaultZoom = 100;
         bool isLoading;
         double zoom = defaultZoom;
-        IDialogService dialogService;
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -43,10 +42,7 @@ namespace DevExpress.Xpf.Printing {
         public abstract bool UseSimpleScrolling { get; set; }
         public abstract InputController InputController { get; }
         public abstract ICursorService CursorService { get; set; }
-        public virtual IDialogService DialogService {
-            get { return dialogService; }
-            set { dialogService = value; }
-        }
+        public virtual IDialogService DialogService { get; set; }
         public FrameworkElement PageContent {
             get {
                 FrameworkElement content = GetPageContent();

@@ -29,7 +29,7 @@ namespace DevExpress.Xpf.Printing {
             EditDialog dialog = new EditDialog(PrintingLocalizer.GetString(PrintingStringId.WatermarkDialogTitle), ownerWindow);
             TextBox text = dialog.AddRow(PrintingLocalizer.GetString(PrintingStringId.WatermarkText), new TextBox { Text = currentWatermark.Text });
             ComboBox fontName = dialog.AddRow(PrintingLocalizer.GetString(PrintingStringId.WatermarkFontName), new ComboBox {
-                ItemsSource = Fonts.SystemFontFamilies.Select(f => f.Source).OrderBy(n => n).ToArray(),
+                ItemsSource = DevExpress.Xpf.Core.Native.FontManager.GetFontFamilyNames(),
                 IsEditable = true,
                 Text = currentWatermark.FontName
             });

@@ -19,7 +19,7 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 			grid.Children.Add(editor);
 			return editor;
 		}
-		public static Button AddButton(Grid grid, ReportDesignerStringId caption, RoutedEventHandler click) {
+		public static void AddButton(Grid grid, ReportDesignerStringId caption, RoutedEventHandler click) {
 			int row = grid.RowDefinitions.Count;
 			grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
 			Button button = new Button { Content = ReportDesignerLocalizer.GetString(caption), HorizontalAlignment = HorizontalAlignment.Right, MinWidth = 70, Margin = new Thickness(0, 4, 0, 0) };
@@ -27,7 +27,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 			Grid.SetRow(button, row);
 			Grid.SetColumnSpan(button, 2);
 			grid.Children.Add(button);
-			return button;
 		}
 	}
 }

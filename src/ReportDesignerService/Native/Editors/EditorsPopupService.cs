@@ -9,8 +9,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 		Popup popup;
 		EditorServices services;
 
-		public bool IsOpen { get { return popup != null && popup.IsOpen; } }
-
 		public void Show(UIElement content, UIElement placementTarget, EditorServices services) {
 			Close();
 			this.services = services;

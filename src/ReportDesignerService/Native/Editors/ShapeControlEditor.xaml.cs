@@ -1,17 +1,18 @@
 namespace DevExpress.Xpf.ReportDesigner.Native {
+	using System;
 	using System.Windows.Controls;
+	using System.Windows.Markup;
 
+	public class CaptionExtension : MarkupExtension {
+		readonly ReportDesignerStringId id;
+		public CaptionExtension(ReportDesignerStringId id) {
+			this.id = id;
+		}
+		public override object ProvideValue(IServiceProvider serviceProvider) {
+			return ReportDesignerLocalizer.GetString(id);
+		}
+	}
 	public partial class ShapeControlEditor : UserControl {
-		public static string KindCaption { get { return ReportDesignerLocalizer.GetString(ReportDesignerStringId.ShapeEditor_Kind); } }
-		public static string FillColorCaption { get { return ReportDesignerLocalizer.GetString(ReportDesignerStringId.ShapeEditor_FillColor); } }
-		public static string AngleCaption { get { return ReportDesignerLocalizer.GetString(ReportDesignerStringId.ShapeEditor_Angle); } }
-		public static string LineWidthCaption { get { return ReportDesignerLocalizer.GetString(ReportDesignerStringId.ShapeEditor_LineWidth); } }
-		public static string FilletCaption { get { return ReportDesignerLocalizer.GetString(ReportDesignerStringId.ShapeEditor_Fillet); } }
-		public static string StarPointCountCaption { get { return ReportDesignerLocalizer.GetString(ReportDesignerStringId.ShapeEditor_StarPointCount); } }
-		public static string NumberOfSidesCaption { get { return ReportDesignerLocalizer.GetString(ReportDesignerStringId.ShapeEditor_NumberOfSides); } }
-		public static string StretchCaption { get { return ReportDesignerLocalizer.GetString(ReportDesignerStringId.ShapeEditor_Stretch); } }
-		public static string ApplyCaption { get { return ReportDesignerLocalizer.GetString(ReportDesignerStringId.EditorApply); } }
-
 		public ShapeControlEditor(ShapeControlEditorViewModel viewModel) {
 			InitializeComponent();
 			DataContext = viewModel;
