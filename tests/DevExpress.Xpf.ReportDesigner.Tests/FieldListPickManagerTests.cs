@@ -35,10 +35,13 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
                     DisplayNameError == null ? dataSourceId.Value + " data" : null, DisplayNameError, false, asyncState));
             }
             public void GetItemPropertiesForFieldListAsync(DataSourceId dataSourceId, string dataMember, object asyncState) {
-                GetItemPropertiesForFieldListCompleted(this, new ScalarOperationCompletedEventArgs<PropertyDescriptorProxy[]>(Fields[dataMember ?? string.Empty], null, false, asyncState));
+                GetItemPropertiesForFieldListCompleted(this, FieldsOf(dataMember, asyncState));
+            }
+            ScalarOperationCompletedEventArgs<PropertyDescriptorProxy[]> FieldsOf(string dataMember, object asyncState) {
+                return new ScalarOperationCompletedEventArgs<PropertyDescriptorProxy[]>(Fields[dataMember ?? string.Empty], null, false, asyncState);
             }
             public void GetListItemPropertiesForFieldListAsync(DataSourceId dataSourceId, string dataMember, object asyncState) {
-                GetListItemPropertiesForFieldListCompleted(this, new ScalarOperationCompletedEventArgs<PropertyDescriptorProxy[]>(Fields[dataMember ?? string.Empty], null, false, asyncState));
+                GetListItemPropertiesForFieldListCompleted(this, FieldsOf(dataMember, asyncState));
             }
         }
 

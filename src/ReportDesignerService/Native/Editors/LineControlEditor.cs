@@ -29,7 +29,7 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 				new ComboBox { ItemsSource = Enumerable.Range(1, 10).ToArray(), SelectedItem = line.LineWidth });
 			Color currentColor = BrushHelper.ValueToColor(line.ColorARGB);
 			color = EditorLayout.AddRow(grid, ReportDesignerStringId.LineEditor_Color,
-				new ComboBox { ItemsSource = NamedColors.All.Contains(currentColor) ? NamedColors.All : NamedColors.All.Concat(new[] { currentColor }).ToArray(), SelectedItem = currentColor, ItemTemplate = CreateColorTemplate() });
+				new ComboBox { ItemsSource = NamedColors.All.Contains(currentColor) ? NamedColors.All : NamedColors.All.Concat(new[] { currentColor }).ToArray(), SelectedItem = currentColor, ItemTemplate = NamedColors.ItemTemplate });
 			EditorLayout.AddButton(grid, ReportDesignerStringId.EditorApply, (s, e) => Apply());
 			Content = grid;
 		}
@@ -38,13 +38,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 				(int)width.SelectedItem, BrushHelper.ColorToValue((Color)color.SelectedItem));
 			services.ChangeService.CommitChanges();
 			services.EditorsPopupService.Close();
-		}
-		static DataTemplate CreateColorTemplate() {
-			FrameworkElementFactory swatch = new FrameworkElementFactory(typeof(Border));
-			swatch.SetValue(WidthProperty, 40d);
-			swatch.SetValue(HeightProperty, 14d);
-			swatch.SetBinding(Border.BackgroundProperty, new System.Windows.Data.Binding { Converter = new ColorToBrushConverter() });
-			return new DataTemplate { VisualTree = swatch };
 		}
 	}
 }
