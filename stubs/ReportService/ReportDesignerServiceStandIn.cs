@@ -1,20 +1,19 @@
-// Stand-in of the report designer service: an in-process IAsyncReportDesignerService.
+// Stand-in of the report designer service: the operations of IAsyncReportDesignerService, in process (see ServiceChannel).
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using DevExpress.Data.XtraReports.ServiceModel.DataContracts;
 using DevExpress.Xpf.Printing.ServiceModel.DataContracts;
 using DevExpress.Xpf.Printing.XamlExport;
-using DevExpress.Xpf.ReportDesigner.ServiceModel;
 using DevExpress.XtraReports.ServiceModel.DataContracts;
 
 namespace DevExpress.ReportService {
-    public class ReportDesignerServiceStandIn : IAsyncReportDesignerService {
+    public class ReportDesignerServiceStandIn {
         readonly object syncRoot = new object();
         readonly Dictionary<string, SampleReport> reports = new Dictionary<string, SampleReport>();
         readonly Dictionary<string, SampleReport> sessions = new Dictionary<string, SampleReport>();
 
-        ReportDesignerPage StartDesign(InstanceIdentity identity) {
+        ReportDesignerPage StartDesign(InstanceIdentity identity, XamlCompatibility compatibility) {
             if(identity == null || string.IsNullOrEmpty(identity.Value))
                 throw new FaultException("The report name is not set.");
             lock(syncRoot) {
@@ -68,55 +67,14 @@ namespace DevExpress.ReportService {
                 throw new FaultException("The report session has ended or never existed.");
             return workingCopy;
         }
-        #region IAsyncReportDesignerService Members
-        public IAsyncResult BeginStartDesign(InstanceIdentity identity, XamlCompatibility compatibility, AsyncCallback callback, object asyncState) {
-            return ServiceAsyncResult.Begin(() => StartDesign(identity), callback, asyncState);
+        static string GetDataSourceDisplayNameForFieldList(DataSourceId dataSourceId, string dataMember) {
+            return SampleDataSources.GetDisplayName(dataSourceId, dataMember);
         }
-        public ReportDesignerPage EndStartDesign(IAsyncResult ar) {
-            return ServiceAsyncResult.End<ReportDesignerPage>(ar);
+        static PropertyDescriptorProxy[] GetItemPropertiesForFieldList(DataSourceId dataSourceId, string dataMember) {
+            return SampleDataSources.GetItemProperties(dataSourceId, dataMember);
         }
-        public IAsyncResult BeginSaveReport(ReportSessionId reportId, AsyncCallback callback, object asyncState) {
-            return ServiceAsyncResult.Begin(() => SaveReport(reportId), callback, asyncState);
+        static PropertyDescriptorProxy[] GetListItemPropertiesForFieldList(DataSourceId dataSourceId, string dataMember) {
+            return SampleDataSources.GetListItemProperties(dataSourceId, dataMember);
         }
-        public void EndSaveReport(IAsyncResult ar) {
-            ServiceAsyncResult.End(ar);
-        }
-        public IAsyncResult BeginInvokeReportEditing(ReportSessionId reportId, EditActionBase[] editActions, AsyncCallback callback, object asyncState) {
-            return ServiceAsyncResult.Begin(() => InvokeReportEditing(reportId, editActions), callback, asyncState);
-        }
-        public string EndInvokeReportEditing(IAsyncResult ar) {
-            return ServiceAsyncResult.End<string>(ar);
-        }
-        public IAsyncResult BeginClearReport(ReportSessionId reportId, AsyncCallback callback, object asyncState) {
-            return ServiceAsyncResult.Begin(() => ClearReport(reportId), callback, asyncState);
-        }
-        public void EndClearReport(IAsyncResult ar) {
-            ServiceAsyncResult.End(ar);
-        }
-        public IAsyncResult BeginGetDataSourcesForFieldList(ReportSessionId reportId, AsyncCallback callback, object asyncState) {
-            return ServiceAsyncResult.Begin(() => GetDataSourcesForFieldList(reportId), callback, asyncState);
-        }
-        public DataSourceInformation[] EndGetDataSourcesForFieldList(IAsyncResult ar) {
-            return ServiceAsyncResult.End<DataSourceInformation[]>(ar);
-        }
-        public IAsyncResult BeginGetDataSourceDisplayNameForFieldList(DataSourceId dataSourceId, string dataMember, AsyncCallback callback, object asyncState) {
-            return ServiceAsyncResult.Begin(() => SampleDataSources.GetDisplayName(dataSourceId, dataMember), callback, asyncState);
-        }
-        public string EndGetDataSourceDisplayNameForFieldList(IAsyncResult ar) {
-            return ServiceAsyncResult.End<string>(ar);
-        }
-        public IAsyncResult BeginGetItemPropertiesForFieldList(DataSourceId dataSourceId, string dataMember, AsyncCallback callback, object asyncState) {
-            return ServiceAsyncResult.Begin(() => SampleDataSources.GetItemProperties(dataSourceId, dataMember), callback, asyncState);
-        }
-        public PropertyDescriptorProxy[] EndGetItemPropertiesForFieldList(IAsyncResult ar) {
-            return ServiceAsyncResult.End<PropertyDescriptorProxy[]>(ar);
-        }
-        public IAsyncResult BeginGetListItemPropertiesForFieldList(DataSourceId dataSourceId, string dataMember, AsyncCallback callback, object asyncState) {
-            return ServiceAsyncResult.Begin(() => SampleDataSources.GetListItemProperties(dataSourceId, dataMember), callback, asyncState);
-        }
-        public PropertyDescriptorProxy[] EndGetListItemPropertiesForFieldList(IAsyncResult ar) {
-            return ServiceAsyncResult.End<PropertyDescriptorProxy[]>(ar);
-        }
-        #endregion
     }
 }

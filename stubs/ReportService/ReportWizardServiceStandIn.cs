@@ -1,43 +1,39 @@
-// Stand-in of the report wizard service: the wizard's WCF channel (IAsyncReportWizardService) in process, Begin/End
-// run as the designer stand-in's. It answers from the designer stand-in's data sources: one whose items hold a list is
-// hierarchical; a data source's tables are its own list ("") and its items' lists, its views their related objects.
-// CreateReport adds the model's report under a new name to the designer stand-in's reports, which StartDesign opens.
+// Stand-in of the report wizard service: the operations of IAsyncReportWizardService, in process (see ServiceChannel),
+// over the sample data sources (one whose items hold a list is hierarchical; its tables are its own list "" and its items'
+// lists, its views their related objects). CreateReport adds the model's report to the designer stand-in's reports.
 using System;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading;
 using DevExpress.Data.XtraReports.DataProviders;
-using DevExpress.Data.XtraReports.ServiceModel;
 using DevExpress.Data.XtraReports.ServiceModel.DataContracts;
 using DevExpress.Data.XtraReports.Wizard;
-using DevExpress.Utils;
 using DevExpress.XtraReports.ServiceModel.DataContracts;
 
 namespace DevExpress.ReportService {
-    public class ReportWizardServiceStandIn : IAsyncReportWizardService {
+    public class ReportWizardServiceStandIn {
         readonly ReportDesignerServiceStandIn designerService;
         int reportCount;
 
         public ReportWizardServiceStandIn(ReportDesignerServiceStandIn designerService) {
-            Guard.ArgumentNotNull(designerService, "designerService");
             this.designerService = designerService;
         }
         static DataSourceInfo[] GetDataSources() {
-            return SampleDataSources.GetDataSources().Select(d => new DataSourceInfo { Name = d.Id.Value, DisplayName = d.DisplayName, IsHierarchical = Members(d.Id.Value, null).Any(m => m.IsList) }).ToArray();
+            return SampleDataSources.GetDataSources().Select(d => new DataSourceInfo { Name = d.Id.Value, DisplayName = d.DisplayName, IsHierarchical = GetItemProperties(d.Id.Value, null).Any(m => m.IsList) }).ToArray();
         }
         static TableInfo[] GetTables(string dataSourceName) {
             TableInfo dataSource = new TableInfo { Name = new TableInfoName(string.Empty), DisplayName = SampleDataSources.GetDisplayName(Id(dataSourceName), null) };
-            return new[] { dataSource }.Concat(Members(dataSourceName, null).Where(m => m.IsList || m.IsComplex)
+            return new[] { dataSource }.Concat(GetItemProperties(dataSourceName, null).Where(m => m.IsList || m.IsComplex)
                 .Select(m => new TableInfo { Name = new TableInfoName(m.Name), DisplayName = m.DisplayName, IsView = m.IsComplex })).ToArray();
         }
         static ColumnInfo[] GetColumns(string dataSourceName, TableInfoName dataMemberName) {
-            return Members(dataSourceName, dataMemberName == null ? null : dataMemberName.Name).Where(m => !m.IsList && !m.IsComplex)
+            return GetItemProperties(dataSourceName, dataMemberName == null ? null : dataMemberName.Name).Where(m => !m.IsList && !m.IsComplex)
                 .Select(m => new ColumnInfo { Name = m.Name, DisplayName = m.DisplayName, TypeSpecifics = m.TypeSpecifics }).ToArray();
         }
         static DataSourceId Id(string dataSourceName) {
             return new DataSourceId(dataSourceName);
         }
-        static PropertyDescriptorProxy[] Members(string dataSourceName, string dataMember) {
+        static PropertyDescriptorProxy[] GetItemProperties(string dataSourceName, string dataMember) {
             return SampleDataSources.GetItemProperties(Id(dataSourceName), dataMember);
         }
         string CreateReport(ReportModel model) {
@@ -56,49 +52,11 @@ namespace DevExpress.ReportService {
             designerService.AddReport(report);
             return report.Name;
         }
-        #region IAsyncReportWizardService Members
-        public IAsyncResult BeginGetDataSources(AsyncCallback callback, object asyncState) {
-            return ServiceAsyncResult.Begin(GetDataSources, callback, asyncState);
+        static string GetDataSourceDisplayName(string dataSourceName, string dataMember) {
+            return SampleDataSources.GetDisplayName(Id(dataSourceName), dataMember);
         }
-        public DataSourceInfo[] EndGetDataSources(IAsyncResult ar) {
-            return ServiceAsyncResult.End<DataSourceInfo[]>(ar);
+        static PropertyDescriptorProxy[] GetListItemProperties(string dataSourceName, string dataMember) {
+            return SampleDataSources.GetListItemProperties(Id(dataSourceName), dataMember);
         }
-        public IAsyncResult BeginGetTables(string dataSourceName, AsyncCallback callback, object asyncState) {
-            return ServiceAsyncResult.Begin(() => GetTables(dataSourceName), callback, asyncState);
-        }
-        public TableInfo[] EndGetTables(IAsyncResult ar) {
-            return ServiceAsyncResult.End<TableInfo[]>(ar);
-        }
-        public IAsyncResult BeginGetColumns(string dataSourceName, TableInfoName dataMemberName, AsyncCallback callback, object asyncState) {
-            return ServiceAsyncResult.Begin(() => GetColumns(dataSourceName, dataMemberName), callback, asyncState);
-        }
-        public ColumnInfo[] EndGetColumns(IAsyncResult ar) {
-            return ServiceAsyncResult.End<ColumnInfo[]>(ar);
-        }
-        public IAsyncResult BeginGetDataSourceDisplayName(string dataSourceName, string dataMember, AsyncCallback callback, object asyncState) {
-            return ServiceAsyncResult.Begin(() => SampleDataSources.GetDisplayName(Id(dataSourceName), dataMember), callback, asyncState);
-        }
-        public string EndGetDataSourceDisplayName(IAsyncResult ar) {
-            return ServiceAsyncResult.End<string>(ar);
-        }
-        public IAsyncResult BeginGetItemProperties(string dataSourceName, string dataMember, AsyncCallback callback, object asyncState) {
-            return ServiceAsyncResult.Begin(() => Members(dataSourceName, dataMember), callback, asyncState);
-        }
-        public PropertyDescriptorProxy[] EndGetItemProperties(IAsyncResult ar) {
-            return ServiceAsyncResult.End<PropertyDescriptorProxy[]>(ar);
-        }
-        public IAsyncResult BeginGetListItemProperties(string dataSourceName, string dataMember, AsyncCallback callback, object asyncState) {
-            return ServiceAsyncResult.Begin(() => SampleDataSources.GetListItemProperties(Id(dataSourceName), dataMember), callback, asyncState);
-        }
-        public PropertyDescriptorProxy[] EndGetListItemProperties(IAsyncResult ar) {
-            return ServiceAsyncResult.End<PropertyDescriptorProxy[]>(ar);
-        }
-        public IAsyncResult BeginCreateReport(ReportModel model, AsyncCallback callback, object asyncState) {
-            return ServiceAsyncResult.Begin(() => CreateReport(model), callback, asyncState);
-        }
-        public string EndCreateReport(IAsyncResult ar) {
-            return ServiceAsyncResult.End<string>(ar);
-        }
-        #endregion
     }
 }

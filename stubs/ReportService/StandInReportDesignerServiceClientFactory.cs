@@ -14,7 +14,7 @@ namespace DevExpress.ReportService {
         }
 
         protected override IAsyncReportDesignerService CreateChannel(EndpointAddress remoteAddress) {
-            return service;
+            return ServiceChannel.Create<IAsyncReportDesignerService>(service);
         }
     }
 }

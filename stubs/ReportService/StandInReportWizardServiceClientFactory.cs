@@ -11,7 +11,7 @@ namespace DevExpress.ReportService {
             service = new ReportWizardServiceStandIn(designerService);
         }
         protected override IAsyncReportWizardService CreateChannel(EndpointAddress remoteAddress) {
-            return service;
+            return ServiceChannel.Create<IAsyncReportWizardService>(service);
         }
     }
 }
