@@ -20,10 +20,6 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
             service = new ChangeService(new EditActionsInvoker((actions, forceIsLoading) => batches.Add(Tuple.Create(actions, forceIsLoading))));
             service.Changed += (s, e) => changedCount++;
         }
-        EditActionBase[] Commit() {
-            service.CommitChanges();
-            return batches.Last().Item1;
-        }
 
         [Fact]
         public void EditsBecomeActionsWithTheirValues() {
@@ -49,9 +45,11 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
             FieldInfo field = new FieldInfo { Binding = binding, Specifics = TypeSpecifics.Int };
             service.DropField("band1", 1, 2, field, new[] { field });
             service.DropControl("band1", 3, 4, FieldListNodeSpecifics.XRLine);
-            EditActionBase[] a = Commit();
+            service.AssignWatermark(new Watermark { Text = "Draft", ShowBehind = true });
+            service.CommitChanges();
+            EditActionBase[] a = batches[0].Item1;
 
-            Assert.Equal(22, a.Length);
+            Assert.Equal(23, a.Length);
             Assert.Equal("label1", Assert.IsType<DeleteControlAction>(a[0]).ControlName);
             ResizeControlAction resize = Assert.IsType<ResizeControlAction>(a[1]);
             Assert.Equal(new[] { 1f, 2f, 3f, 4f }, new[] { resize.OffsetX, resize.OffsetY, resize.WidthChange, resize.HeightChange });
@@ -81,20 +79,14 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
             Assert.Equal(Tuple.Create("band1", 1f, 2f, field, 1), Tuple.Create(dropField.ParentName, dropField.Left, dropField.Top, dropField.FieldInfo, dropField.CellFieldInfos.Length));
             DropControlAction dropControl = Assert.IsType<DropControlAction>(a[21]);
             Assert.Equal(Tuple.Create("band1", 3f, 4f, FieldListNodeSpecifics.XRLine), Tuple.Create(dropControl.ParentName, dropControl.Left, dropControl.Top, dropControl.Specifics));
-        }
-
-        [Fact]
-        public void WatermarkTravelsSerialized() {
-            service.AssignWatermark(new Watermark { Text = "Draft", ShowBehind = true });
-            AssignWatermarkAction action = Assert.IsType<AssignWatermarkAction>(Assert.Single(Commit()));
-
             Watermark watermark = new Watermark();
-            watermark.RestoreFromStream(new System.IO.MemoryStream(action.Watermark));
-            Assert.Equal(Tuple.Create(string.Empty, "Draft", true), Tuple.Create(action.ControlName, watermark.Text, watermark.ShowBehind));
+            watermark.RestoreFromStream(new System.IO.MemoryStream(Assert.IsType<AssignWatermarkAction>(a[22]).Watermark));
+            Assert.Equal(Tuple.Create(string.Empty, "Draft", true), Tuple.Create(a[22].ControlName, watermark.Text, watermark.ShowBehind));
         }
 
         [Fact]
         public void CommitSendsTheBatchOnceAndRaisesChanged() {
+            service.Resize("label1", 0, 0, 0, 0);
             service.CommitChanges();
             Assert.Empty(batches);
             Assert.Equal(0, changedCount);
@@ -112,13 +104,6 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
             Assert.True(batches[0].Item2);
             Assert.Equal("label2", Assert.Single(batches[1].Item1).ControlName);
             Assert.False(batches[1].Item2);
-        }
-
-        [Fact]
-        public void ResizeWithoutChangeAddsNothing() {
-            service.Resize("label1", 0, 0, 0, 0);
-            service.CommitChanges();
-            Assert.Empty(batches);
         }
     }
 }

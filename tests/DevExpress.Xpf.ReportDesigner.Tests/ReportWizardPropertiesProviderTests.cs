@@ -1,68 +1,43 @@
 using System;
-using DevExpress.Data.Browsing.Design;
-using DevExpress.Data.Utils.ServiceModel;
-using DevExpress.Data.XtraReports.DataProviders;
+using System.Collections.Generic;
+using System.Reflection;
 using DevExpress.Data.XtraReports.ServiceModel;
 using DevExpress.Data.XtraReports.ServiceModel.DataContracts;
-using DevExpress.Data.XtraReports.Wizard;
 using DevExpress.Xpf.ReportDesigner.ReportWizard.PickManager;
 using Xunit;
 
 namespace DevExpress.Xpf.ReportDesigner.Tests {
     public class ReportWizardPropertiesProviderTests {
-#pragma warning disable CS0067 // the events the provider does not use are never raised
-        class TestWizardClient : IReportWizardServiceClient {
-            public event EventHandler<ScalarOperationCompletedEventArgs<DataSourceInfo[]>> GetDataSourcesCompleted;
-            public event EventHandler<ScalarOperationCompletedEventArgs<TableInfo[]>> GetTablesCompleted;
-            public event EventHandler<ScalarOperationCompletedEventArgs<ColumnInfo[]>> GetColumnsCompleted;
-            public event EventHandler<ScalarOperationCompletedEventArgs<string>> GetDataSourceDisplayNameCompleted;
-            public event EventHandler<ScalarOperationCompletedEventArgs<PropertyDescriptorProxy[]>> GetItemPropertiesCompleted;
-            public event EventHandler<ScalarOperationCompletedEventArgs<PropertyDescriptorProxy[]>> GetListItemPropertiesCompleted;
-            public event EventHandler<ScalarOperationCompletedEventArgs<string>> CreateReportCompleted;
-            public void GetDataSourceDisplayNameAsync(string dataSourceName, string dataMember, object userState) {
-                GetDataSourceDisplayNameCompleted(this, new ScalarOperationCompletedEventArgs<string>(dataSourceName + " (display)", null, false, userState));
+        // Answers each call at once through its Completed event: properties named after the call, the data source's display name.
+        public class TestWizardClient : DispatchProxy {
+            readonly Dictionary<string, Delegate> handlers = new Dictionary<string, Delegate>();
+            protected override object Invoke(MethodInfo method, object[] args) {
+                string name = method.Name.Substring(method.Name.IndexOf('_') + 1);
+                Delegate handler;
+                handlers.TryGetValue(name.Replace("Async", "Completed"), out handler);
+                if(method.Name.StartsWith("add_") || method.Name.StartsWith("remove_"))
+                    handlers[name] = method.Name.StartsWith("add_") ? Delegate.Combine(handler, (Delegate)args[0]) : Delegate.Remove(handler, (Delegate)args[0]);
+                else
+                    handler.DynamicInvoke(this, Activator.CreateInstance(handler.GetType().GetGenericArguments()[0], name == "GetDataSourceDisplayNameAsync" ? (object)(args[0] + " (display)")
+                        : new[] { new PropertyDescriptorProxy { Name = name + " " + args[0] + "/" + args[1] } }, null, false, args[2]));
+                return null;
             }
-            public void GetItemPropertiesAsync(string dataSourceName, string dataMember, object userState) {
-                GetItemPropertiesCompleted(this, Properties("item " + dataSourceName + "/" + dataMember, userState));
-            }
-            public void GetListItemPropertiesAsync(string dataSourceName, string dataMember, object userState) {
-                GetListItemPropertiesCompleted(this, Properties("list item " + dataSourceName + "/" + dataMember, userState));
-            }
-            static ScalarOperationCompletedEventArgs<PropertyDescriptorProxy[]> Properties(string name, object userState) {
-                return new ScalarOperationCompletedEventArgs<PropertyDescriptorProxy[]>(new[] { new PropertyDescriptorProxy { Name = name } }, null, false, userState);
-            }
-            public void GetDataSourcesAsync(object userState) { throw new NotSupportedException(); }
-            public void GetTablesAsync(string dataSourceName, object userState) { throw new NotSupportedException(); }
-            public void GetColumnsAsync(string dataSourceName, TableInfoName dataMemberName, object userState) { throw new NotSupportedException(); }
-            public void CreateReportAsync(ReportModel model, object userState) { throw new NotSupportedException(); }
-            public void CloseAsync() { }
-        }
-#pragma warning restore CS0067
-
-        [Fact]
-        public void AnswersReachTheCallbackGiven() {
-            ReportWizardPropertiesProvider provider = new ReportWizardPropertiesProvider(new TestWizardClient());
-            string itemProperty = null, listItemProperty = null, displayName = null;
-            provider.GetItemProperties("Northwind", "Orders", (s, e) => itemProperty = e.Properties[0].Name);
-            provider.GetListItemProperties("Northwind", "Orders", (s, e) => listItemProperty = e.Properties[0].Name);
-            provider.GetDataSourceDisplayName("Northwind", null, (s, e) => displayName = e.DataSourceDisplayName);
-            Assert.Equal("item Northwind/Orders", itemProperty);
-            Assert.Equal("list item Northwind/Orders", listItemProperty);
-            Assert.Equal("Northwind (display)", displayName);
         }
 
         [Fact]
-        public void EachAnswerReachesItsOwnRequestOnce() {
-            ReportWizardPropertiesProvider provider = new ReportWizardPropertiesProvider(new TestWizardClient());
-            int calls = 0;
-            provider.GetItemProperties("Northwind", "Orders", (s, e) => calls++);
-            provider.GetItemProperties("Northwind", "Customers", (s, e) => calls++);
-            Assert.Equal(2, calls);
+        public void EachAnswerReachesItsOwnCallbackOnce() {
+            ReportWizardPropertiesProvider provider = new ReportWizardPropertiesProvider(DispatchProxy.Create<IReportWizardServiceClient, TestWizardClient>());
+            List<string> answers = new List<string>();
+            provider.GetItemProperties("Northwind", "Orders", (s, e) => answers.Add(e.Properties[0].Name));
+            provider.GetItemProperties("Northwind", "Customers", (s, e) => answers.Add(e.Properties[0].Name));
+            provider.GetListItemProperties("Northwind", "Orders", (s, e) => answers.Add(e.Properties[0].Name));
+            provider.GetDataSourceDisplayName("Northwind", null, (s, e) => answers.Add(e.DataSourceDisplayName));
+            Assert.Equal(new[] { "GetItemPropertiesAsync Northwind/Orders", "GetItemPropertiesAsync Northwind/Customers", "GetListItemPropertiesAsync Northwind/Orders", "Northwind (display)" }, answers);
         }
 
         [Fact]
         public void DataSourceThatIsNotANameThrows() {
-            ReportWizardPropertiesProvider provider = new ReportWizardPropertiesProvider(new TestWizardClient());
+            ReportWizardPropertiesProvider provider = new ReportWizardPropertiesProvider(DispatchProxy.Create<IReportWizardServiceClient, TestWizardClient>());
             Assert.Throws<ArgumentException>(() => provider.GetItemProperties(new object(), "Orders", (s, e) => { }));
             Assert.Throws<ArgumentException>(() => provider.GetListItemProperties(string.Empty, "Orders", (s, e) => { }));
         }

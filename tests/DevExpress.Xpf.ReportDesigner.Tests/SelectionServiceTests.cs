@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Xpf.ReportDesigner.Services;
 using DevExpress.Xpf.ReportDesigner.Services.Native;
@@ -5,8 +7,8 @@ using Xunit;
 
 namespace DevExpress.Xpf.ReportDesigner.Tests {
     public class SelectionServiceTests {
-        static string[] Names(SelectionService service) {
-            return service.SelectedControls.Select(x => x.Name + "@" + x.DetailPath).ToArray();
+        static string[] Names(IEnumerable<NameDetailPathPair> controls) {
+            return controls.Select(x => x.Name + "@" + x.DetailPath).ToArray();
         }
 
         [Fact]
@@ -17,17 +19,17 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
 
             service.SelectControl("label1", "", SelectionTypes.Replace);
             service.SelectControl("label2", "", SelectionTypes.Add);
-            Assert.Equal(new[] { "label1@", "label2@" }, Names(service));
+            Assert.Equal(new[] { "label1@", "label2@" }, Names(service.SelectedControls));
             service.SelectControl("label1", "", SelectionTypes.Toggle);
-            Assert.Equal(new[] { "label2@" }, Names(service));
+            Assert.Equal(new[] { "label2@" }, Names(service.SelectedControls));
             service.SelectControl("label3", "", SelectionTypes.Toggle);
             service.SelectControl("label4", "", SelectionTypes.Replace);
-            Assert.Equal(new[] { "label4@" }, Names(service));
+            Assert.Equal(new[] { "label4@" }, Names(service.SelectedControls));
             Assert.Equal(5, raised);
         }
 
         [Fact]
-        public void SelectingWhatIsAlreadySelectedRaisesNothing() {
+        public void SelectingWhatIsSelectedRaisesNothingAndResetClearsOnce() {
             SelectionService service = new SelectionService();
             service.SelectControl("label1", null, SelectionTypes.Replace);
             int raised = 0;
@@ -35,22 +37,11 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
 
             service.SelectControl("label1", "", SelectionTypes.Replace);
             service.SelectControl("label1", "", SelectionTypes.Add);
-            Assert.Equal(0, raised);
-            Assert.Equal(1, service.SelectionCount);
-        }
-
-        [Fact]
-        public void ResetClearsTheSelectionOnce() {
-            SelectionService service = new SelectionService();
-            service.SelectControl("label1", "", SelectionTypes.Replace);
-            int raised = 0;
-            service.SelectionChanged += (s, e) => raised++;
-
+            Assert.Equal(Tuple.Create(0, 1), Tuple.Create(raised, service.SelectionCount));
             service.ResetSelection();
             service.ResetSelection();
-            Assert.Equal(0, service.SelectionCount);
+            Assert.Equal(Tuple.Create(1, 0), Tuple.Create(raised, service.SelectionCount));
             Assert.False(service.IsControlSelected("label1"));
-            Assert.Equal(1, raised);
         }
 
         [Fact]
@@ -61,7 +52,7 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
             service.SelectControl("label2", "1", SelectionTypes.Add);
 
             Assert.Equal(3, service.SelectionCount);
-            Assert.Equal(new[] { "label1@0", "label2@1" }, service.GetRealSelectionControls().Select(x => x.Name + "@" + x.DetailPath).ToArray());
+            Assert.Equal(new[] { "label1@0", "label2@1" }, Names(service.GetRealSelectionControls()));
             Assert.True(service.IsControlSelected("label1"));
             Assert.False(service.IsControlSelected("label3"));
         }
