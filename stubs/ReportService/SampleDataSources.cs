@@ -1,6 +1,7 @@
 // Stand-in of the report service: the sample data sources, described in memory.
 using System.Linq;
 using System.ServiceModel;
+using System.Text.RegularExpressions;
 using DevExpress.Data.Browsing.Design;
 using DevExpress.Data.XtraReports.ServiceModel.DataContracts;
 using DevExpress.XtraReports.ServiceModel.DataContracts;
@@ -13,15 +14,13 @@ namespace DevExpress.ReportService {
         public bool IsList { get; private set; }
         public SampleDataMember[] Members { get; private set; }
 
-        public SampleDataMember(string name, string displayName, TypeSpecifics typeSpecifics) {
-            Name = name;
-            DisplayName = displayName;
+        public SampleDataMember(string name, TypeSpecifics typeSpecifics)
+            : this(name, false) {
             TypeSpecifics = typeSpecifics;
-            Members = new SampleDataMember[0];
         }
-        public SampleDataMember(string name, string displayName, bool isList, params SampleDataMember[] members) {
+        public SampleDataMember(string name, bool isList, params SampleDataMember[] members) {
             Name = name;
-            DisplayName = displayName;
+            DisplayName = Regex.Replace(name, "(?<=[a-z])(?=[A-Z])", " ");
             TypeSpecifics = TypeSpecifics.Generic;
             IsList = isList;
             Members = members;
@@ -45,23 +44,23 @@ namespace DevExpress.ReportService {
 
     static class SampleDataSources {
         static readonly SampleDataMember[] dataSources = new SampleDataMember[] {
-            new SampleDataMember("Products", "Products", true,
-                new SampleDataMember("ProductID", "Product ID", TypeSpecifics.Int),
-                new SampleDataMember("ProductName", "Product Name", TypeSpecifics.Primitive),
-                new SampleDataMember("UnitPrice", "Unit Price", TypeSpecifics.Decimal),
-                new SampleDataMember("UnitsInStock", "Units In Stock", TypeSpecifics.Short),
-                new SampleDataMember("Discontinued", "Discontinued", TypeSpecifics.Bool),
-                new SampleDataMember("Category", "Category", false,
-                    new SampleDataMember("CategoryID", "Category ID", TypeSpecifics.Int),
-                    new SampleDataMember("CategoryName", "Category Name", TypeSpecifics.Primitive))),
-            new SampleDataMember("Customers", "Customers", true,
-                new SampleDataMember("CustomerID", "Customer ID", TypeSpecifics.Primitive),
-                new SampleDataMember("CompanyName", "Company Name", TypeSpecifics.Primitive),
-                new SampleDataMember("City", "City", TypeSpecifics.Primitive),
-                new SampleDataMember("Orders", "Orders", true,
-                    new SampleDataMember("OrderID", "Order ID", TypeSpecifics.Int),
-                    new SampleDataMember("OrderDate", "Order Date", TypeSpecifics.DateTime),
-                    new SampleDataMember("Freight", "Freight", TypeSpecifics.Double)))
+            new SampleDataMember("Products", true,
+                new SampleDataMember("ProductID", TypeSpecifics.Int),
+                new SampleDataMember("ProductName", TypeSpecifics.Primitive),
+                new SampleDataMember("UnitPrice", TypeSpecifics.Decimal),
+                new SampleDataMember("UnitsInStock", TypeSpecifics.Short),
+                new SampleDataMember("Discontinued", TypeSpecifics.Bool),
+                new SampleDataMember("Category", false,
+                    new SampleDataMember("CategoryID", TypeSpecifics.Int),
+                    new SampleDataMember("CategoryName", TypeSpecifics.Primitive))),
+            new SampleDataMember("Customers", true,
+                new SampleDataMember("CustomerID", TypeSpecifics.Primitive),
+                new SampleDataMember("CompanyName", TypeSpecifics.Primitive),
+                new SampleDataMember("City", TypeSpecifics.Primitive),
+                new SampleDataMember("Orders", true,
+                    new SampleDataMember("OrderID", TypeSpecifics.Int),
+                    new SampleDataMember("OrderDate", TypeSpecifics.DateTime),
+                    new SampleDataMember("Freight", TypeSpecifics.Double)))
         };
 
         public static DataSourceInformation[] GetDataSources() {

@@ -128,24 +128,14 @@ namespace DevExpress.ReportService {
         static XElement Shape(string name, double left, double top, double width, double height) {
             XElement shape = DesignElement("Canvas", name, BrickOwnerType.Control, ControlLayoutRules.All, left, top, width, height);
             shape.Add(
-                new XElement(design + "DesignProperties.ShapeCharacteristics",
-                    new XElement(contracts + "ShapeSpecifics",
-                        new XAttribute("ShapeKind", ShapeKind.Ellipse),
-                        new XAttribute("FillColorARGB", Color.SteelBlue.ToArgb()),
-                        new XAttribute("LineWidth", 1),
-                        new XAttribute("StretchShape", true),
-                        new XAttribute("StarPointCount", 5),
-                        new XAttribute("NumberOfSides", 3))),
-                new XElement(presentation + "Ellipse",
-                    new XAttribute("Width", ToPixels(width)), new XAttribute("Height", ToPixels(height)),
-                    new XAttribute("Fill", "#FF4682B4"), new XAttribute("Stroke", "#FF000000")));
+                new XElement(design + "DesignProperties.ShapeCharacteristics", new XElement(contracts + "ShapeSpecifics", new XAttribute("ShapeKind", ShapeKind.Ellipse),
+                    new XAttribute("FillColorARGB", Color.SteelBlue.ToArgb()), new XAttribute("LineWidth", 1), new XAttribute("StretchShape", true), new XAttribute("StarPointCount", 5), new XAttribute("NumberOfSides", 3))),
+                new XElement(presentation + "Ellipse", new XAttribute("Width", ToPixels(width)), new XAttribute("Height", ToPixels(height)), new XAttribute("Fill", "#FF4682B4"), new XAttribute("Stroke", "#FF000000")));
             return shape;
         }
         static XElement Line(string name, double left, double top, double width, double height) {
             XElement line = DesignElement("Canvas", name, BrickOwnerType.Control, ControlLayoutRules.All, left, top, width, height);
-            line.Add(new XElement(presentation + "Line",
-                new XAttribute("X1", 0), new XAttribute("Y1", ToPixels(height) / 2),
-                new XAttribute("X2", ToPixels(width)), new XAttribute("Y2", ToPixels(height) / 2),
+            line.Add(new XElement(presentation + "Line", new XAttribute("X1", 0), new XAttribute("Y1", ToPixels(height) / 2), new XAttribute("X2", ToPixels(width)), new XAttribute("Y2", ToPixels(height) / 2),
                 new XAttribute("Stroke", "#FF1F3864"), new XAttribute("StrokeThickness", 2)));
             return line;
         }
