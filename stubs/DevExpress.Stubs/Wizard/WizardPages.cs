@@ -22,8 +22,11 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         public Exception Error { get; private set; }
         public event EventHandler Changed;
 
-        protected WizardPageBase(TView view) {
+        readonly Type nextPageType;
+
+        protected WizardPageBase(TView view, Type nextPageType) {
             View = view;
+            this.nextPageType = nextPageType;
         }
         public void Begin(TModel model) {
             Model = model;
@@ -34,7 +37,9 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         }
         public virtual void Commit() {
         }
-        public abstract Type GetNextPageType();
+        public virtual Type GetNextPageType() {
+            return nextPageType;
+        }
         protected void RaiseChanged() {
             if(Changed != null)
                 Changed(this, EventArgs.Empty);
@@ -56,25 +61,19 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
 
     public class WelcomePage<TModel> : WizardPageBase<TModel, IWelcomePageView> where TModel : ReportModel {
         public WelcomePage(IWelcomePageView view)
-            : base(view) {
-        }
-        public override Type GetNextPageType() {
-            return typeof(ChooseReportTypePage<TModel>);
+            : base(view, typeof(ChooseReportTypePage<TModel>)) {
         }
     }
 
     public class ChooseReportTypePage<TModel> : WizardPageBase<TModel, IChooseReportTypePageView> where TModel : ReportModel {
         public ChooseReportTypePage(IChooseReportTypePageView view)
-            : base(view) {
+            : base(view, typeof(SelectDataSourcePage<TModel>)) {
         }
         protected override void FillView() {
             View.ReportType = Model.ReportType;
         }
         public override void Commit() {
             Model.ReportType = View.ReportType;
-        }
-        public override Type GetNextPageType() {
-            return typeof(SelectDataSourcePage<TModel>);
         }
     }
 
@@ -88,7 +87,7 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         public override bool MoveNextEnabled { get { return SelectedDataSource != null; } }
 
         public SelectDataSourcePage(ISelectDataSourcePageView view, IReportWizardServiceClient client)
-            : base(view) {
+            : base(view, null) {
             this.client = client;
             view.SelectedDataSourceChanged += (s, e) => RaiseChanged();
             client.GetDataSourcesCompleted += client_GetDataSourcesCompleted;
@@ -133,7 +132,7 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         public override bool MoveNextEnabled { get { return tables != null && View.SelectedDataMemberName != null; } }
 
         public SelectDataMemberPage(ISelectDataMemberPageView view, IReportWizardServiceClient client)
-            : base(view) {
+            : base(view, typeof(SelectColumnsPage<TModel>)) {
             this.client = client;
             view.SelectedDataMemberChanged += (s, e) => RaiseChanged();
             client.GetTablesCompleted += client_GetTablesCompleted;
@@ -173,9 +172,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
             Model.DataMemberName = View.SelectedDataMemberName;
             Model.Columns = null;
         }
-        public override Type GetNextPageType() {
-            return typeof(SelectColumnsPage<TModel>);
-        }
     }
 
     public class SelectColumnsPage<TModel> : WizardPageBase<TModel, ISelectColumnsPageView> where TModel : ReportModel {
@@ -187,7 +183,7 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         public override bool MoveNextEnabled { get { return selectedColumns.Length > 0; } }
 
         public SelectColumnsPage(ISelectColumnsPageView view, IReportWizardServiceClient client, IColumnInfoCache columnInfoCache)
-            : base(view) {
+            : base(view, null) {
             this.client = client;
             this.columnInfoCache = columnInfoCache;
             view.ActiveColumnsChanged += (s, e) => UpdateButtons();
@@ -248,7 +244,7 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         public override bool MoveNextEnabled { get { return selectedColumns.Length > 0; } }
 
         public SelectHierarchicalDataSourceColumnsPage(ISelectHierarchicalDataSourceColumnsPageView view, PickManagerBase pickManager)
-            : base(view) {
+            : base(view, null) {
             this.pickManager = pickManager;
             view.ActiveAvailableColumnChanged += (s, e) => UpdateButtons();
             view.ActiveSelectedColumnsChanged += (s, e) => UpdateButtons();
@@ -297,7 +293,7 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         ColumnInfo[] groupingLevels = NoColumns;
 
         public AddGroupingLevelPage(IAddGroupingLevelPageView view)
-            : base(view) {
+            : base(view, null) {
             view.ActiveColumnsChanged += (s, e) => UpdateButtons();
             view.AddGroupingLevelClicked += (s, e) => ShowGroupingLevels(groupingLevels.Union(View.GetActiveAvailableColumns()).ToArray());
             view.RemoveGroupingLevelClicked += (s, e) => ShowGroupingLevels(groupingLevels.Except(View.GetActiveGroupingLevels()).ToArray());
@@ -327,7 +323,7 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         ColumnInfoSummaryOptions[] summaryOptions;
 
         public ChooseSummaryOptionsPage(IChooseSummaryOptionsPageView view)
-            : base(view) {
+            : base(view, typeof(ChooseReportLayoutPage<TModel>)) {
         }
         internal static bool CanSummarize(ColumnInfo column) {
             return column.TypeSpecifics >= TypeSpecifics.SByte && column.TypeSpecifics <= TypeSpecifics.Decimal;
@@ -344,9 +340,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
             Model.SummaryOptions = summaryOptions.Where(x => !x.IsEmpty).ToArray();
             Model.IgnoreNullValues = View.IgnoreNullValues;
         }
-        public override Type GetNextPageType() {
-            return typeof(ChooseReportLayoutPage<TModel>);
-        }
     }
 
     public class ChooseReportLayoutPage<TModel> : WizardPageBase<TModel, IChooseReportLayoutPageView> where TModel : ReportModel {
@@ -354,7 +347,7 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         static readonly ReportLayout[] groupedLayouts = { ReportLayout.Stepped, ReportLayout.Block, ReportLayout.Outline };
 
         public ChooseReportLayoutPage(IChooseReportLayoutPageView view)
-            : base(view) {
+            : base(view, typeof(ChooseReportStylePage<TModel>)) {
         }
         protected override void FillView() {
             ReportLayout[] available = Model.GroupingLevels != null && Model.GroupingLevels.Length > 0 ? groupedLayouts : layouts;
@@ -366,14 +359,11 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
             Model.Layout = View.Layout;
             Model.Portrait = View.Portrait;
         }
-        public override Type GetNextPageType() {
-            return typeof(ChooseReportStylePage<TModel>);
-        }
     }
 
     public class ChooseReportStylePage<TModel> : WizardPageBase<TModel, IChooseReportStylePageView> where TModel : ReportModel {
         public ChooseReportStylePage(IChooseReportStylePageView view)
-            : base(view) {
+            : base(view, typeof(SetReportTitlePage<TModel>)) {
         }
         protected override void FillView() {
             View.FillStyles((ReportStyle[])Enum.GetValues(typeof(ReportStyle)));
@@ -382,9 +372,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         public override void Commit() {
             Model.Style = View.Style;
         }
-        public override Type GetNextPageType() {
-            return typeof(SetReportTitlePage<TModel>);
-        }
     }
 
     public class SetReportTitlePage<TModel> : WizardPageBase<TModel, ISetReportTitlePageView> where TModel : ReportModel {
@@ -392,16 +379,13 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         public override bool FinishEnabled { get { return true; } }
 
         public SetReportTitlePage(ISetReportTitlePageView view)
-            : base(view) {
+            : base(view, null) {
         }
         protected override void FillView() {
             View.Title = Model.Title ?? (Model.DataMemberName != null ? Model.DataMemberName.Name : Model.DataSourceName);
         }
         public override void Commit() {
             Model.Title = View.Title;
-        }
-        public override Type GetNextPageType() {
-            return null;
         }
     }
 
@@ -410,7 +394,7 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         public override bool MoveNextEnabled { get { return View.SelectedDetails != null; } }
 
         public SelectLabelTypePage(ISelectLabelTypePageView view, ILabelProductRepository repository)
-            : base(view) {
+            : base(view, typeof(CustomizeLabelPage<TModel>)) {
             this.repository = repository;
             view.SelectedLabelProductChanged += (s, e) => FillDetails(null);
             view.SelectedLabelProductDetailsChanged += (s, e) => {
@@ -436,9 +420,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
             if(Model.LabelDetails == null || Model.LabelDetails.ProductId != selected.ProductId || Model.LabelDetails.Name != selected.Name)
                 Model.LabelDetails = selected.Clone();
         }
-        public override Type GetNextPageType() {
-            return typeof(CustomizeLabelPage<TModel>);
-        }
     }
 
     public class CustomizeLabelPage<TModel> : WizardPageBase<TModel, ICustomizeLabelPageView> where TModel : ReportModel {
@@ -448,7 +429,7 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         public override bool FinishEnabled { get { return true; } }
 
         public CustomizeLabelPage(ICustomizeLabelPageView view, ILabelProductRepository repository)
-            : base(view) {
+            : base(view, null) {
             this.repository = repository;
         }
         protected override void FillView() {
@@ -472,9 +453,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
             details.TopMargin = View.TopMargin;
             details.SideMargin = View.SideMargin;
             details.PaperKindData = paperKinds.FirstOrDefault(x => x.Id == View.SelectedPaperKindId) ?? details.PaperKindData;
-        }
-        public override Type GetNextPageType() {
-            return null;
         }
     }
 }
