@@ -23,6 +23,7 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         public event EventHandler Changed;
 
         readonly Type nextPageType;
+        object request;
 
         protected WizardPageBase(TView view, Type nextPageType) {
             View = view;
@@ -44,7 +45,14 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
             if(Changed != null)
                 Changed(this, EventArgs.Empty);
         }
-        protected bool Succeeded(AsyncCompletedEventArgs e) {
+        protected object BeginRequest(Action<bool> showWaitIndicator) {
+            showWaitIndicator(true);
+            return request = new object();
+        }
+        protected bool Succeeded(AsyncCompletedEventArgs e, Action<bool> showWaitIndicator) {
+            if(e.UserState != request)
+                return false;
+            showWaitIndicator(false);
             if(e.Error == null)
                 return true;
             Error = e.Error;
@@ -80,7 +88,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
     public class SelectDataSourcePage<TModel> : WizardPageBase<TModel, ISelectDataSourcePageView> where TModel : ReportModel {
         readonly IReportWizardServiceClient client;
         DataSourceInfo[] dataSources;
-        object request;
         DataSourceInfo SelectedDataSource {
             get { return dataSources == null ? null : dataSources.FirstOrDefault(x => x.Name == View.SelectedDataSourceName); }
         }
@@ -97,15 +104,10 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
                 View.SelectedDataSourceName = Model.DataSourceName;
                 return;
             }
-            request = new object();
-            View.ShowWaitIndicator(true);
-            client.GetDataSourcesAsync(request);
+            client.GetDataSourcesAsync(BeginRequest(View.ShowWaitIndicator));
         }
         void client_GetDataSourcesCompleted(object sender, ScalarOperationCompletedEventArgs<DataSourceInfo[]> e) {
-            if(e.UserState != request)
-                return;
-            View.ShowWaitIndicator(false);
-            if(!Succeeded(e))
+            if(!Succeeded(e, View.ShowWaitIndicator))
                 return;
             dataSources = e.Result ?? new DataSourceInfo[0];
             View.FillDataSourceList(dataSources);
@@ -128,7 +130,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         readonly IReportWizardServiceClient client;
         string dataSourceName;
         TableInfo[] tables;
-        object request;
         public override bool MoveNextEnabled { get { return tables != null && View.SelectedDataMemberName != null; } }
 
         public SelectDataMemberPage(ISelectDataMemberPageView view, IReportWizardServiceClient client)
@@ -146,15 +147,10 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
             tables = null;
             View.FillTables(null);
             View.FillViews(null);
-            request = new object();
-            View.ShowWaitIndicator(true);
-            client.GetTablesAsync(dataSourceName, request);
+            client.GetTablesAsync(dataSourceName, BeginRequest(View.ShowWaitIndicator));
         }
         void client_GetTablesCompleted(object sender, ScalarOperationCompletedEventArgs<TableInfo[]> e) {
-            if(e.UserState != request)
-                return;
-            View.ShowWaitIndicator(false);
-            if(!Succeeded(e))
+            if(!Succeeded(e, View.ShowWaitIndicator))
                 return;
             tables = e.Result ?? new TableInfo[0];
             View.FillTables(tables.Where(x => !x.IsView));
@@ -179,7 +175,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
         readonly IColumnInfoCache columnInfoCache;
         ColumnInfo[] columns = NoColumns;
         ColumnInfo[] selectedColumns = NoColumns;
-        object request;
         public override bool MoveNextEnabled { get { return selectedColumns.Length > 0; } }
 
         public SelectColumnsPage(ISelectColumnsPageView view, IReportWizardServiceClient client, IColumnInfoCache columnInfoCache)
@@ -202,15 +197,10 @@ namespace DevExpress.Data.XtraReports.Wizard.Presenters {
             }
             columns = NoColumns;
             ShowColumns(NoColumns);
-            request = new object();
-            View.ShowWaitIndicator(true);
-            client.GetColumnsAsync(Model.DataSourceName, Model.DataMemberName, request);
+            client.GetColumnsAsync(Model.DataSourceName, Model.DataMemberName, BeginRequest(View.ShowWaitIndicator));
         }
         void client_GetColumnsCompleted(object sender, ScalarOperationCompletedEventArgs<ColumnInfo[]> e) {
-            if(e.UserState != request)
-                return;
-            View.ShowWaitIndicator(false);
-            if(!Succeeded(e))
+            if(!Succeeded(e, View.ShowWaitIndicator))
                 return;
             columns = e.Result ?? NoColumns;
             columnInfoCache.SetColumns(Model.DataSourceName, Model.DataMemberName, columns);
