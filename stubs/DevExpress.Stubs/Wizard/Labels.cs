@@ -60,9 +60,7 @@ namespace DevExpress.Data.XtraReports.Labels {
             return new LabelProductRepository(new[] { avery, herma }, new[] { letter, a4 }, new[] {
                 new LabelDetails { ProductId = avery.Id, Name = "5160 Address", Width = 263, Height = 100, HorizontalPitch = 275, VerticalPitch = 100, TopMargin = 50, SideMargin = 19, PaperKindData = letter },
                 new LabelDetails { ProductId = avery.Id, Name = "5163 Shipping", Width = 400, Height = 200, HorizontalPitch = 413, VerticalPitch = 200, TopMargin = 50, SideMargin = 16, PaperKindData = letter },
-                new LabelDetails { ProductId = avery.Id, Name = "5167 Return Address", Width = 175, Height = 50, HorizontalPitch = 206, VerticalPitch = 50, TopMargin = 50, SideMargin = 28, PaperKindData = letter },
-                new LabelDetails { ProductId = herma.Id, Name = "4360 Universal", Width = 276, Height = 150, HorizontalPitch = 276, VerticalPitch = 150, TopMargin = 60, SideMargin = 0, PaperKindData = a4 },
-                new LabelDetails { ProductId = herma.Id, Name = "4628 Address", Width = 252, Height = 146, HorizontalPitch = 260, VerticalPitch = 146, TopMargin = 49, SideMargin = 23, PaperKindData = a4 }
+                new LabelDetails { ProductId = herma.Id, Name = "4360 Universal", Width = 276, Height = 150, HorizontalPitch = 276, VerticalPitch = 150, TopMargin = 60, SideMargin = 0, PaperKindData = a4 }
             });
         }
     }
