@@ -6,7 +6,7 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
     public abstract class ControlNode : IFieldListNode {
         public string DisplayName { get; private set; }
         public FieldListNodeSpecifics Specifics { get; private set; }
-        public IList ChildNodes { get { return Array.Empty<IFieldListNode>(); } }
+        public virtual IList ChildNodes { get { return Array.Empty<IFieldListNode>(); } }
         protected ControlNode(FieldListNodeSpecifics specifics, ReportDesignerStringId displayNameId) {
             Specifics = specifics;
             DisplayName = ReportDesignerLocalizer.GetString(displayNameId);
@@ -33,12 +33,10 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
         public ControlShapeNode() : base(FieldListNodeSpecifics.XRShape, ReportDesignerStringId.FieldList_Shape) { }
     }
 
-    public class ControlFieldsNode : IFieldListNode {
+    public class ControlFieldsNode : ControlNode {
         readonly ControlNode[] nodes;
-        public string DisplayName { get { return ReportDesignerLocalizer.GetString(ReportDesignerStringId.FieldList_Controls); } }
-        public FieldListNodeSpecifics Specifics { get { return FieldListNodeSpecifics.None; } }
-        public IList ChildNodes { get { return nodes; } }
-        public ControlFieldsNode(ControlNode[] nodes) {
+        public override IList ChildNodes { get { return nodes; } }
+        public ControlFieldsNode(ControlNode[] nodes) : base(FieldListNodeSpecifics.None, ReportDesignerStringId.FieldList_Controls) {
             this.nodes = nodes;
         }
     }
