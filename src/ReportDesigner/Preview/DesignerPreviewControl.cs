@@ -33,6 +33,7 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 				Content = page,
 				HorizontalScrollBarVisibility = ScrollBarVisibility.Auto,
 				VerticalScrollBarVisibility = ScrollBarVisibility.Auto,
+				Focusable = false,
 				Background = SystemColors.AppWorkspaceBrush
 			};
 			AddVisualChild(scrollViewer);
