@@ -8,7 +8,7 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 		public ReportDesignerViewModel Model { get; set; }
 
 		public override void HandleKeyDown(KeyEventArgs e) {
-			if(e.Handled || Model == null)
+			if(e.Handled || Model == null || Model.DesignServices.Resolve<ITextEditService>().IsEditing)
 				return;
 			Model.DesignServices.Resolve<IKeyboardService>().Focus();
 			IInputElement target = Keyboard.FocusedElement;
