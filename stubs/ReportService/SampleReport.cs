@@ -107,7 +107,7 @@ namespace DevExpress.ReportService {
         }
         static XElement Band(string name, double left, double top, double width, double height, params XElement[] controls) {
             XElement band = DesignElement("Canvas", name, BrickOwnerType.ReportDesigner_Band, ControlLayoutRules.CanSizeHeightUp | ControlLayoutRules.CanSizeHeightDown, left, top, width, height);
-            band.Add(new XAttribute("Background", "#FFFFFFFF"), controls);
+            band.Add(controls);
             return band;
         }
         static XElement Label(string name, double left, double top, double width, double height, string text, System.Drawing.FontStyle fontStyle = System.Drawing.FontStyle.Regular, double fontSize = 10, string foreColor = "#FF000000") {
