@@ -122,7 +122,6 @@ namespace DevExpress.ReportService {
         static XElement PictureBox(string name, double left, double top, double width, double height) {
             XElement pictureBox = DesignElement("Border", name, BrickOwnerType.Control, ControlLayoutRules.All, left, top, width, height);
             SetDesign(pictureBox, "HasImage", false, "IsImageEditable", true);
-            pictureBox.Add(new XElement(presentation + "Image", new XAttribute("Stretch", "Uniform")));
             return pictureBox;
         }
         static XElement Shape(string name, double left, double top, double width, double height) {
