@@ -134,7 +134,8 @@ namespace DevExpress.ReportService {
         }
         static XElement Line(string name, double left, double top, double width, double height) {
             XElement line = DesignElement("Canvas", name, BrickOwnerType.Control, ControlLayoutRules.All, left, top, width, height);
-            line.Add(new XElement(presentation + "Line", new XAttribute("X1", 0), new XAttribute("Y1", ToPixels(height) / 2), new XAttribute("X2", ToPixels(width)), new XAttribute("Y2", ToPixels(height) / 2),
+            line.Add(new XElement(design + "DesignProperties.LineCharacteristics", new XElement(contracts + "LineSpecifics", new XAttribute("LineWidth", 2), new XAttribute("ColorARGB", unchecked((int)0xFF1F3864)))),
+                new XElement(presentation + "Line", new XAttribute("X1", 0), new XAttribute("Y1", ToPixels(height) / 2), new XAttribute("X2", ToPixels(width)), new XAttribute("Y2", ToPixels(height) / 2),
                 new XAttribute("Stroke", "#FF1F3864"), new XAttribute("StrokeThickness", 2)));
             return line;
         }
