@@ -20,7 +20,7 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 		}
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) {
 			var val = (double)value;
-			var resValue = val <= RealMiddleValue
+			var resValue = val <= RealMiddleValue + Minimum
 								? (val - Minimum)/(RealMiddleValue/(MiddleValue - Minimum)) + Minimum
 								: (val - RealMiddleValue - Minimum)/(RealMiddleValue/(Maximum - MiddleValue)) + MiddleValue;
 			return Math.Round(resValue/MinimumStep)*MinimumStep;
