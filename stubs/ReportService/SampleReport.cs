@@ -1,13 +1,18 @@
 // Stand-in of the report service: a report it serves, rendered as the page XAML the designer loads.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Text;
 using System.Xml.Linq;
+using DevExpress.Xpf.Printing;
 using DevExpress.Xpf.Printing.Native;
 using DevExpress.Xpf.ReportDesigner.Native;
 using DevExpress.XtraPrinting;
+using DevExpress.XtraReports.Service.Native;
 using DevExpress.XtraReports.ServiceModel.DataContracts;
 
 namespace DevExpress.ReportService {
@@ -71,7 +76,7 @@ namespace DevExpress.ReportService {
                 Shape("shMark", 0, 60, 40, 40),
                 Line("lnSeparator", 0, 115, bandWidth, 10));
             XElement detail = Layout != null ? Detail(margins.Left, margins.Top + (labels ? 0 : 130), bandWidth) : Band("Detail", margins.Left, margins.Top + 130, bandWidth, 30,
-                Label("lbProductName", 0, 5, 300, 20, "[ProductName]"), Label("lbCategory", 310, 5, bandWidth - 310, 20, "[Category.CategoryName]", System.Drawing.FontStyle.Italic));
+                BoundLabel("lbProductName", 0, 5, 300, 20, "ProductName"), BoundLabel("lbCategory", 310, 5, bandWidth - 310, 20, "Category.CategoryName", System.Drawing.FontStyle.Italic));
 
             XElement page = new XElement(presentation + "Canvas",
                 new XAttribute("xmlns", presentation.NamespaceName),
@@ -117,6 +122,16 @@ namespace DevExpress.ReportService {
             label.Add(new XElement(presentation + "TextBlock", new XAttribute("Text", text), new XAttribute("FontFamily", "Times New Roman"), new XAttribute("FontSize", Math.Round(fontSize * 96 / 72, 2)),
                 new XAttribute("FontWeight", (fontStyle & System.Drawing.FontStyle.Bold) != 0 ? "Bold" : "Normal"),
                 new XAttribute("FontStyle", (fontStyle & System.Drawing.FontStyle.Italic) != 0 ? "Italic" : "Normal"), new XAttribute("Foreground", foreColor)));
+            return label;
+        }
+        // A label bound to a Products field: no text of its own, its binding among the custom properties, where the designer reads it.
+        static XElement BoundLabel(string name, double left, double top, double width, double height, string dataMember, System.Drawing.FontStyle fontStyle = System.Drawing.FontStyle.Regular) {
+            XElement label = Label(name, left, top, width, height, string.Empty, fontStyle);
+            Dictionary<string, object> properties = new Dictionary<string, object> { { "XRBinding", XRBindingHelper.SaveToString(new DataSourceId("Products"), new XRBindingProxy { DataMember = dataMember }) } };
+            using(MemoryStream stream = new MemoryStream()) {
+                new DataContractSerializer(typeof(Dictionary<string, object>), ServiceKnownTypeProvider.GetKnownTypes(null)).WriteObject(stream, properties);
+                SetDesign(label, "XRControlCustomProperties", Encoding.UTF8.GetString(stream.ToArray()));
+            }
             return label;
         }
         static XElement PictureBox(string name, double left, double top, double width, double height) {
