@@ -1,7 +1,6 @@
 // Stand-in of the report wizard service: the operations of IAsyncReportWizardService, in process (see ServiceChannel),
 // over the sample data sources (one whose items hold a list is hierarchical; its tables are its own list "" and its items'
 // lists, its views their related objects). CreateReport adds the model's report to the designer stand-in's reports.
-using System;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading;

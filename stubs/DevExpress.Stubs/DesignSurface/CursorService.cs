@@ -1,7 +1,6 @@
 // Stand-in for the vendor's DevExpress.Xpf.Printing cursor service and CursorContainer: written from its callers here.
 using System.Windows;
 using System.Windows.Input;
-using DevExpress.Xpf.Printing.Native;
 
 namespace DevExpress.Xpf.Printing {
     public interface ICursorService {

@@ -56,9 +56,6 @@ namespace DevExpress.Printing.Native.EditorFilters {
 namespace DevExpress.XtraReports.Native.ServiceModel.DataContracts {
     internal static class DesignerNamespaceMarker { }
 }
-namespace DevExpress.XtraReports.ServiceModel {
-    internal static class DesignerNamespaceMarker { }
-}
 namespace DevExpress.Utils.Internal {
     internal static class DesignerNamespaceMarker { }
 }

@@ -2,18 +2,9 @@
 namespace DevExpress.Printing.ServiceModel.DataContracts {
     internal static class NamespaceMarker { }
 }
-namespace DevExpress.XtraPrinting.ServiceModel {
-    internal static class NamespaceMarker { }
-}
 namespace DevExpress.XtraPrinting.ServiceModel.DataContracts {
     internal static class NamespaceMarker { }
 }
 namespace DevExpress.XtraPrinting.Design {
-    internal static class NamespaceMarker { }
-}
-namespace DevExpress.XtraPrinting.Native {
-    internal static class NamespaceMarker { }
-}
-namespace DevExpress.XtraReports.Native {
     internal static class NamespaceMarker { }
 }

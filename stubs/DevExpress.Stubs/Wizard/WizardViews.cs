@@ -77,7 +77,6 @@ namespace DevExpress.Data.XtraReports.Wizard.Views {
     public interface IChooseSummaryOptionsPageView {
         bool IgnoreNullValues { get; set; }
         void FillSummaryOptions(ColumnInfoSummaryOptions[] summaryOptions);
-        void ShowWaitIndicator(bool show);
     }
 
     public interface IChooseReportLayoutPageView {

@@ -57,7 +57,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services {
         void ChangeBorderWidth(string controlName, int borderWidth);
         void ChangeBorderDashStyle(string controlName, BorderDashStyle borderDashStyle);
         void CommitChanges();
-        void TriggerCustomAction(EditActionBase editActionBase);
         event EventHandler Changed;
     }
 }

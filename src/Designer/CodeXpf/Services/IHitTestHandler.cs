@@ -10,7 +10,6 @@ namespace DevExpress.Xpf.ReportDesigner.Services {
 		void Focus();
 	}
 	public interface ISelectionPainter {
-		void Repaint();
 		ResizeDirections HitTest(Point point);
 	}
 }

@@ -6,54 +6,57 @@ using DevExpress.XtraReports.ServiceModel.DataContracts;
 namespace DevExpress.Xpf.ReportDesigner.Native {
     // The design-time facts the report designer service writes on the elements of a page's XAML.
     public static class DesignProperties {
+        static DependencyProperty Register(string name, System.Type type, object defaultValue) {
+            return DependencyProperty.RegisterAttached(name, type, typeof(DesignProperties), new PropertyMetadata(defaultValue));
+        }
         public static readonly DependencyProperty NameProperty =
-            DependencyProperty.RegisterAttached("Name", typeof(string), typeof(DesignProperties), new PropertyMetadata((object)null));
+            Register("Name", typeof(string), null);
         public static readonly DependencyProperty DetailPathProperty =
-            DependencyProperty.RegisterAttached("DetailPath", typeof(string), typeof(DesignProperties), new PropertyMetadata((object)null));
+            Register("DetailPath", typeof(string), null);
         public static readonly DependencyProperty AllowDesignProperty =
-            DependencyProperty.RegisterAttached("AllowDesign", typeof(bool), typeof(DesignProperties), new PropertyMetadata(false));
+            Register("AllowDesign", typeof(bool), false);
         public static readonly DependencyProperty BrickOwnerTypeProperty =
-            DependencyProperty.RegisterAttached("BrickOwnerType", typeof(BrickOwnerType?), typeof(DesignProperties), new PropertyMetadata((object)null));
+            Register("BrickOwnerType", typeof(BrickOwnerType?), null);
         public static readonly DependencyProperty ControlLayoutRulesProperty =
-            DependencyProperty.RegisterAttached("ControlLayoutRules", typeof(ControlLayoutRules), typeof(DesignProperties), new PropertyMetadata(ControlLayoutRules.None));
+            Register("ControlLayoutRules", typeof(ControlLayoutRules), ControlLayoutRules.None);
         public static readonly DependencyProperty TextEditModeProperty =
-            DependencyProperty.RegisterAttached("TextEditMode", typeof(TextEditMode), typeof(DesignProperties), new PropertyMetadata(TextEditMode.None));
+            Register("TextEditMode", typeof(TextEditMode), TextEditMode.None);
         public static readonly DependencyProperty FontStyleProperty =
-            DependencyProperty.RegisterAttached("FontStyle", typeof(System.Drawing.FontStyle), typeof(DesignProperties), new PropertyMetadata(System.Drawing.FontStyle.Regular));
+            Register("FontStyle", typeof(System.Drawing.FontStyle), System.Drawing.FontStyle.Regular);
         public static readonly DependencyProperty TextAlignmentProperty =
-            DependencyProperty.RegisterAttached("TextAlignment", typeof(System.Windows.TextAlignment), typeof(DesignProperties), new PropertyMetadata(System.Windows.TextAlignment.Left));
+            Register("TextAlignment", typeof(System.Windows.TextAlignment), System.Windows.TextAlignment.Left);
         public static readonly DependencyProperty FontFamilyNameProperty =
-            DependencyProperty.RegisterAttached("FontFamilyName", typeof(string), typeof(DesignProperties), new PropertyMetadata((object)null));
+            Register("FontFamilyName", typeof(string), null);
         public static readonly DependencyProperty FontSizeProperty =
-            DependencyProperty.RegisterAttached("FontSize", typeof(double), typeof(DesignProperties), new PropertyMetadata(0d));
+            Register("FontSize", typeof(double), 0d);
         public static readonly DependencyProperty ForeColorProperty =
-            DependencyProperty.RegisterAttached("ForeColor", typeof(Color), typeof(DesignProperties), new PropertyMetadata(Colors.Black));
+            Register("ForeColor", typeof(Color), Colors.Black);
         public static readonly DependencyProperty BackColorProperty =
-            DependencyProperty.RegisterAttached("BackColor", typeof(Color), typeof(DesignProperties), new PropertyMetadata(Colors.Transparent));
+            Register("BackColor", typeof(Color), Colors.Transparent);
         public static readonly DependencyProperty BorderColorProperty =
-            DependencyProperty.RegisterAttached("BorderColor", typeof(Color), typeof(DesignProperties), new PropertyMetadata(Colors.Black));
+            Register("BorderColor", typeof(Color), Colors.Black);
         public static readonly DependencyProperty BorderSideProperty =
-            DependencyProperty.RegisterAttached("BorderSide", typeof(BorderSide), typeof(DesignProperties), new PropertyMetadata(BorderSide.None));
+            Register("BorderSide", typeof(BorderSide), BorderSide.None);
         public static readonly DependencyProperty BorderWidthProperty =
-            DependencyProperty.RegisterAttached("BorderWidth", typeof(int), typeof(DesignProperties), new PropertyMetadata(0));
+            Register("BorderWidth", typeof(int), 0);
         public static readonly DependencyProperty BorderDashStyleProperty =
-            DependencyProperty.RegisterAttached("BorderDashStyle", typeof(BorderDashStyle), typeof(DesignProperties), new PropertyMetadata(BorderDashStyle.Solid));
+            Register("BorderDashStyle", typeof(BorderDashStyle), BorderDashStyle.Solid);
         public static readonly DependencyProperty ShapeCharacteristicsProperty =
-            DependencyProperty.RegisterAttached("ShapeCharacteristics", typeof(ShapeSpecifics), typeof(DesignProperties), new PropertyMetadata((object)null));
+            Register("ShapeCharacteristics", typeof(ShapeSpecifics), null);
         public static readonly DependencyProperty LineCharacteristicsProperty =
-            DependencyProperty.RegisterAttached("LineCharacteristics", typeof(LineSpecifics), typeof(DesignProperties), new PropertyMetadata((object)null));
+            Register("LineCharacteristics", typeof(LineSpecifics), null);
         public static readonly DependencyProperty PageMarginsProperty =
-            DependencyProperty.RegisterAttached("PageMargins", typeof(MarginsF), typeof(DesignProperties), new PropertyMetadata((object)null));
+            Register("PageMargins", typeof(MarginsF), null);
         public static readonly DependencyProperty LandscapeProperty =
-            DependencyProperty.RegisterAttached("Landscape", typeof(bool), typeof(DesignProperties), new PropertyMetadata(false));
+            Register("Landscape", typeof(bool), false);
         public static readonly DependencyProperty HasImageProperty =
-            DependencyProperty.RegisterAttached("HasImage", typeof(bool), typeof(DesignProperties), new PropertyMetadata(false));
+            Register("HasImage", typeof(bool), false);
         public static readonly DependencyProperty IsImageEditableProperty =
-            DependencyProperty.RegisterAttached("IsImageEditable", typeof(bool), typeof(DesignProperties), new PropertyMetadata(false));
+            Register("IsImageEditable", typeof(bool), false);
         public static readonly DependencyProperty CanXRBindOnClientProperty =
-            DependencyProperty.RegisterAttached("CanXRBindOnClient", typeof(bool), typeof(DesignProperties), new PropertyMetadata(false));
+            Register("CanXRBindOnClient", typeof(bool), false);
         public static readonly DependencyProperty XRControlCustomPropertiesProperty =
-            DependencyProperty.RegisterAttached("XRControlCustomProperties", typeof(string), typeof(DesignProperties), new PropertyMetadata((object)null));
+            Register("XRControlCustomProperties", typeof(string), null);
         public static string GetName(DependencyObject d) {
             return (string)d.GetValue(NameProperty);
         }

@@ -17,7 +17,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
         public bool IsList { get; private set; }
         public virtual FieldListNodeSpecifics Specifics { get { return SpecificsConvertHelper.ToFieldListNodeSpecifics(TypeSpecifics); } }
         public ObservableCollection<FieldListNode> ChildNodes { get { return childNodes; } }
-        public bool IsEmpty { get { return childNodes.Count == 0; } }
         public bool IsDataSourceNode { get { return DataSource != null && string.IsNullOrEmpty(DataMember); } }
         public bool IsDataMemberNode { get { return !string.IsNullOrEmpty(DataMember); } }
         public virtual bool IsDummyNode { get { return false; } }
@@ -33,9 +32,6 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
         public virtual void Expand(EventHandler callback) {
             if(callback != null)
                 callback(this, EventArgs.Empty);
-        }
-        public bool HasDataSource(object dataSource) {
-            return Equals(DataSource, dataSource);
         }
         IList IFieldListNode.ChildNodes { get { return childNodes; } }
         IList INode.ChildNodes { get { return childNodes; } }

@@ -6,12 +6,10 @@ namespace DevExpress.Data.Browsing.Design {
     public interface INode {
         object Parent { get; }
         IList ChildNodes { get; }
-        bool IsEmpty { get; }
         string DataMember { get; }
         bool IsDataMemberNode { get; }
         bool IsDataSourceNode { get; }
         bool IsDummyNode { get; }
         void Expand(EventHandler callback);
-        bool HasDataSource(object dataSource);
     }
 }

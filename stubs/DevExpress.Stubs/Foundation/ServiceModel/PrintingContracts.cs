@@ -16,7 +16,6 @@ namespace DevExpress.Xpf.Printing.ServiceModel.DataContracts {
 
 namespace DevExpress.Xpf.Printing.XamlExport {
     public enum XamlCompatibility {
-        Full,
-        Silverlight
+        Full
     }
 }

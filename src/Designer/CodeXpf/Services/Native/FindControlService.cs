@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using DevExpress.Xpf.Core.Native;
-using DevExpress.Xpf.ReportDesigner.Native;
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 	public class FindControlService : IFindControlService {
 		readonly IPageContentProvider pageContentProvider;

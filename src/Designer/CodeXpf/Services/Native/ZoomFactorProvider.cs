@@ -4,11 +4,9 @@ using System.Windows.Media;
 using DevExpress.Xpf.Core.Native;
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 	public class ZoomFactorProvider : IZoomFactorProvider {
-		readonly IPageContentProvider pageContentProvider;
 		FrameworkElement pageContent;
 		double zoomFactor = 1;
 		public ZoomFactorProvider(IPageContentProvider pageContentProvider) {
-			this.pageContentProvider = pageContentProvider;
 			pageContentProvider.PageContentChanged += (s, e) => Attach(pageContentProvider.PageContent);
 		}
 		public double ZoomFactor { get { return zoomFactor; } }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
@@ -7,7 +6,6 @@ using DevExpress.Xpf.ReportDesigner.Native;
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 	public interface IFieldListService {
 		ObservableCollection<IFieldListNode> RootNodes { get; }
-		void FindDataMemberNode(string dataMember, Action<FieldListNode> callback);
 		void ApplyBinding(FrameworkElement element, FieldListNode node);
 		void LoadDataSources();
 	}

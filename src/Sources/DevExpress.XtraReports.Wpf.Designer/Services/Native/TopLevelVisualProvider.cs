@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Media;
-using DevExpress.Xpf.ReportDesigner.Services.Native;
 
 namespace DevExpress.Xpf.ReportDesigner.Services {
 	public interface ITopLevelVisualProvider {
