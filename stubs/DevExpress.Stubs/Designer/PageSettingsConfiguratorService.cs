@@ -1,5 +1,4 @@
 // Stand-in for the vendor's page settings configurator service (a small page setup dialog): written from its callers here.
-using System;
 using System.Drawing.Printing;
 using System.Windows;
 using System.Windows.Controls;
@@ -16,7 +15,7 @@ namespace DevExpress.Xpf.Printing {
             MarginsF margins = pageSettings.MarginsF;
             EditDialog dialog = new EditDialog(PrintingLocalizer.GetString(PrintingStringId.PageSetupDialogTitle), ownerWindow);
             ComboBox paperKind = dialog.AddRow(PrintingLocalizer.GetString(PrintingStringId.PageSetupPaperKind), new ComboBox {
-                ItemsSource = Enum.GetValues(typeof(PaperKind)),
+                ItemsSource = new[] { PaperKind.Letter, PaperKind.Legal, PaperKind.A4 },
                 SelectedItem = pageSettings.PaperKind
             });
             CheckBox landscape = dialog.AddRow(string.Empty, new CheckBox {
