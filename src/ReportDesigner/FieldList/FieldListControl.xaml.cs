@@ -30,7 +30,7 @@ namespace DevExpress.Xpf.ReportDesigner {
 			treeView.PreviewMouseLeftButtonDown += OnTreeMouseDown;
 			treeView.PreviewMouseMove += OnTreeMouseMove;
 			treeView.PreviewMouseLeftButtonUp += OnTreeMouseUp;
-			treeView.LostMouseCapture += (s, e) => EndDrag();
+			treeView.LostMouseCapture += (s, e) => { if(e.OriginalSource == treeView) EndDrag(); };
 		}
 		public void PrepareForClosing() {
 			EndDrag();

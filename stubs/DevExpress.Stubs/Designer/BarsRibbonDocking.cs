@@ -55,7 +55,7 @@ namespace DevExpress.Xpf.Bars {
             }
             FrameworkElement editor = EditSettings.CreateEditor(new Binding("EditValue") { Source = this, Mode = BindingMode.TwoWay });
             editor.SetBinding(WidthProperty, new Binding("EditWidth") { Source = this });
-            Content = editor;
+            Content = new StackPanel { Orientation = Orientation.Horizontal, Children = { new TextBlock { Text = Content as string, Margin = new Thickness(0, 0, 4, 0) }, editor } };
         }
     }
 }

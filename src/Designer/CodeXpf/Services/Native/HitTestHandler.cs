@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -52,9 +53,10 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 				textEditService.StartEdit(hotArea.Element);
 				return;
 			}
-			if((Keyboard.Modifiers & ModifierKeys.Control) != 0)
+			ModifierKeys modifiers = DesignSurfaceHelper.IsBand(hotArea.Element) || selectionService.SelectedControls.Select(x => findControlService.Find(x.Name, x.DetailPath)).Any(x => x != null && DesignSurfaceHelper.IsBand(x)) ? ModifierKeys.None : Keyboard.Modifiers;
+			if((modifiers & ModifierKeys.Control) != 0)
 				selectionService.SelectControl(pair.Name, pair.DetailPath, SelectionTypes.Toggle);
-			else if((Keyboard.Modifiers & ModifierKeys.Shift) != 0)
+			else if((modifiers & ModifierKeys.Shift) != 0)
 				selectionService.SelectControl(pair.Name, pair.DetailPath, SelectionTypes.Add);
 			else if(!isSelected)
 				selectionService.SelectControl(pair.Name, pair.DetailPath, SelectionTypes.Replace);

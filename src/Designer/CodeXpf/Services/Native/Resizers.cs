@@ -9,7 +9,7 @@ using System.Windows.Shapes;
 using DevExpress.Xpf.ReportDesigner.Native;
 namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 	public abstract class ResizersPainterBase : IPageContentDecorator {
-		const double gripSize = 6;
+		protected const double gripSize = 6;
 		readonly Canvas drawingContainer;
 		readonly List<UIElement> grips = new List<UIElement>();
 		protected ResizersPainterBase(DrawingContainerProvider drawingContainerProvider) {
@@ -71,8 +71,8 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 				return;
 			double left = bands.Min(x => DesignSurfaceHelper.GetBounds(x, pageContent).Left);
 			double right = bands.Max(x => DesignSurfaceHelper.GetBounds(x, pageContent).Right);
-			AddGrip(pageContent, new Rect(left, 0, 0, pageContent.ActualHeight), Cursors.SizeWE, p => marginResizeService.StartResize(Dock.Left, p), marginResizeService.Resize, marginResizeService.EndResize);
-			AddGrip(pageContent, new Rect(right, 0, 0, pageContent.ActualHeight), Cursors.SizeWE, p => marginResizeService.StartResize(Dock.Right, p), marginResizeService.Resize, marginResizeService.EndResize);
+			AddGrip(pageContent, new Rect(left - gripSize / 2, 0, 0, pageContent.ActualHeight), Cursors.SizeWE, p => marginResizeService.StartResize(Dock.Left, p), marginResizeService.Resize, marginResizeService.EndResize);
+			AddGrip(pageContent, new Rect(right + gripSize / 2, 0, 0, pageContent.ActualHeight), Cursors.SizeWE, p => marginResizeService.StartResize(Dock.Right, p), marginResizeService.Resize, marginResizeService.EndResize);
 		}
 	}
 	public class BandResizeService : IBandResizeService {
