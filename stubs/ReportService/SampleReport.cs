@@ -100,8 +100,8 @@ namespace DevExpress.ReportService {
                 new XAttribute(XNamespace.Xmlns + "dxp", printing.NamespaceName),
                 new XAttribute(XNamespace.Xmlns + "dxc", contracts.NamespaceName),
                 new XAttribute("Width", ToPixels(pageWidth)), new XAttribute("Height", ToPixels(pageHeight)), new XAttribute("Background", "#FFFFFFFF"),
-                new XAttribute(design + "DesignProperties.Landscape", pageSettings.Landscape),
-                new XElement(design + "DesignProperties.PageMargins",
+                new XAttribute(Design("Landscape"), pageSettings.Landscape),
+                new XElement(Design("PageMargins"),
                     new XElement(printing + "MarginsF",
                         new XAttribute("Left", margins.Left), new XAttribute("Right", margins.Right),
                         new XAttribute("Top", margins.Top), new XAttribute("Bottom", margins.Bottom))),
@@ -161,15 +161,16 @@ namespace DevExpress.ReportService {
             } else if(command != null) {
                 string name = command.GetType().Name;
                 List<XElement> controls = command.Parameters.Select(x => Find(page, x)).Prepend(control).ToList();
-                foreach(XElement item in action is BringToFrontCommandAction || action is SendToBackCommandAction ? controls : new List<XElement>()) {
-                    XElement band = item.Parent;
-                    item.Remove();
-                    if(action is BringToFrontCommandAction)
-                        band.Add(item);
-                    else
-                        band.AddFirst(item);
-                }
-                foreach(bool vertical in new[] { false, true })
+                if(action is BringToFrontCommandAction || action is SendToBackCommandAction)
+                    foreach(XElement item in controls) {
+                        XElement band = item.Parent;
+                        item.Remove();
+                        if(action is BringToFrontCommandAction)
+                            band.Add(item);
+                        else
+                            band.AddFirst(item);
+                    }
+                else foreach(bool vertical in new[] { false, true })
                     if(name.StartsWith("AlignInSize") || vertical == new[] { "Top", "Bottom", "Vertical", "Height" }.Any(name.Contains))
                         Arrange(controls, name, vertical ? "Canvas.Top" : "Canvas.Left", vertical ? "Height" : "Width");
             } else // a font or border change: whichever of its values is set
