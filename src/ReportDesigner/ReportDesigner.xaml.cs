@@ -23,13 +23,15 @@ namespace DevExpress.Xpf.ReportDesigner {
 		public static readonly DependencyProperty ReportNameProperty = DependencyPropertyManager.Register("ReportName", typeof(string), typeof(ReportDesigner),
 			new PropertyMetadata(null, OnReportNameChanged));
 		static void OnReportNameChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
-			((ReportDesigner)d).Model.ReportName = (string)e.NewValue;
+			if(((ReportDesigner)d).Model != null)
+				((ReportDesigner)d).Model.ReportName = (string)e.NewValue;
 			((ReportDesigner)d).TryAutoStartDesign();
 		}
 		public static readonly DependencyProperty ServiceUriProperty = DependencyPropertyManager.Register("ServiceUri", typeof(string), typeof(ReportDesigner),
 			new PropertyMetadata(null, ServiceUriChanged));
 		static void ServiceUriChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
-			((ReportDesigner)d).Model.ServiceUri = (string)e.NewValue;
+			if(((ReportDesigner)d).Model != null)
+				((ReportDesigner)d).Model.ServiceUri = (string)e.NewValue;
 			((ReportDesigner)d).TryAutoStartDesign();
 		}
 		readonly IDesignerPropertiesService designerPropertiesService;

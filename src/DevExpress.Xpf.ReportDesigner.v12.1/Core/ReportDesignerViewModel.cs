@@ -278,8 +278,9 @@ namespace DevExpress.Xpf.ReportDesigner {
 		}
 		void Client_InvokeReportEditingCompleted(object sender, ScalarOperationCompletedEventArgs<string> e) {
 			IsLoading = false;
-			if (TryProcessError(e)) return;
 			ignoreInvokeEditActions = false;
+			PageContent.IsHitTestVisible = true;
+			if (TryProcessError(e)) return;
 			SetPageContent(e.Result);
 		}
 		bool TryProcessError(AsyncCompletedEventArgs e) {

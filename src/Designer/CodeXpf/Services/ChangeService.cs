@@ -29,7 +29,7 @@ namespace DevExpress.Xpf.ReportDesigner.Services {
 			actions.Add(new DeleteControlAction { ControlName = controlName });
 		}
 		public void Resize(string controlName, double offsetX, double offsetY, double widthChange, double heightChange) {
-			if(Math.Abs(widthChange) < Double.Epsilon && Math.Abs(heightChange) < Double.Epsilon && offsetX < Double.Epsilon && offsetY < Double.Epsilon) return;
+			if(Math.Abs(widthChange) < Double.Epsilon && Math.Abs(heightChange) < Double.Epsilon && Math.Abs(offsetX) < Double.Epsilon && Math.Abs(offsetY) < Double.Epsilon) return;
 			actions.Add(new ResizeControlAction { ControlName = controlName, WidthChange = (float)widthChange, HeightChange = (float)heightChange, OffsetX = (float)offsetX, OffsetY = (float)offsetY });
 		}
 		public void Move(string controlName, string parentName, double left, double top) {

@@ -1,4 +1,5 @@
 namespace DevExpress.Xpf.ReportDesigner.Native {
+	using System;
 	using System.IO;
 	using System.Windows;
 	using System.Windows.Controls;
@@ -36,9 +37,15 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 			string fileName = dialogService.ShowOpenFileDialog(PrintingLocalizer.GetString(PrintingStringId.OpenPictureFilter));
 			if(fileName == null)
 				return;
-			byte[] image = File.ReadAllBytes(fileName);
-			using(MemoryStream stream = new MemoryStream(image))
-				Source = BitmapFrame.Create(stream, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
+			byte[] image;
+			try {
+				image = File.ReadAllBytes(fileName);
+				using(MemoryStream stream = new MemoryStream(image))
+					Source = BitmapFrame.Create(stream, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
+			} catch(Exception e) {
+				dialogService.ShowError(e.Message, PrintingLocalizer.GetString(PrintingStringId.Error));
+				return;
+			}
 			changeService.ChangeImage(element.GetDesignName(), image);
 			changeService.CommitChanges();
 			editorsPopupService.Close();

@@ -27,9 +27,13 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 				adorner.ReleaseChild();
 				adorner = null;
 			}
-			Panel parent = VisualTreeHelper.GetParent(drawingContainer) as Panel;
-			if(parent != null)
-				parent.Children.Remove(drawingContainer);
+			DependencyObject parent = LogicalTreeHelper.GetParent(drawingContainer);
+			if(parent is Panel)
+				((Panel)parent).Children.Remove(drawingContainer);
+			else if(parent is Decorator)
+				((Decorator)parent).Child = null;
+			else if(parent is ContentControl)
+				((ContentControl)parent).Content = null;
 		}
 		class DrawingContainerAdorner : Adorner {
 			readonly Canvas child;

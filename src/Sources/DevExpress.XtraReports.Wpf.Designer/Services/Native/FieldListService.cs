@@ -75,7 +75,8 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 				dataSourcesIsLoaded = true;
 				Client.GetDataSourcesForFieldListCompleted += new EventHandler<ScalarOperationCompletedEventArgs<DataSourceInformation[]>>(client_GetDataSourcesForFieldListCompleted);
 				Client.GetDataSourcesForFieldListAsync(ReportSessionId, callback);
-			}
+			} else if(callback != null)
+				callback();
 		}
 		void FindDataMemberNodeCore(string dataMember, int index, Action<FieldListNode> callback) {
 			if(index >= RootNodes.Count) {

@@ -27,12 +27,12 @@ namespace DevExpress.Xpf.ReportDesigner.ReportWizard.Views {
 		}
 		
 		public float Height {
-			get { return (int)heightEdit.EditValue; }
+			get { return (float)heightEdit.EditValue; }
 			set { heightEdit.EditValue = value; }
 		}
 		
 		public float HorizontalPitch {
-			get { return (int)horizontalPitchEdit.EditValue; }
+			get { return (float)horizontalPitchEdit.EditValue; }
 			set { horizontalPitchEdit.EditValue = value; }
 		}
 
@@ -52,12 +52,12 @@ namespace DevExpress.Xpf.ReportDesigner.ReportWizard.Views {
 		}
 
 		public float VerticalPitch {
-			get { return (int)verticalPitchEdit.EditValue; }
+			get { return (float)verticalPitchEdit.EditValue; }
 			set { verticalPitchEdit.EditValue = value; }
 		}
 
 		public float Width {
-			get { return (int)widthEdit.EditValue; }
+			get { return (float)widthEdit.EditValue; }
 			set { widthEdit.EditValue = value; }
 		}
 
