@@ -261,6 +261,7 @@ namespace DevExpress.Xpf.ReportDesigner {
 			}
 			DesignServices.Resolve<SmartTagService>();
 			this.reportSessionId = e.Result.ReportSessionId;
+			ignoreInvokeEditActions = false;
 			SetPageContent(e.Result.Xaml);
 			SetWatermark(e.Result.Watermark);
 			SetPageData(e.Result.PageData);
