@@ -456,7 +456,7 @@ namespace DevExpress.Xpf.ReportDesigner {
 			get {
 				return GetPropertyCore(
 					"Arial", (control) => control.GetFontFamilyName(),
-					() => (string)((FontFamily)TextEditService.GetPropertyValue(Control.FontFamilyProperty)).Source, true
+					() => ((FontFamily)TextEditService.GetPropertyValue(Control.FontFamilyProperty)).Source, true
 					);
 			}
 			set {

@@ -16,7 +16,7 @@ namespace DevExpress.Xpf.ReportDesigner {
 			controlName = DesignPropertiesExtensions.GetDesignName(controlInfo.Element);
 			ImageLoader editor = new ImageLoader(controlInfo.Element, services.DialogService, services.ChangeService, services.EditorsPopupService);
 			Image imageLoaded = LayoutHelper.FindElement(controlInfo.Element, (x) => x is Image) as Image;
-			if(imageLoaded != null && (bool?)DesignProperties.GetHasImage(controlInfo.Element) == true) {
+			if(imageLoaded != null && DesignProperties.GetHasImage(controlInfo.Element)) {
 				editor.Source = imageLoaded.Source;
 			}
 			return editor;
