@@ -447,8 +447,7 @@ namespace DevExpress.Xpf.ReportDesigner {
             foreach(NameDetailPathPair controlInfo in actualAlignmentInfo) {
                 FrameworkElement control = FindControlService.Find(controlInfo.Name, controlInfo.DetailPath);
                 if(control != null && DesignProperties.GetTextEditMode(control) != TextEditMode.Password) {
-                    bool isToggled = DesignProperties.GetTextAlignment(control) == targetTextAlignment;
-                    return isToggled;
+                    return DesignProperties.GetTextAlignment(control) == targetTextAlignment;
                 }
             }
             return false;

@@ -154,8 +154,7 @@ namespace DevExpress.Xpf.ReportDesigner {
 					continue;
 				if (shouldIgnoreUnavailableTextEditing && DesignProperties.GetTextEditMode(control) == TextEditMode.None)
 					continue;
-				T property = getPropertyByControl(control);
-				return property;
+				return getPropertyByControl(control);
 			}
 			return defaultValue;
 		}
@@ -392,9 +391,8 @@ namespace DevExpress.Xpf.ReportDesigner {
 			return controls.ToArray();
 		}
 		internal FrameworkElement GetParentContainer(FrameworkElement child) {
-			FrameworkElement parent = (FrameworkElement)LayoutHelper.FindLayoutOrVisualParentObject(child,
+			return (FrameworkElement)LayoutHelper.FindLayoutOrVisualParentObject(child,
 				element => child != element && (DesignProperties.GetBrickOwnerType(element) != null && BrickOwnerTypeHelper.IsContainer(DesignProperties.GetBrickOwnerType(element))));
-			return parent;
 		} 
 		protected override void OnIsLoadingChanged() {
 			base.OnIsLoadingChanged();
