@@ -35,8 +35,7 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 			List<IReportControlEditorCreator> creators = new List<IReportControlEditorCreator>();
 			foreach(FactoryItem item in this.creators) {
 				if(item.Check(control)) {
-					IReportControlEditorCreator creator = item.Create();
-					creators.Add(creator);
+					creators.Add(item.Create());
 				}
 			}
 			return creators;

@@ -128,11 +128,10 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		}
 
 		static FieldInfo CreateFieldInfo(FieldListNode node) {
-			FieldInfo fieldInfo = new FieldInfo {
+			return new FieldInfo {
 				Binding = XRBindingHelper.FromFieldListNode(node),
 				Specifics = node.TypeSpecifics
 			};
-			return fieldInfo;
 		}
 		enum DropFieldListNodeAction { None, Add, Bind }
 	}
