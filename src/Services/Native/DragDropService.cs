@@ -115,7 +115,7 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 		}
 
 		void DropFieldInfo(FieldListNode node, string containerName, Point posOnContainer) {
-			IEnumerable<FieldListNode> childNodes = (IEnumerable<FieldListNode>)node.ChildNodes;
+			IEnumerable<FieldListNode> childNodes = node.ChildNodes;
 			FieldInfo fieldInfo = CreateFieldInfo(node);
 			FieldInfo[] siblingInfos = childNodes.Select(x => CreateFieldInfo(x)).ToArray();
 			changeService.DropField(containerName, posOnContainer.X, posOnContainer.Y, fieldInfo, siblingInfos);
