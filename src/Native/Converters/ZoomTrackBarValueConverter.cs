@@ -13,10 +13,9 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 		#region IValueConverter Members
 		public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
 			var val = (double)value;
-			var res = val <= MiddleValue
+			return val <= MiddleValue
 						? (RealMiddleValue/(MiddleValue - Minimum))*(val - Minimum) + Minimum
 						: (RealMiddleValue/(Maximum - MiddleValue))*(val - MiddleValue) + RealMiddleValue + Minimum;
-			return res;
 		}
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) {
 			var val = (double)value;
