@@ -18,10 +18,10 @@ namespace DevExpress.Xpf.ReportDesigner.Native {
 		}
 		public static IDictionary<string, object> GetProperties(FrameworkElement target) {
 			Guard.ArgumentNotNull(target, "target");
-			var s = DesignProperties.GetXRControlCustomProperties(target);
-			if (string.IsNullOrEmpty(s))
+			var xml = DesignProperties.GetXRControlCustomProperties(target);
+			if (string.IsNullOrEmpty(xml))
 				return EmptyReadonlyDictionary<string, object>.Instance;
-			using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(s))) {
+			using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(xml))) {
 				return XRControlCustomPropertiesSerializer.ReadObject(stream) as IDictionary<string, object>;
 			}
 		}
