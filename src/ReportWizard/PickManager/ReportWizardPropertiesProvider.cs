@@ -56,10 +56,10 @@ namespace DevExpress.Xpf.ReportDesigner.ReportWizard.PickManager {
 			client.GetListItemPropertiesAsync(GetDataSourceName(dataSource), dataMember, callback);
 		}
 		static string GetDataSourceName(object dataSource) {
-			string kindString = dataSource as string;
-			if(string.IsNullOrEmpty(kindString))
+			string name = dataSource as string;
+			if(string.IsNullOrEmpty(name))
 				throw new ArgumentException("The dataSource parameter must be a name of a data source registered on the server.", "dataSource");
-			return kindString;
+			return name;
 		}
 	}
 }
