@@ -32,11 +32,10 @@ namespace DevExpress.Xpf.ReportDesigner.ReportWizard.Views {
 			}
 		}
 		TreeViewItem FindDataMemberItem(TableInfoName dataMemberName) {
-			TreeViewItem foundItem = availableItemsTreeView.FindItem(x => {
+			return availableItemsTreeView.FindItem(x => {
 				var tableInfoName = x.DataContext as TableInfoName;
 				return tableInfoName != null && tableInfoName.Equals(dataMemberName);
 			});
-			return foundItem;
 		}
 		void ClearTreeViewSelection() {
 			TreeViewItem item = availableItemsTreeView.FindSelectedItem();

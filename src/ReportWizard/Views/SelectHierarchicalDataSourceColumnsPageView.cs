@@ -18,8 +18,7 @@ namespace DevExpress.Xpf.ReportDesigner.ReportWizard.Views {
 		public event EventHandler RemoveAllColumnsClicked;
 		public IPickManagerDataMemberNode ActiveAvailableDataMemberNode {
 			get {
-				TreeViewItem item = availableColumnsTreeView.FindSelectedItem();
-				return item as IPickManagerDataMemberNode;
+				return availableColumnsTreeView.FindSelectedItem() as IPickManagerDataMemberNode;
 			}
 		}
 		public ColumnInfo[] ActiveSelectedColumns {
