@@ -1,4 +1,4 @@
-// Vendor namespaces the first commit's files import without using a type from them (one marker type each).
+// Vendor namespaces the designer's files import without using a type from them (one marker type each).
 namespace DevExpress.Printing.ServiceModel.DataContracts {
     internal static class NamespaceMarker { }
 }
