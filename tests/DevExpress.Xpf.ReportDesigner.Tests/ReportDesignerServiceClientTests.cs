@@ -21,8 +21,8 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
             public bool IsCompleted { get { return true; } }
             public static IAsyncReportDesignerService Create(object result, Exception error) {
                 IAsyncReportDesignerService channel = Create<IAsyncReportDesignerService, TestChannel>();
-                ((TestChannel)(object)channel).Result = result;
-                ((TestChannel)(object)channel).Error = error;
+                ((TestChannel)channel).Result = result;
+                ((TestChannel)channel).Error = error;
                 return channel;
             }
             protected override object Invoke(MethodInfo method, object[] args) {
