@@ -560,8 +560,8 @@ namespace DevExpress.Xpf.ReportDesigner {
 				if (SelectionService.SelectionCount == 0 || TextEditService.IsEditing)
 					return false;
 				IFindControlService FindControlService = DesignServices.Resolve<IFindControlService>();
-				ReadOnlyCollection<NameDetailPathPair> selectedClientIDs = SelectionService.GetRealSelectionControls();
-				foreach (NameDetailPathPair pair in selectedClientIDs) {
+				ReadOnlyCollection<NameDetailPathPair> selectedControls = SelectionService.GetRealSelectionControls();
+				foreach (NameDetailPathPair pair in selectedControls) {
 					FrameworkElement control = FindControlService.Find(pair.Name, pair.DetailPath);
 					if (control != null) {
 						if (control.GetBorderSide() != DevExpress.XtraPrinting.BorderSide.None) {

@@ -28,7 +28,7 @@ namespace DevExpress.Xpf.ReportDesigner.ReportWizard.Views {
 			InitializeComponent();
 			availableColumnsTreeView.AddHandler(MouseLeftButtonDownEvent, new MouseButtonEventHandler(availableColumnsTreeView_MouseLeftButtonDown), true);
 		}
-		void availabelColumnsTreeView_SelectedIndexChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+		void availableColumnsTreeView_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
 			if(ActiveAvailableColumnChanged != null)
 				ActiveAvailableColumnChanged(this, EventArgs.Empty);
 		}
