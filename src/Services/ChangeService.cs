@@ -70,14 +70,14 @@ namespace DevExpress.Xpf.ReportDesigner.Services {
 			actions.Add(new AssignColorPropertyAction {
 				ControlName = controlName,
 				PropertyName = "ForeColor",
-				Value = DXColor.FromArgb((int)foreColor.A, (int)foreColor.R, (int)foreColor.G, (int)foreColor.B).ToArgb()
+				Value = DXColor.FromArgb(foreColor.A, foreColor.R, foreColor.G, foreColor.B).ToArgb()
 			});
 		}
 		public void ChangeBackColor(string controlName, System.Windows.Media.Color backColor) {
 			actions.Add(new AssignColorPropertyAction {
 				ControlName = controlName,
 				PropertyName = "BackColor",
-				Value = DXColor.FromArgb((int)backColor.A, (int)backColor.R, (int)backColor.G, (int)backColor.B).ToArgb()
+				Value = DXColor.FromArgb(backColor.A, backColor.R, backColor.G, backColor.B).ToArgb()
 			});
 		}
 		public void ChangeImage(string controlName, byte[] image) {
