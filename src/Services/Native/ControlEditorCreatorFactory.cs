@@ -30,7 +30,7 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 				new FactoryItem(obj => ShapeControlEditorCreator.CheckIsShape(obj), () => new ShapeControlEditorCreator())
 			};
 		}
-		#region IControlEditorCreator Members
+		#region IControlEditorCreatorFactory Members
 		public IList<IReportControlEditorCreator> Create(FrameworkElement control) {
 			List<IReportControlEditorCreator> creators = new List<IReportControlEditorCreator>();
 			foreach(FactoryItem item in this.creators) {

@@ -29,7 +29,7 @@ namespace DevExpress.Xpf.ReportDesigner.Services.Native {
 			this.pageContentProvider = pageContentProvider;
 			this.changeService = changeService;
 		}
-		#region IDnDService implementation
+		#region IDragDropService implementation
 
 		public void HandleDragFieldListNode(DragFieldListNodeEventArgs e) {
 			if(pageContentProvider.PageContent == null)
