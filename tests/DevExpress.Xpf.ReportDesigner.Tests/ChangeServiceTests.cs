@@ -47,41 +47,41 @@ namespace DevExpress.Xpf.ReportDesigner.Tests {
             service.DropControl("band1", 3, 4, FieldListNodeSpecifics.XRLine);
             service.AssignWatermark(new Watermark { Text = "Draft", ShowBehind = true });
             service.CommitChanges();
-            EditActionBase[] a = batches[0].Item1;
+            EditActionBase[] actions = batches[0].Item1;
 
-            Assert.Equal(23, a.Length);
-            Assert.Equal("label1", Assert.IsType<DeleteControlAction>(a[0]).ControlName);
-            ResizeControlAction resize = Assert.IsType<ResizeControlAction>(a[1]);
+            Assert.Equal(23, actions.Length);
+            Assert.Equal("label1", Assert.IsType<DeleteControlAction>(actions[0]).ControlName);
+            ResizeControlAction resize = Assert.IsType<ResizeControlAction>(actions[1]);
             Assert.Equal(new[] { 1f, 2f, 3f, 4f }, new[] { resize.OffsetX, resize.OffsetY, resize.WidthChange, resize.HeightChange });
-            Assert.Equal(new object[] { "LeftF", 10f, "TopF", 20f }, a.Skip(2).Take(2).Cast<AssignPropertyAction>().SelectMany(x => new object[] { x.PropertyName, x.Value }));
-            ChangeParentAction parent = Assert.IsType<ChangeParentAction>(a[4]);
+            Assert.Equal(new object[] { "LeftF", 10f, "TopF", 20f }, actions.Skip(2).Take(2).Cast<AssignPropertyAction>().SelectMany(x => new object[] { x.PropertyName, x.Value }));
+            ChangeParentAction parent = Assert.IsType<ChangeParentAction>(actions[4]);
             Assert.Equal(Tuple.Create("panel1", 5f, 6f), Tuple.Create(parent.ParentName, parent.Left, parent.Top));
-            Assert.Equal(-1f, Assert.IsType<MoveControlAction>(a[5]).OffsetX);
-            Assert.Equal(new object[] { "Text", "abc", "Multiline", true }, a.Skip(6).Take(2).Cast<AssignPropertyAction>().SelectMany(x => new object[] { x.PropertyName, x.Value }));
-            Assert.Equal(TextAlignment.BottomRight, Assert.IsType<ChangeTextAlignmentAction>(a[8]).TextAlignment);
-            ChangeFontAction size = Assert.IsType<ChangeFontAction>(a[9]);
+            Assert.Equal(-1f, Assert.IsType<MoveControlAction>(actions[5]).OffsetX);
+            Assert.Equal(new object[] { "Text", "abc", "Multiline", true }, actions.Skip(6).Take(2).Cast<AssignPropertyAction>().SelectMany(x => new object[] { x.PropertyName, x.Value }));
+            Assert.Equal(TextAlignment.BottomRight, Assert.IsType<ChangeTextAlignmentAction>(actions[8]).TextAlignment);
+            ChangeFontAction size = Assert.IsType<ChangeFontAction>(actions[9]);
             Assert.Equal(Tuple.Create((string)null, (float?)12f, (int?)null), Tuple.Create(size.FontFamilyName, size.FontSize, size.FontStyle));
-            Assert.Equal("Arial", Assert.IsType<ChangeFontAction>(a[10]).FontFamilyName);
-            ChangeReportMarginsAction margins = Assert.IsType<ChangeReportMarginsAction>(a[11]);
+            Assert.Equal("Arial", Assert.IsType<ChangeFontAction>(actions[10]).FontFamilyName);
+            ChangeReportMarginsAction margins = Assert.IsType<ChangeReportMarginsAction>(actions[11]);
             Assert.Equal(Tuple.Create(string.Empty, 3, -3), Tuple.Create(margins.ControlName, margins.LeftChange, margins.RightChange));
-            AssignPropertyAction clear = Assert.IsType<AssignPropertyAction>(a[12]);
+            AssignPropertyAction clear = Assert.IsType<AssignPropertyAction>(actions[12]);
             Assert.Equal(Tuple.Create("Image", (object)null), Tuple.Create(clear.PropertyName, clear.Value));
-            Assert.Equal(new[] { "label2" }, Assert.IsType<AlignLeftCommandAction>(a[13]).Parameters);
-            Assert.Equal(new[] { "label3" }, Assert.IsType<SendToBackCommandAction>(a[14]).Parameters);
-            Assert.Equal(BorderSide.Left | BorderSide.Top, Assert.IsType<ChangeBordersAction>(a[15]).BorderSide);
-            Assert.Equal(2, Assert.IsType<ChangeBordersWidthAction>(a[16]).BorderWidth);
-            Assert.Equal(BorderDashStyle.Dot, Assert.IsType<ChangeBordersDashStyleAction>(a[17]).BorderDashStyle);
-            ShapeSpecifics shape = Assert.IsType<ChangeShapeAction>(a[18]).ShapeSpecifics;
+            Assert.Equal(new[] { "label2" }, Assert.IsType<AlignLeftCommandAction>(actions[13]).Parameters);
+            Assert.Equal(new[] { "label3" }, Assert.IsType<SendToBackCommandAction>(actions[14]).Parameters);
+            Assert.Equal(BorderSide.Left | BorderSide.Top, Assert.IsType<ChangeBordersAction>(actions[15]).BorderSide);
+            Assert.Equal(2, Assert.IsType<ChangeBordersWidthAction>(actions[16]).BorderWidth);
+            Assert.Equal(BorderDashStyle.Dot, Assert.IsType<ChangeBordersDashStyleAction>(actions[17]).BorderDashStyle);
+            ShapeSpecifics shape = Assert.IsType<ChangeShapeAction>(actions[18]).ShapeSpecifics;
             Assert.Equal(new object[] { ShapeKind.Star, 7, 45, true, 2, 10, 5, 6 },
                 new object[] { shape.ShapeKind, shape.FillColorARGB, shape.Angle, shape.StretchShape, shape.LineWidth, shape.Fillet, shape.StarPointCount, shape.NumberOfSides });
-            Assert.Same(binding, Assert.IsType<AssignXRBindingAction>(a[19]).Binding);
-            DropFieldAction dropField = Assert.IsType<DropFieldAction>(a[20]);
+            Assert.Same(binding, Assert.IsType<AssignXRBindingAction>(actions[19]).Binding);
+            DropFieldAction dropField = Assert.IsType<DropFieldAction>(actions[20]);
             Assert.Equal(Tuple.Create("band1", 1f, 2f, field, 1), Tuple.Create(dropField.ParentName, dropField.Left, dropField.Top, dropField.FieldInfo, dropField.CellFieldInfos.Length));
-            DropControlAction dropControl = Assert.IsType<DropControlAction>(a[21]);
+            DropControlAction dropControl = Assert.IsType<DropControlAction>(actions[21]);
             Assert.Equal(Tuple.Create("band1", 3f, 4f, FieldListNodeSpecifics.XRLine), Tuple.Create(dropControl.ParentName, dropControl.Left, dropControl.Top, dropControl.Specifics));
             Watermark watermark = new Watermark();
-            watermark.RestoreFromStream(new System.IO.MemoryStream(Assert.IsType<AssignWatermarkAction>(a[22]).Watermark));
-            Assert.Equal(Tuple.Create(string.Empty, "Draft", true), Tuple.Create(a[22].ControlName, watermark.Text, watermark.ShowBehind));
+            watermark.RestoreFromStream(new System.IO.MemoryStream(Assert.IsType<AssignWatermarkAction>(actions[22]).Watermark));
+            Assert.Equal(Tuple.Create(string.Empty, "Draft", true), Tuple.Create(actions[22].ControlName, watermark.Text, watermark.ShowBehind));
         }
 
         [Fact]
